@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+using System.Resources;
+
+namespace BiDiBMonitor
+{
+    public partial class DebugMode : Form
+    {
+       
+        public DebugMode()
+        {
+            InitializeComponent();
+        }
+
+
+    }
+}
