@@ -472,7 +472,7 @@ namespace BiDiBLib
         {
             // get my path
             string path = AppDomain.CurrentDomain.BaseDirectory;
-            string xmlpath = path + "data\\" + "Messages.bidib";
+            string xmlpath = path + "data/" + "Messages.bidib";
 
             if (File.Exists(xmlpath))
             {

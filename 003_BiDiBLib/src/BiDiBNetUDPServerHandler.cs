@@ -508,7 +508,7 @@ namespace BiDiBLib
         {
             string _path;
             _path = AppDomain.CurrentDomain.BaseDirectory;
-            _path += "data\\Messages.bidib";
+            _path += "data/Messages.bidib";
             if (System.IO.File.Exists(_path))
             {
                 MessagesXML.Load(_path);

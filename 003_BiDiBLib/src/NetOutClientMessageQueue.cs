@@ -4,6 +4,11 @@ using System.Collections.Generic;
 
 namespace BiDiBLib
 {
+    public class NetOutClientMessageQueueItem
+    {
+        public byte len { get; set; }
+        public byte[] msg = new byte[64];
+    }
     public class NetOutClientMessageQueue<NetOutClientMessageQueueItem>
     {
         public event EventHandler Enqueued;
