@@ -659,7 +659,7 @@ namespace BiDiBAccessoryMacroPlugIn
                     // table unchanged.
                     switch(tmpPort.Enum)
                     {
-                        case (byte)BiDiB.PortType.LIGHTPORT:
+                        case (byte)PortType._LPORT:
                             AnalyseForLightPort(nm, msgpos, tmpNode);
                             break;
                     }
@@ -682,25 +682,25 @@ namespace BiDiBAccessoryMacroPlugIn
             {
                 switch (nm[runidx++])
                 {
-                    case (byte)BiDiB.LightPortType.BidibLportBrightOff:
+                    case (byte)BIDIB_PortConfig.LEVEL_PORT_OFF:
                         tmpNode.LO_Brighness_OFF = nm[runidx++];
                         break;
-                    case (byte)BiDiB.LightPortType.BidibLportBrightOn:
+                    case (byte)BIDIB_PortConfig.LEVEL_PORT_ON:
                         tmpNode.LO_Brighness_ON = nm[runidx++];
                         break;
-                    case (byte)BiDiB.LightPortType.BidibLportDimmTimeOff:
+                    case (byte)BIDIB_PortConfig.DIMM_DOWN:
                         tmpNode.LO_Dimmtime_OFF = nm[runidx++];
                         break;
-                    case (byte)BiDiB.LightPortType.BidibLportDimmTimeOn:
+                    case (byte)BIDIB_PortConfig.DIMM_UP:
                         tmpNode.LO_Dimmtime_ON = nm[runidx++];
                         break;
-                    case (byte)BiDiB.LightPortType.BidibLportDimmTimeOffMs:
+                    case (byte)BIDIB_PortConfig.DIMM_DOWN_8_8:
                         // Two bytes, high byte first. C# evaluates operands left to right, so the
                         // first nm[runidx++] is the high byte. Example: 0x01, 0x2C gives 0x100 * 1
                         // + 44 = 300.
                         tmpNode.LO_Dimmtime_OFF = (ushort)(0x100 * nm[runidx++] + nm[runidx++]);
                         break;
-                    case (byte)BiDiB.LightPortType.BidibLportDimmTimeOnMs:
+                    case (byte)BIDIB_PortConfig.DIMM_UP_8_8:
                         tmpNode.LO_Dimmtime_ON = (ushort)(0x100 * nm[runidx++] + nm[runidx++]);
                         break;
                 }
@@ -1252,42 +1252,42 @@ namespace BiDiBAccessoryMacroPlugIn
                     {
                         switch (pp.Enum)
                         {
-                            case (byte)BiDiB.LightPortType.BidibLportBrightOff:
+                            case (byte)BIDIB_PortConfig.LEVEL_PORT_OFF:
                                 // The array grows by exactly the bytes appended below, so runidx
                                 // always ends on the last byte.
                                 Array.Resize(ref nm, nm.Length + 2);
-                                nm[++runidx] = (byte)BiDiB.LightPortType.BidibLportBrightOff;
+                                nm[++runidx] = (byte)BIDIB_PortConfig.LEVEL_PORT_OFF;
                                 nm[++runidx] = sn.LO_Brighness_OFF;
                                 break;
-                            case (byte)BiDiB.LightPortType.BidibLportBrightOn:
+                            case (byte)BIDIB_PortConfig.LEVEL_PORT_ON:
                                 Array.Resize(ref nm, nm.Length + 2);
-                                nm[++runidx] = (byte)BiDiB.LightPortType.BidibLportBrightOn;
+                                nm[++runidx] = (byte)BIDIB_PortConfig.LEVEL_PORT_ON;
                                 nm[++runidx] = sn.LO_Brighness_ON;
                                 break;
-                            case (byte)BiDiB.LightPortType.BidibLportDimmTimeOff:
+                            case (byte)BIDIB_PortConfig.DIMM_DOWN:
                                 Array.Resize(ref nm, nm.Length + 2);
-                                nm[++runidx] = (byte)BiDiB.LightPortType.BidibLportDimmTimeOff;
+                                nm[++runidx] = (byte)BIDIB_PortConfig.DIMM_DOWN;
                                 // Only the low byte fits this one-byte parameter. Example: 300 is
                                 // sent as 0x2C (44).
                                 nm[++runidx] = (byte)(sn.LO_Dimmtime_OFF & 0xFF);
                                 break;
-                            case (byte)BiDiB.LightPortType.BidibLportDimmTimeOn:
+                            case (byte)BIDIB_PortConfig.DIMM_UP:
                                 Array.Resize(ref nm, nm.Length + 2);
-                                nm[++runidx] = (byte)BiDiB.LightPortType.BidibLportDimmTimeOn;
+                                nm[++runidx] = (byte)BIDIB_PortConfig.DIMM_UP;
                                 nm[++runidx] = (byte)(sn.LO_Dimmtime_ON & 0xFF);
                                 break;
-                            case (byte)BiDiB.LightPortType.BidibLportDimmTimeOffMs:
+                            case (byte)BIDIB_PortConfig.DIMM_DOWN_8_8:
                                 Array.Resize(ref nm, nm.Length + 3);
-                                nm[++runidx] = (byte)BiDiB.LightPortType.BidibLportDimmTimeOffMs;
+                                nm[++runidx] = (byte)BIDIB_PortConfig.DIMM_DOWN_8_8;
                                 // The ms variants send 16 bits, high byte first. Example: 300 is
                                 // sent as 0x01, 0x2C. The same order is read back in
                                 // AnalyseForLightPort.
                                 nm[++runidx] = (byte)((sn.LO_Dimmtime_OFF & 0xFF00) >> 8);
                                 nm[++runidx] = (byte)(sn.LO_Dimmtime_OFF & 0xFF);
                                 break;
-                            case (byte)BiDiB.LightPortType.BidibLportDimmTimeOnMs:
+                            case (byte)BIDIB_PortConfig.DIMM_UP_8_8:
                                 Array.Resize(ref nm, nm.Length + 3);
-                                nm[++runidx] = (byte)BiDiB.LightPortType.BidibLportDimmTimeOnMs;
+                                nm[++runidx] = (byte)BIDIB_PortConfig.DIMM_UP_8_8;
                                 nm[++runidx] = (byte)((sn.LO_Dimmtime_ON & 0xFF00) >> 8);
                                 nm[++runidx] = (byte)(sn.LO_Dimmtime_ON & 0xFF);
                                 break;

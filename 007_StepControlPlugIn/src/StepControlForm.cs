@@ -233,7 +233,7 @@ namespace StepControlPlugIn
         /// </summary>
         private void ReadCVXML()
         {
-            string xmlPath = AppDomain.CurrentDomain.BaseDirectory + @"data\BiDiBNode\VendorData\" + "BiDiBCV-" + VendorID + "-" + ProductID + ".xml";
+            string xmlPath = AppDomain.CurrentDomain.BaseDirectory + @"data/BiDiBNode/VendorData/" + "BiDiBCV-" + VendorID + "-" + ProductID + ".xml";
 
             // The XML handler gets its own copy of the four address bytes. _NodeAdr must hold at
             // least four bytes.
