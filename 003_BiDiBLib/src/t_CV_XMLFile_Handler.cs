@@ -87,6 +87,13 @@ namespace BiDiBLib
                 RadioGroupTwo = _RadioGroups;
                 RadioGroupExist = _RadioGroupExist;
             }
+
+            /// <summary>
+            /// An empty node (no parent, no bit texts) for a CV that is read outside the tree.
+            /// </summary>
+            public CVTreeNode() : this("", 0, "", "", "", "", "", "", "", "", "", "", false, false, false, false, "", "", "", "", null, false, null, "", "", 1, "-", null, false)
+            {
+            }
         }
 
         /// <summary>
@@ -1481,7 +1488,7 @@ namespace BiDiBLib
         /// CVList, so a partner not yet added counts as 0. curtn.Parent must be set before the
         /// call.
         /// </summary>
-        private void SetParentValues(CVTreeNode curtn, bool OnlyNewValue)
+        public void SetParentValues(CVTreeNode curtn, bool OnlyNewValue)
         {
             string serchcvstr;
             CVTreeNode def_cht = new CVTreeNode("", 0, "", "", "", "", "", "", "", "", "", "", false, false, false, false, "", "", "", "", null, false, null, "", "", 1, "-",null, false);

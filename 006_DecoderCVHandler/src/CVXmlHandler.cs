@@ -10,7 +10,7 @@ using System.Drawing.Drawing2D;
 using BiDiBLib;
 
 using BrightIdeasSoftware;
-using ConfigDLL;		// Config
+using ConfigHandler;		// Config
 
 
 
@@ -63,10 +63,10 @@ namespace DecoderCVHandler
 			else
 			    delang = false;
 
-			DataDir = AppDomain.CurrentDomain.BaseDirectory + @"Data\";
-			UserDataDir = AppDomain.CurrentDomain.BaseDirectory + @"UserData\";
+			DataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data/");
+			UserDataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserData/");
             // Pathnames for XML-Files
-			DecoderIndexUser_File = UserDataDir + @"Decoder\DecoderIndexUser.bidib";
+			DecoderIndexUser_File = UserDataDir + "decoder/DecoderIndexUser.bidib";
 			
 			ListsAreChanged = false;
 			// The system index must be loaded before the user index, because both fill the same
@@ -333,7 +333,7 @@ namespace DecoderCVHandler
 						// Removed files are moved here, not deleted; the millisecond timestamp
 						// suffix, such as 20240101120000123, stops a second removal of the same
 						// file name from overwriting the first.
-						string history = UserDataDir + @"\decoder\removed";
+						string history = UserDataDir + "decoder/removed";
 						
 						if (Directory.Exists(history) == false)
 						{
@@ -343,8 +343,8 @@ namespace DecoderCVHandler
 						dt = DateTime.Now;
 						// User decoder files live in a subfolder named after the vendor id, the
 						// same path AppendNewDecoder copies them into.
-						string fname = UserDataDir + @"\Decoder\" + Convert.ToString(dtn.VendorID) + "\\" + xd.Attributes["File"].Value;
-						File.Move(fname, history + @"\" + xd.Attributes["File"].Value + "_" + dt.ToString("yyyyMMddHHmmssfff"));
+						string fname = UserDataDir + "decoder/" + Convert.ToString(dtn.VendorID) + "/" + xd.Attributes["File"].Value;
+						File.Move(fname, history + "/" + xd.Attributes["File"].Value + "_" + dt.ToString("yyyyMMddHHmmssfff"));
 						
 						UserIndexXML.Save(DecoderIndexUser_File);
 					}
@@ -456,7 +456,7 @@ namespace DecoderCVHandler
 			xmle.AppendChild(dNode);
 			
 			// just for save, make directory if not exists
-			string tp = Path.GetDirectoryName(DecoderIndexUser_File) + @"\" + di.VendorID + @"\";
+			string tp = Path.GetDirectoryName(DecoderIndexUser_File) + "/" + di.VendorID + "/";
 			if (Directory.Exists(tp) == false)
 			{
 				Directory.CreateDirectory(tp);
@@ -470,11 +470,11 @@ namespace DecoderCVHandler
 		{
 			bool rc = false;
 			
-			_DecoderHandler.DecoderUserBaseDir = AppDomain.CurrentDomain.BaseDirectory  + @"UserData\Decoder\";
+			_DecoderHandler.DecoderUserBaseDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserData/decoder/");
 			
 			xd = null;
 
-			string iuser = System.AppDomain.CurrentDomain.BaseDirectory + @"UserData\Decoder\DecoderIndexUser.bidib";
+			string iuser = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "UserData/decoder/DecoderIndexUser.bidib");
 			// On first run an empty index with only the DecoderVendor root is written, so later
 			// XPath lookups on /DecoderVendor find the root.
 			if (File.Exists(iuser) == false)
@@ -503,7 +503,7 @@ namespace DecoderCVHandler
 		{
 			bool rc = false;
 			
-			_DecoderHandler.DecoderBaseDir = System.AppDomain.CurrentDomain.BaseDirectory + @"Data\Decoder\";
+			_DecoderHandler.DecoderBaseDir = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "data/decoder/");
 			
 			rc = _DecoderHandler.FillVendorList(_DecoderHandler.DecoderBaseDir, "DecoderIndex.bidib", "System");
 			

@@ -53,13 +53,6 @@ namespace DecoderCVHandler
         private BrightIdeasSoftware.OLVColumn CV;
         private BrightIdeasSoftware.OLVColumn Value;
         private BrightIdeasSoftware.OLVColumn NewValue;
-        private bool RB_CHECK_IS_NEEDED;
-        private CVTreeNode _SelModel;
-        byte[] ReverserInOut;
-        byte[] ReverserPrio;
-
-        private CheckBox[] CheckIn;
-        private CheckBox[] CheckOut;
 
         void CheckOut_Changed(object sender, EventArgs e)
         {

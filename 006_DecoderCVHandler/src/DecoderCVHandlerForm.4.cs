@@ -8,7 +8,7 @@ using System.Runtime;
 using System.Resources;
 using System.Linq;
 using System.Xml.Linq;
-using BiDiBLib.t_CV_XMLFile_Handler;
+using static BiDiBLib.t_CV_XMLFile_Handler;
 using ConfigHandler;
 using BrightIdeasSoftware;
 

@@ -147,7 +147,7 @@ namespace DecoderCVHandler
                     byte[] cvPOMmsg = _BiDiBPOM.MakeWriteOneCVParameter(TB_POMAdress.Text, stemp, _CVModel.NewValue);
                     byte[] temp = _BiDiBPOM.MakeReadOneCVParameter(TB_POMAdress.Text, stemp, "0");
                     OnNewMessage(_Interfaces.DSystem.adr, 
-                        MSG.CS_POM, "MSG_CS_POM", cvPOMmsg);
+                        (byte)MSG.CS_POM, "MSG_CS_POM", cvPOMmsg);
                     
                     // Cleared before the read-back, so the answer to that read can set it again.
                     _CVModel.answered = false;
@@ -174,7 +174,7 @@ namespace DecoderCVHandler
                     byte[] cvPROGmsg = _BiDiBTRACK.MakeWriteOneCVParameter(4, stemp, _CVModel.NewValue);
 
                     OnNewMessage(_Interfaces.DSystem.adr, 
-                        MSG.CS_PROG, "MSG_CS_PROG", cvPROGmsg);
+                        (byte)MSG.CS_PROG, "MSG_CS_PROG", cvPROGmsg);
                     _TimeOut.Start();
                     return;
                 default:

@@ -87,8 +87,8 @@ namespace DecoderCVHandler
             this.CB_Vendor.SelectedIndexChanged -= new System.EventHandler(this.CB_Vendor_SelectedIndexChanged);
             this._DecoderHandler._CB_Decoder = this.CB_Decoder;
             this._DecoderHandler._CB_Vendor = this.CB_Vendor;
-            this._DecoderHandler.DecoderBaseDir = AppDomain.CurrentDomain.BaseDirectory + "data\\decoder\\";
-            this._DecoderHandler.DecoderUserBaseDir = this.UserDataDir + @"decoder\";
+            this._DecoderHandler.DecoderBaseDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data/decoder/");
+            this._DecoderHandler.DecoderUserBaseDir = this.UserDataDir + "decoder/";
             this.TLVDecoderCV.ClearObjects();
             this.OLV_CVList.ClearObjects();
             this.CVXHandler.TreeData.Clear();
@@ -99,10 +99,10 @@ namespace DecoderCVHandler
             {
                 DirectoryInfo diruserimg = Directory.CreateDirectory(UserImageDir);
             }
-            DefaultImageFileName = AppDomain.CurrentDomain.BaseDirectory  + @"data\images\DefaultLoco.png";
-            if (!System.IO.File.Exists(UserImageDir + @"\DefaultLoco.png") && System.IO.File.Exists(DefaultImageFileName))
+            DefaultImageFileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data/images/DefaultLoco.png");
+            if (!System.IO.File.Exists(UserImageDir + "/DefaultLoco.png") && System.IO.File.Exists(DefaultImageFileName))
             {
-                System.IO.File.Copy(DefaultImageFileName, UserImageDir+@"\DefaultLoco.png");
+                System.IO.File.Copy(DefaultImageFileName, UserImageDir+"/DefaultLoco.png");
             }
             // The user index is loaded after the system index. Its return value replaces the
             // system result.
@@ -134,7 +134,7 @@ namespace DecoderCVHandler
 
         private void ReadConfig()
         {
-            cfh.OpenXML(AppDomain.CurrentDomain.BaseDirectory + "UserConfig\\", "decoder_cv_pom.bidibc");
+            cfh.OpenXML(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserConfig/"), "decoder_cv_pom.bidibc");
             // DebugLevel
             DebugLevel = System.Convert.ToByte(cfh.GetConfigIntValue("DebugLevel", 0));
             ShowProgModeWarning = System.Convert.ToByte(cfh.GetConfigIntValue("ShowProgModeWarning", 1));

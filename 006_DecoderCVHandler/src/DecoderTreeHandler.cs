@@ -325,11 +325,11 @@ namespace DecoderCVHandler
                                 {
                                     // The definition file is expected in a subfolder named after
                                     // the vendor Id. The base directory must end with a separator.
-                                    d.Filename = DecoderUserBaseDir + axn.Attributes["Id"].Value + "\\" + xn.Attributes["File"].Value;
+                                    d.Filename = DecoderUserBaseDir + axn.Attributes["Id"].Value + "/" + xn.Attributes["File"].Value;
                                 }
                                 else
                                 {
-                                    d.Filename = DecoderBaseDir + axn.Attributes["Id"].Value + "\\" + xn.Attributes["File"].Value;
+                                    d.Filename = DecoderBaseDir + axn.Attributes["Id"].Value + "/" + xn.Attributes["File"].Value;
                                 }
                                 // A decoder is listed only when it has both File and Name. The
                                 // image and value below are still set on the unlisted object.
@@ -357,11 +357,11 @@ namespace DecoderCVHandler
                             {
                                 if (ComesFrom == "User")
                                 {
-                                    d.DecoderImage = DecoderUserBaseDir + "Images\\" + xn.Attributes["Image"].Value;
+                                    d.DecoderImage = DecoderUserBaseDir + "Images/" + xn.Attributes["Image"].Value;
                                 }
                                 else
                                 {
-                                    d.DecoderImage = DecoderBaseDir + "Images\\" + xn.Attributes["Image"].Value;
+                                    d.DecoderImage = DecoderBaseDir + "Images/" + xn.Attributes["Image"].Value;
                                 }
                                 // An image path that does not exist falls back to "-".
                                 if (!File.Exists(d.DecoderImage))

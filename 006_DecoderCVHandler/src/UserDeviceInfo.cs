@@ -163,12 +163,12 @@ namespace DecoderCVHandler
 
                 // Before the file is parsed, it is copied into a BiDiB-Monitor folder under the
                 // user's Documents, and an older backup is overwritten.
-                userpath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\";
+                userpath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/";
                 if (!Directory.Exists(userpath + "BiDiB-Monitor"))
                 {
                     Directory.CreateDirectory(userpath + "BiDiB-Monitor");
                 }
-                userpath = userpath + "BiDiB-Monitor\\";
+                userpath = userpath + "BiDiB-Monitor/";
                 File.Copy(_UserDeviceFile, userpath + FileName, true);
 
 
