@@ -96,15 +96,14 @@ namespace BiDiBMonitor
         public void SetBoosterCurValue(BiDiBnode bn) // Boosterstrom Anzeigen
         {
             BoosterNode bnd;
-            // This only runs when the booster is on and MaxCurrent is positive. For MaxCurrent
-            // below 100, the integer MaxCurrent/100 is 0 and the division below throws.
+            // This only runs when the booster is on and MaxCurrent is positive.
             if ((bn.BoosterState.State > 127) && (bn.BoosterState.MaxCurrent > 0))  // im Betrieb, CurMax ist gültig, nicht bei 0.
             {
                 if (bn.BoosterState.CurrentValue < bn.BoosterState.MaxCurrent)
                 {
                     // This is integer division: with MaxCurrent 2500 and CurrentValue 1234, the
-                    // result is 1234/25 = 49%. Readings at or above the maximum are capped at 100.
-                    bn.BoosterState.perc = Convert.ToInt32(bn.BoosterState.CurrentValue / (bn.BoosterState.MaxCurrent / 100));
+                    // result is 123400/2500 = 49%. Readings at or above the maximum are capped at 100.
+                    bn.BoosterState.perc = Convert.ToInt32(bn.BoosterState.CurrentValue * 100 / bn.BoosterState.MaxCurrent);
                 }
                 else
                 {

@@ -43,6 +43,24 @@ namespace BiDiBMonitor
     }
 
     /// <summary>
+    /// Acknowledge byte of MSG_CS_RCPLUS_ACK, in the order GetQuittungAsString lists its texts.
+    /// </summary>
+    internal enum t_RCPlusQuittungen : byte
+    {
+        RCPLUS_Error = 0, RCPLUS_Ack_Send = 1, RCPLUS_Ack_Timer = 2, RCPLUS_Ack_NoAnswer = 3, RCPLUS_Ack_Answer = 4
+    }
+
+    /// <summary>
+    /// Feature numbers of the public BiDiB feature list that the code looks up by name.
+    /// FEATURE_CTRL_PORT_PROGRAMMING is the flat port model (FEATURE_CTRL_PORT_FLAT_MODEL): its
+    /// value is the number of ports.
+    /// </summary>
+    internal enum FeatureEnum : byte
+    {
+        FEATURE_CTRL_PORT_PROGRAMMING = 70
+    }
+
+    /// <summary>
     /// Two markers sit at the top of the byte range so they cannot clash with OK at zero.
     /// </summary>
     internal enum NodeState : byte
@@ -149,19 +167,6 @@ namespace BiDiBMonitor
         ClassID_Accessory = 0x04,
         ClassID_Booster = 0x02,
         ClassID_Switch = 0x01
-    };
-
-    internal enum DCCState : byte
-    {
-        BIDIB_CS_STATE_OFF = 0,
-        BIDIB_CS_STATE_STOP = 1,
-        BIDIB_CS_STATE_SOFTSTOP = 2,
-        BIDIB_CS_STATE_GO = 3,
-        BIDIB_CS_STATE_GO_IGN_WD = 4,
-        BIDIB_CS_STATE_PROG = 8,
-        BIDIB_CS_STATE_PROGBUSY = 9,
-        BIDIB_CS_STATE_BUSY = 13,
-        BIDIB_CS_STATE_QUERY = 0xff
     };
 
     /// <summary>

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.IO;
 using BiDiBLib;
 using BiDiBMonitor.Properties;
-using BiDiBMonitor.RBus;
 using System.Linq;
 
 namespace BiDiBMonitor

@@ -115,7 +115,7 @@ namespace BiDiBMonitor
                 // line is written.
                 if (this.NodeToAsk.pw1 >= 0 || this.NodeToAsk.pw2 > 5)
                 {
-                    if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                    if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {
                         OnTxtMessage(ErrorMessageHead + "---------- Start ---------- at protocol V" + this.NodeToAsk.pw1 + "." + this.NodeToAsk.pw2 + "\n", _NodeAdr, true, true);
                     }
@@ -143,7 +143,7 @@ namespace BiDiBMonitor
                     }
                     else
                     {
-                        if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                        if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                         {
                             OnTxtMessage(ErrorMessageHead + "No Portdefintions found in XML-File (ScriptLaguage.bidib)\n", _NodeAdr, true, true);
                         }
@@ -151,7 +151,7 @@ namespace BiDiBMonitor
                 }
                 else
                 {
-                    if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                    if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {
                         OnTxtMessage(ErrorMessageHead + "LC_CONFIGX-Messages not supported on protocol V" + this.NodeToAsk.pw1 + "." + this.NodeToAsk.pw2 + "\n", _NodeAdr, true, true);
                     }
@@ -159,7 +159,7 @@ namespace BiDiBMonitor
             }
             else
             {
-                if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                 {
                     OnTxtMessage(ErrorMessageHead + "Node not defined. \n", _NodeAdr, true, true);
                 }
@@ -187,10 +187,10 @@ namespace BiDiBMonitor
             {
                 foreach (PortListItem portitem in bn.PortList)
                 {
-                    if (portitem.Enum == (int)PortEnum.CV_INPUT)
+                    if (portitem.Enum == (int)PortType._INPUT)
                     {
                         bl1[0] = portitem.Number;
-                        OnNewMessage(_NodeAdr, (int)MSG_Num.MSG_LC_KEY_QUERY, "MSG_LC_KEY_QUERY", bl1);
+                        OnNewMessage(_NodeAdr, (int)MSG.BIDIB_MSG_LC_KEY_QUERY, "MSG_LC_KEY_QUERY", bl1);
                     }
                 }
             }
@@ -203,7 +203,7 @@ namespace BiDiBMonitor
         /// <param name="e"></param>
         private void MessageQueue_Enqueued(object sender, EventArgs e)
         {
-            if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+            if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
             {
                 OnTxtMessage(ErrorMessageHead + "Enqueued Event started\n", _NodeAdr, true, true);
             }
@@ -224,7 +224,7 @@ namespace BiDiBMonitor
                 if ((_mqi.AllowedAnswers[0] == _msgnenum)
                     || (_mqi.AllowedAnswers[1] == _msgnenum))
                 {
-                    if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                    if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {
                         OnTxtMessage(ErrorMessageHead + "msg: 0x" + string.Format("{0:x2}", _msgnenum)
                                                                     + ", _mqi.AllowedAnswers[0] = " + string.Format("{0:x2}", _mqi.AllowedAnswers[0])
@@ -237,7 +237,7 @@ namespace BiDiBMonitor
                         && (_mqi.message[i] == _PortTypeH.PortTypeList[PortTypeIndex].portenum)
                         && (_mqi.message[i + 1] == (byte)(PortIndex - 1)))
                     {
-                        if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                        if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                         {
                             OnTxtMessage(ErrorMessageHead + "_PortTypeH.PortEnum: 0x" + string.Format("{0:x2}", _PortTypeH.PortTypeList[PortTypeIndex].portenum)
                                                                         + ", PortIndex = " + string.Format("{0:x2}", (byte)(PortIndex - 1))
@@ -287,7 +287,7 @@ namespace BiDiBMonitor
             // The key joins port type and port number into one 16-bit value, e.g. type 0x01 and
             // number 0x05 give 0x0105, so equal numbers of different types stay apart.
             ushort PortKey = (ushort)((_PortEnum << 8) + _PortNum);
-            if (NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+            if (NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
             {
                 OnTxtMessage(ErrorMessageHead + "PM: PortKey: 0x" + string.Format("{0:x4}", PortKey)
                                             + ", PortEnum = " + string.Format("{0:x2}", _PortEnum)
@@ -305,7 +305,7 @@ namespace BiDiBMonitor
                 _pli.key = PortKey;
                 _pli.Number = _PortNum;
                 _pli.Enum = _PortEnum;
-                if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                 {
                     OnTxtMessage(ErrorMessageHead + "PM: NodeToAsk.PortList.Add(_pli)\n", _NodeAdr, true, true);
                 }
@@ -314,7 +314,7 @@ namespace BiDiBMonitor
             // Dissect the list of parameters and put it into the port
             if (_mqi.AllowedAnswers[1] == _mqi.msgnenum)
             {
-                if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                 {
                     OnTxtMessage(ErrorMessageHead + "PM: MSG_LC_NA\n", _NodeAdr, true, true);
                 }
@@ -332,7 +332,7 @@ namespace BiDiBMonitor
             SetFlatPortNumber(_pli);
 
             // Debug, Show values in the port
-            if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+            if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
             {
                 OnTxtMessage(ErrorMessageHead + "PM: PortEnum: 0x" + string.Format("{0:x2}", _PortEnum) + ", PortNum = " + string.Format("{0:x2}", _PortNum)
                                                             + ", Num of Params: " + _pli.PortParameterList.Count()
@@ -363,7 +363,7 @@ namespace BiDiBMonitor
             }
             int i = _mqi.position + 2;
 
-            if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+            if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
             {
                 OnTxtMessage(ErrorMessageHead + "PP: " + BitConverter.ToString(_mqi.message) + "\n", _NodeAdr, true, true);
             }
@@ -421,7 +421,7 @@ namespace BiDiBMonitor
                     {
                         pp.Value = j;
                     }
-                    if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                    if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {
                         OnTxtMessage(ErrorMessageHead + "PP: ParameterEnum: 0x" + string.Format("{0:x2}", pp.Enum)
                                                                     + ", PortNum = " + string.Format("{0:x8}", pp.Value)
@@ -460,14 +460,14 @@ namespace BiDiBMonitor
 
             while (true)
             {
-                if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                 {
                     OnTxtMessage(ErrorMessageHead + "ReadEveryPort() ------------------------------------------ \n", _NodeAdr, true, true);
                 }
                 // Check WaitFor Flags and Timeout
                 if (WaitTimeOut)
                 {
-                    if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                    if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {
                         OnTxtMessage(ErrorMessageHead + "WaitTimeOut == true\n", _NodeAdr, true, true);
                     }
@@ -478,7 +478,7 @@ namespace BiDiBMonitor
                 if (!WaitTimeOut
                     && PortTypeIndex >= ((_PortTypeH.PortTypeList.Count - 1)) && AllPortsDone)
                 {
-                    if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                    if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {
                         OnTxtMessage(ErrorMessageHead + "PortTypeIndex >= _PortTypeH._PortTypeList.Count\n", _NodeAdr, true, true);
                     }
@@ -506,14 +506,14 @@ namespace BiDiBMonitor
                     FirstRound = false;
                     WaitFor_MSG_LC_CONFIGX = false;
                     PortIndex = 0;
-                    if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                    if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {
                         OnTxtMessage(ErrorMessageHead + "FirstRound == true, PortTypeIndex = " + PortTypeIndex + "\n", _NodeAdr, true, true);
                     }
                 }
                 else
                 {
-                    if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                    if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {
                         OnTxtMessage(ErrorMessageHead + "(1)PortIndex = " + PortIndex + ", PortTypeIndex = " + PortTypeIndex + ", nf.value = " + nf.value + "\n", _NodeAdr, true, true);
                         OnTxtMessage(ErrorMessageHead + "(1)WaitFor_MSG_LC_CONFIGX = " + WaitFor_MSG_LC_CONFIGX
@@ -529,7 +529,7 @@ namespace BiDiBMonitor
                         nf = NodeToAsk.Fet.Find(Item => Item.FetID == _PortTypeH.PortTypeList[PortTypeIndex].portfeature);
                         if (nf != null)
                         {
-                            if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                            if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                             {
                                 OnTxtMessage(ErrorMessageHead + "(2)PortIndex = " + PortIndex + ", PortTypeIndex = " + PortTypeIndex + ", nf.value = " + nf.value + "\n", _NodeAdr, true, true);
                             }
@@ -542,7 +542,7 @@ namespace BiDiBMonitor
                 {
                     if (nf.value > 0)
                     {
-                        if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                        if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                         {
                             OnTxtMessage(ErrorMessageHead + "PortIndex = " + PortIndex + ", portenum = " + _PortTypeH.PortTypeList[PortTypeIndex].portenum + ", nf.value = " + nf.value + "\n", _NodeAdr, true, true);
                         }
@@ -562,10 +562,10 @@ namespace BiDiBMonitor
                         bl1[1] = PortIndex++;
                         // A short pause before every request keeps requests spaced on the bus.
                         Thread.Sleep(10);
-                        OnNewMessage(_NodeAdr, (int)MSG_Num.MSG_LC_CONFIGX_GET, "MSG_LC_CONFIGX_GET", bl1);
+                        OnNewMessage(_NodeAdr, (int)MSG.BIDIB_MSG_LC_CONFIGX_GET, "MSG_LC_CONFIGX_GET", bl1);
                         WaitFor_MSG_LC_CONFIGX = true;
                         //start the timeout timer
-                        if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+                        if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                         {
                             OnTxtMessage(ErrorMessageHead + "_Timer_WaitFor_MSG_LC_CONFIGX.Start()\n", _NodeAdr, true, true);
                         }
@@ -764,7 +764,7 @@ namespace BiDiBMonitor
             // 1500 ms without a reply ends the whole read.
             _Timer_WaitFor_MSG_LC_CONFIGX.Interval = 1500;    //1.5 secs for timeout if no answer from the node
             _Timer_WaitFor_MSG_LC_CONFIGX.Stop();
-            if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+            if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
             {
                 OnTxtMessage(ErrorMessageHead + " Init _Timer_WaitFor_MSG_LC_CONFIGX.Interval = 500 ms.\n", _NodeAdr, true, true);
             }
@@ -791,7 +791,7 @@ namespace BiDiBMonitor
         private void SetFlatPortNumber(PortListItem _pli)
         {
             // Assign a Flat Index
-            if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+            if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
             {
                 OnTxtMessage("%%FLATINDEX: INPUT = " +  _INPUTCount
                            + ", SPORT = " + _SPORTCount
@@ -804,42 +804,42 @@ namespace BiDiBMonitor
                            + "\n", _NodeAdr, true, true);
             }
 
-            if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+            if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
             {
                 OnTxtMessage("%%FLATINDEX: _pli.Enum = " + _pli.Enum + ", before _pli.FlatIndex= " + _pli.FlatIndex + "\n", _NodeAdr, true, true);
             }
             switch (_pli.Enum)
             {
-                case (int)PortEnum.CV_SERVO:
+                case (int)PortType._SERVO:
                     _pli.FlatIndex = _SERVOCount++;
                     break;
-                case (int)PortEnum.CV_INPUT:
+                case (int)PortType._INPUT:
                     _pli.FlatIndex = _INPUTCount++;
                     break;
-                case (int)PortEnum.CV_SOUND:
+                case (int)PortType._SOUND:
                     _pli.FlatIndex = _SOUNDCount++;
                     break;
-                case (int)PortEnum.CV_MOTOR:
+                case (int)PortType._MOTOR:
                     _pli.FlatIndex = _MOTORCount++;
                     break;
                 // Switch ports are counted in the SPORT counter and signal ports in the LPORT
                 // counter.
-                case (int)PortEnum.CV_SWITCH:       //LPORT before version 18
+                case (int)PortType._SPORT:       //LPORT before version 18
                     _pli.FlatIndex = _SPORTCount++;
                     break;
-                case (int)PortEnum.CV_SIGNAL:       //SPORT before Version 18
+                case (int)PortType._LPORT:       //SPORT before Version 18
                     _pli.FlatIndex = _LPORTCount++;
                     break;
-                case (int)PortEnum.CV_ANALOGOUT:
+                case (int)PortType._ANALOG:
                     _pli.FlatIndex = _ANALOGCount++;
                     break;
-                case (int)PortEnum.CV_BACKLIGHT:
+                case (int)PortType._BACKLIGHT:
                     _pli.FlatIndex = _BACKLIGHTCount++;
                     break;
                 default:
                     break;
             }
-            if (this.NodeToAsk.DebugLevel == (int)DebugLevel.Extended)
+            if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
             {
                 OnTxtMessage("%%FLATINDEX: after _pli.FlatIndex= " + _pli.FlatIndex + "\n", _NodeAdr, true, true);
             }

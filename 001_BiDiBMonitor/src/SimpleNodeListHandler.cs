@@ -47,9 +47,8 @@ namespace BiDiBMonitor
 
         public void RemoveNodeToSimpleList(System.Collections.Generic.List<BiDiBLib.BiDiBSimpleNode> SimpleNodeList, BiDiBMonitor.BiDiBnode bn)
         {
-            // This builds a fresh object, so List.Remove only finds an entry if BiDiBSimpleNode's
-            // Equals matches on field values. With reference equality this call removes nothing
-            // and returns false.
+            // This builds a fresh object; entries are matched by address and unique id below,
+            // since BiDiBSimpleNode compares by reference.
             BiDiBLib.BiDiBSimpleNode bsn = new BiDiBLib.BiDiBSimpleNode();
 
             bsn.adr1 = bn.adr1;
@@ -76,9 +75,8 @@ namespace BiDiBMonitor
             bsn.NumOfVendorPIDBit = bn.NumOfVendorPIDBit;
             bsn.status = bn.status;
 
-            // A false return from Remove is ignored, so removing a node that is not in the list is
-            // silent.
-            SimpleNodeList.Remove(bsn);
+            // Removing a node that is not in the list is silent.
+            SimpleNodeList.RemoveAll(x => x.HexUID == bsn.HexUID && x.adr1 == bsn.adr1 && x.adr2 == bsn.adr2 && x.adr3 == bsn.adr3 && x.adr4 == bsn.adr4);
         }
     }
 }

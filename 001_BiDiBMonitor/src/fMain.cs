@@ -144,7 +144,7 @@ namespace BiDiBMonitor
       byte rest = 0;
       byte[] newDID = new byte[5] { 0, 0, 0, 0, 0 };
 
-      switch ((t_BiDiB_Message_SubType_CS_BM_RCPLUS)OPC)
+      switch ((RCPLUS)OPC)
       {
 
         //0 - Bind OK (acknowledge)
@@ -164,7 +164,7 @@ namespace BiDiBMonitor
         //14- BM RCPLUS New Accessory Decoder found
         //15- BM RCPLUS New Accessory Decoder found
 
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_NEW_RCPLUS_FOUND_P0:
+        case RCPLUS.RC_PONG_NEW_LOCO_P0:
 
           // This call fills newDID; the second call inside the text only builds the display string
           // again from the same bytes.
@@ -175,7 +175,7 @@ namespace BiDiBMonitor
           ReadCVsFromDecoderDID(dec0.DID);
           break;
 
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_NEW_RCPLUS_FOUND_P1:
+        case RCPLUS.RC_PONG_NEW_LOCO_P1:
 
           // This call fills newDID; the call inside the text only rebuilds the display string.
           GetDecoderVIDandUID(msg, pos, out newDID);
@@ -185,7 +185,7 @@ namespace BiDiBMonitor
           ReadCVsFromDecoderDID(dec2.DID);
           break;
 
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_KNOWN_RCPLUS_FOUND_P0:
+        case RCPLUS.RC_PONG_OKAY_LOCO_P0:
           // newDID is filled only by the GetDecoderVIDandUID call inside this text, so this line
           // must stay ahead of AddDIDToDecderList; otherwise an all-zero DID would be looked up
           // and bound.
@@ -195,7 +195,7 @@ namespace BiDiBMonitor
           ReadCVsFromDecoderDID(dec1.DID);
           break;
 
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_KNOWN_RCPLUS_FOUND_P1:
+        case RCPLUS.RC_PONG_OKAY_LOCO_P1:
           // Same order rule as P0: the call inside the text is the only place newDID is filled for
           // this case.
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS --- LOCO OK (P1) at OCC " + OCC + " with DID --- " + GetDecoderVIDandUID(msg, pos, out newDID) + " --- \n", _NodeAdr, true, true);
@@ -204,52 +204,52 @@ namespace BiDiBMonitor
           ReadCVsFromDecoderDID(dec3.DID);
           break;
 
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_NEW_RCPLUS_ACC_FOUND_P0:
+        case RCPLUS.RC_PONG_NEW_ACCESSORY_P0:
           // Accessory detections are only logged; no bind and no CV read is sent for them.
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS - New ACCESSOR (P0) at OCC " + OCC + "\n", _NodeAdr, true, true);
           break;
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_NEW_RCPLUS_ACC_FOUND_P1:
+        case RCPLUS.RC_PONG_NEW_ACCESSORY_P1:
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS - New ACCESSOR (P1) at OCC " + OCC + "\n", _NodeAdr, true, true);
           break;
 
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_KNOWN_RCPLUS_ACC_FOUND_P0:
+        case RCPLUS.RC_PONG_OKAY_ACCESSORY_P0:
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS - ACCESSORY OK (P0) at OCC " + OCC + "\n", _NodeAdr, true, true);
           break;
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_KNOWN_RCPLUS_ACC_FOUND_P1:
+        case RCPLUS.RC_PONG_OKAY_ACCESSORY_P1:
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS - ACCESSORY OK (P1) at OCC " + OCC + "\n", _NodeAdr, true, true);
           break;
 
         // Each phase keeps its own collision count; PING and FIND collisions add to the same
         // counter. TimerAction is set to 1..4 by phase and kind.
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_RCPLUS_PING_ONCE_COLLISION_P0:
+        case RCPLUS.RC_PING_COLLISION_P0:
           CollisionCounter_P0++;
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS - PING Collision (P0) at OCC " + OCC + ", Collisioncount = " + CollisionCounter_P0 + "\n", _NodeAdr, true, true);
           TimerAction = 1;
           break;
 
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_RCPLUS_PING_ONCE_COLLISION_P1:
+        case RCPLUS.RC_PING_COLLISION_P1:
           CollisionCounter_P1++;
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS - PING Collision (P1) at OCC " + OCC + ", Collisioncount = " + CollisionCounter_P1 + "\n", _NodeAdr, true, true);
           TimerAction = 2;
           break;
 
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_RCPLUS_FIND_COLLISION_P0:
+        case RCPLUS.RC_FIND_COLLISION_P0:
           CollisionCounter_P0++;
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS - FIND Collision (P0) at OCC " + OCC + ", Collisioncount = " + CollisionCounter_P0 + "\n", _NodeAdr, true, true);
           TimerAction = 3;
           break;
 
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_RCPLUS_FIND_COLLISION_P1:
+        case RCPLUS.RC_FIND_COLLISION_P1:
           CollisionCounter_P1++;
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS - FIND Collision (P1) at OCC " + OCC + ", Collisioncount = " + CollisionCounter_P1 + "\n", _NodeAdr, true, true);
           TimerAction = 4;
           break;
 
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_ECOS_ACCEPTED:
+        case RCPLUS.RC_BIND_ACCEPTED_LOCO:
           GetDecoderVIDandUID(msg, pos, out newDID);
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS - LOCO Accepted at OCC " + OCC + " with DID " + GetDecoderVIDandUID(msg, pos, out newDID) + "\n", _NodeAdr, true, true);
           break;
-        case t_BiDiB_Message_SubType_CS_BM_RCPLUS.BM_ACC_ACCEPTED:
+        case RCPLUS.RC_BIND_ACCEPTED_ACCESSORY:
           GetDecoderVIDandUID(msg, pos, out newDID);
           OnTxtMessage("%%RCPLUS: MSG_BM_RCPLUS - ACCESSORY Accepted at OCC " + OCC + " with DID " + GetDecoderVIDandUID(msg, pos, out newDID) + "\n", _NodeAdr, true, true);
           break;
@@ -277,7 +277,7 @@ namespace BiDiBMonitor
       // For a known decoder RCPlusStatus is not set here.
       if (NewDecoder)
       {
-        NewDecoder_Item.RCPlusStatus = (byte)t_RCPlusStatus.RCPLUS_STATUS_NEW_CVS_MISSING; //erst einmal unbekannt
+        NewDecoder_Item.RCPlusStatus = (byte)RCPlusDecoderStatus.NEW_CVS_MISSING; //erst einmal unbekannt
       }
 
       NewDecoder_Item.CV1 = NewDecoder_Item.CV29 = NewDecoder_Item.CV17 = NewDecoder_Item.CV18 = 0; // Noch nicht gelesen
@@ -348,21 +348,21 @@ namespace BiDiBMonitor
         // A status not listed here leaves the column empty.
         switch (DecItem.RCPlusStatus)
         {
-          case (byte)t_RCPlusStatus.RCPLUS_STATUS_NEW_CVS_MISSING:
+          case (byte)RCPlusDecoderStatus.NEW_CVS_MISSING:
             tmp += "NEW_CVS_MISSING"; break;
-          case (byte)t_RCPlusStatus.RCPLUS_STATUS_OK_CVS_MISSING:
+          case (byte)RCPlusDecoderStatus.OK_CVS_MISSING:
             tmp += "OK_CVS_MISSING"; break;
-          case (byte)t_RCPlusStatus.RCPLUS_STATUS_NEW_BIND_MISSING:
+          case (byte)RCPlusDecoderStatus.NEW_BIND_MISSING:
             tmp += "NEW_BIND_MISSING"; break;
-          case (byte)t_RCPlusStatus.RCPLUS_STATUS_OK_BIND_MISSING:
+          case (byte)RCPlusDecoderStatus.OK_BIND_MISSING:
             tmp += "OK_BIND_MISSING"; break;
-          case (byte)t_RCPlusStatus.RCPLUS_STATUS_OK_ACK:
+          case (byte)RCPlusDecoderStatus.OK_ACK:
             tmp += "OK_ACK"; break;
-          case (byte)t_RCPlusStatus.RCPLUS_STATUS_NEW_BIND:
+          case (byte)RCPlusDecoderStatus.NEW_BIND:
             tmp += "NEW_BIND"; break;
-          case (byte)t_RCPlusStatus.RCPLUS_STATUS_OK_BIND:
+          case (byte)RCPlusDecoderStatus.OK_BIND:
             tmp += "OK_BIND"; break;
-          case (byte)t_RCPlusStatus.RCPLUS_STATUS_NEW_ACK:
+          case (byte)RCPlusDecoderStatus.NEW_ACK:
             tmp += "NEW_ACK"; break;
         }
 
@@ -375,10 +375,10 @@ namespace BiDiBMonitor
     public void DebugMSG_CS_RCPLUS_ACK(byte OPC, byte[] msg, int pos)
     {
       string ack;
-      switch ((t_BiDiB_Message_SubType_CS_RCPLUS)OPC)
+      switch ((RCPLUS)OPC)
       {
 
-        case t_BiDiB_Message_SubType_CS_RCPLUS.RC_TIDREPORT:
+        case RCPLUS.RC_TID:
           // The six TID bytes are printed last byte first.
           OnTxtMessage("%%RCPLUS: MSG_CS_RCPLUS_ACK - Current TID :  " + string.Format("{0:X2}", msg[pos + 5]) + " " +
                                                                          string.Format("{0:X2}", msg[pos + 4]) + " " +
@@ -388,11 +388,11 @@ namespace BiDiBMonitor
                                                                          string.Format("{0:X2}", msg[pos]) + "\n", _NodeAdr, true, true);
 
           break;
-        case t_BiDiB_Message_SubType_CS_RCPLUS.RC_PING:
+        case RCPLUS.RC_PING:
           OnTxtMessage("%%RCPLUS: MSG_CS_RCPLUS_ACK - PING time :  " + string.Format("{0:d2}", msg[pos]) + "\n", _NodeAdr, true, true);
           break;
 
-        case t_BiDiB_Message_SubType_CS_RCPLUS.RC_BIND:
+        case RCPLUS.RC_BIND:
           ack = GetQuittungAsString(msg[pos]);
           // msg[pos] is the acknowledge code; the DID follows at pos+1..pos+5 and is printed in
           // the same layout as DIDStr.
@@ -405,17 +405,17 @@ namespace BiDiBMonitor
           OnTxtMessage("%%RCPLUS: MSG_CS_RCPLUS_ACK - BIND :  Data = " + ack + "\n", _NodeAdr, true, true);
           break;
 
-        case t_BiDiB_Message_SubType_CS_RCPLUS.RC_PING_ONCE_P0:
+        case RCPLUS.RC_PING_ONCE_P0:
           ack = GetQuittungAsString(msg[pos]);
           OnTxtMessage("%%RCPLUS: MSG_CS_RCPLUS_ACK - PING_ONCE_P0 :  Data = " + ack + "\n", _NodeAdr, true, true);
           break;
 
-        case t_BiDiB_Message_SubType_CS_RCPLUS.RC_PING_ONCE_P1:
+        case RCPLUS.RC_PING_ONCE_P1:
           ack = GetQuittungAsString(msg[pos]);
           OnTxtMessage("%%RCPLUS: MSG_CS_RCPLUS_ACK - PING_ONCE_P1 :  Data = " + ack + "\n", _NodeAdr, true, true);
           break;
 
-        case t_BiDiB_Message_SubType_CS_RCPLUS.RC_FIND:
+        case RCPLUS.RC_FIND_P0:
           ack = GetQuittungAsString(msg[pos]);
           ack += " DID = " + string.Format("{0:X2}", msg[pos + 5]) + " " +
                              string.Format("{0:X2}", msg[pos + 4]) +
@@ -425,7 +425,7 @@ namespace BiDiBMonitor
           OnTxtMessage("%%RCPLUS: MSG_CS_RCPLUS_ACK - FIND :  Data = " + ack + "\n", _NodeAdr, true, true);
           break;
 
-        case t_BiDiB_Message_SubType_CS_RCPLUS.RC_BIND_ID:
+        case RCPLUS.RC_FIND_P1:
           ack = GetQuittungAsString(msg[pos]);
           ack += " DID = " + string.Format("{0:X2}", msg[pos + 5]) + " " +
                              string.Format("{0:X2}", msg[pos + 4]) +

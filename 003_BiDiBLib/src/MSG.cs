@@ -9,7 +9,9 @@ namespace BiDiBLib
         BIDIB_MSG_LC_OUTPUT         = 0x40,
         BIDIB_MSG_LC_CONFIG_SET     = 0x41,
         BIDIB_MSG_LC_CONFIG_GET     = 0x42,
+        BIDIB_MSG_LC_KEY_QUERY      = 0x43,
         BIDIB_MSG_LC_CONFIGX_SET    = 0x46,
+        BIDIB_MSG_LC_CONFIGX_GET    = 0x47,
         CS_POM                      = 0x67,
         CS_PROG                     = 0x6F,
 
