@@ -28,6 +28,7 @@ namespace BiDiBMonitor
             this.imageListTree = new System.Windows.Forms.ImageList(this.components);
             this.contextMenuTree = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.pingTestToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.stepControlToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tabControlInfo = new System.Windows.Forms.TabControl();
             this.tabPageNode = new System.Windows.Forms.TabPage();
             this.rtbNodeInfo = new System.Windows.Forms.RichTextBox();
@@ -153,14 +154,23 @@ namespace BiDiBMonitor
             // contextMenuTree
             // 
             this.contextMenuTree.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.pingTestToolStripMenuItem});
+            this.pingTestToolStripMenuItem,
+            this.stepControlToolStripMenuItem});
             this.contextMenuTree.Name = "contextMenuTree";
+            this.contextMenuTree.Opening += new System.ComponentModel.CancelEventHandler(this.StepControlMenu_Opening);
             // 
             // pingTestToolStripMenuItem
             // 
             this.pingTestToolStripMenuItem.Name = "pingTestToolStripMenuItem";
             this.pingTestToolStripMenuItem.Text = "Ping-Test";
             this.pingTestToolStripMenuItem.Click += new System.EventHandler(this.pingTestToolStripMenuItem_Click);
+            // 
+            // stepControlToolStripMenuItem
+            // 
+            this.stepControlToolStripMenuItem.Image = global::BiDiBMonitor.Properties.Resources.StepControlPlugin;
+            this.stepControlToolStripMenuItem.Name = "stepControlToolStripMenuItem";
+            this.stepControlToolStripMenuItem.Text = "StepControl";
+            this.stepControlToolStripMenuItem.Click += new System.EventHandler(this.stepControlToolStripMenuItem_Click);
             // 
             // tabControlInfo
             // 
@@ -275,6 +285,7 @@ namespace BiDiBMonitor
         private BrightIdeasSoftware.OLVColumn olvColumnNode;
         private System.Windows.Forms.ImageList imageListTree;
         private System.Windows.Forms.ContextMenuStrip contextMenuTree;
+        private System.Windows.Forms.ToolStripMenuItem stepControlToolStripMenuItem;
         private System.Windows.Forms.TabControl tabControlInfo;
         private System.Windows.Forms.TabPage tabPageNode, tabPageBooster, tabPageEvents;
         private System.Windows.Forms.RichTextBox rtbNodeInfo, rtbLog;

@@ -353,6 +353,7 @@ namespace BiDiBMonitor
                 }
                 return;
             }
+            StepControlMessage(bn, type, m, pos, end);
             switch (name)
             {
                 case "MSG_NODETAB_COUNT":

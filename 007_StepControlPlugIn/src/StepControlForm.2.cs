@@ -489,6 +489,16 @@ namespace StepControlPlugIn
                     ConfigItem.Value = ConfigItem.Value & 0x00FF;
                     ConfigItem.Value = ConfigItem.Value + (CV_Value << 8);
                 }
+                else
+                {
+                    // bits 16-23 and 24-31 of a Long item
+                    ConfigItem = scSettingsHandler.Turntable.turntable_config.ConfigList.Find(Item => Item.IsLong && (Item.CVs[2] == CVNum || Item.CVs[3] == CVNum));
+                    if (ConfigItem != null)
+                    {
+                        int shift = ConfigItem.CVs[2] == CVNum ? 16 : 24;
+                        ConfigItem.Value = (ConfigItem.Value & ~(0xFF << shift)) | (CV_Value << shift);
+                    }
+                }
             }
             if(ConfigItem != null)
             {

@@ -140,6 +140,7 @@ namespace StepControlPlugIn
         public StepControlForm()
         {
             InitializeComponent();
+            TimeOutInit();
 
             // UI language is chosen once, at construction. A culture change later does not alter
             // the texts.
@@ -233,7 +234,7 @@ namespace StepControlPlugIn
         /// </summary>
         private void ReadCVXML()
         {
-            string xmlPath = AppDomain.CurrentDomain.BaseDirectory + @"data/BiDiBNode/VendorData/" + "BiDiBCV-" + VendorID + "-" + ProductID + ".xml";
+            string xmlPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + @"/data/BiDiBNode/VendorData/" + "BiDiBCV-" + VendorID + "-" + ProductID + ".xml";
 
             // The XML handler gets its own copy of the four address bytes. _NodeAdr must hold at
             // least four bytes.
@@ -1133,7 +1134,27 @@ namespace StepControlPlugIn
                 // call.
                 if (scSettingsHandler.Turntable.turntable_config.currentIndex < scSettingsHandler.Turntable.turntable_config.ConfigList.Count)
                 {
-                    if (scSettingsHandler.Turntable.turntable_config.ReadSecond)
+                    t_turntable_config t_config = scSettingsHandler.Turntable.turntable_config;
+                    // A Long item spans four CVs: its third and fourth follow the second one.
+                    if (t_config.ReadFourth)
+                    {
+                        SendReadCV(t_config.ConfigList[t_config.currentIndex++].CVs[3]);
+                        t_config.ReadFourth = false;
+                        TSPB_Status.Value = t_config.currentIndex;
+                    }
+                    else if (t_config.ReadThird)
+                    {
+                        SendReadCV(t_config.ConfigList[t_config.currentIndex].CVs[2]);
+                        t_config.ReadThird = false;
+                        t_config.ReadFourth = true;
+                    }
+                    else if (t_config.ReadSecond && t_config.ConfigList[t_config.currentIndex].IsLong)
+                    {
+                        SendReadCV(t_config.ConfigList[t_config.currentIndex].CVs[1]);
+                        t_config.ReadSecond = false;
+                        t_config.ReadThird = true;
+                    }
+                    else if (scSettingsHandler.Turntable.turntable_config.ReadSecond)
                     {
                         SendReadCV(scSettingsHandler.Turntable.turntable_config.ConfigList[scSettingsHandler.Turntable.turntable_config.currentIndex++].CVs[1]);
                         scSettingsHandler.Turntable.turntable_config.ReadSecond = false;
@@ -1142,7 +1163,9 @@ namespace StepControlPlugIn
                     else
                     {
                         SendReadCV(scSettingsHandler.Turntable.turntable_config.ConfigList[scSettingsHandler.Turntable.turntable_config.currentIndex].CVs[0]);
-                        if (scSettingsHandler.Turntable.turntable_config.ConfigList[scSettingsHandler.Turntable.turntable_config.currentIndex].IsInt)
+                        // CVs[1] is 0 for a "top" or "step_position" that the file does not give as Long
+                        if (scSettingsHandler.Turntable.turntable_config.ConfigList[scSettingsHandler.Turntable.turntable_config.currentIndex].IsInt
+                            || (t_config.ConfigList[t_config.currentIndex].IsLong && t_config.ConfigList[t_config.currentIndex].CVs[1] > 0))
                         {
                             scSettingsHandler.Turntable.turntable_config.ReadSecond = true;
                         }
