@@ -88,8 +88,8 @@ namespace BiDiBMonitor
             cmd[0] = 0x01;
             cmd[CMDLenght++] = AddrL;
             cmd[CMDLenght++] = AddrH;
-            // Only 14, 28 and 128 add a speed-step byte. For any other spst no byte is written, so
-            // every later byte moves down one and the frame is 9 bytes instead of 10.
+            // The speed-step byte: 14, 28 and 128 steps; any other spst is sent as 14 steps, as in
+            // SendLocoFuncCMD, so the frame is always 9 bytes.
             switch (spst)
             {
                 case 14:
@@ -102,6 +102,7 @@ namespace BiDiBMonitor
                     cmd[CMDLenght++] = 0x03;
                     break;
                 default:
+                    cmd[CMDLenght++] = 0x00;
                     break;
             }
             // Speed goes in after a fixed 0x01. It is followed by four zero bytes.

@@ -73,7 +73,7 @@ namespace BiDiBMonitor
             string dir;
             string file = "DccDevices.bidib";
 
-            dir = AppDomain.CurrentDomain.BaseDirectory + "UserData\\";
+            dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserData/");
             GlobalData._UserDeviceHandler.delang = GlobalConfig.delang;
             GlobalData._UserDeviceHandler._CB_UserDevice = CB_DeviceSelect;
             // Detached while the list is filled and the last device is restored, so those changes

@@ -235,7 +235,7 @@ namespace BiDiBMonitor
         BIDIB_CS_xPOM_RD_BLOCK = 0x81,
         BIDIB_CS_xPOM_WR_BIT = 0x82,
         BIDIB_CS_xPOM_WR_BYTE1 = 0x83,
-        BIDIB_CS_xPOM_WR_BYTE2 = 0x84,
+        BIDIB_CS_xPOM_WR_BYTE2 = 0x87,
         BIDIB_CS_xPOM_WR_BYTE3 = 0x8b,
         BIDIB_CS_xPOM_WR_BYTE4 = 0x8f
     };

@@ -41,7 +41,7 @@ namespace BiDiBMonitor
         private void InitComboBoxes()
         {
             // Opens the per-user config beside the executable before any setting is read from it.
-            cfh.OpenXML(AppDomain.CurrentDomain.BaseDirectory + "UserConfig\\", "decoder_cv_pom.bidibc");
+            cfh.OpenXML(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserConfig/"), "decoder_cv_pom.bidibc");
             ReadDCCManufacturerXML();
             RB_xPOM_RD_BLOCK.Checked = true;
             RBPom.Checked = true;
@@ -173,7 +173,7 @@ namespace BiDiBMonitor
             // null and CBMid offers only "Locomotive Address".
             try
             {
-                DCCMan.ReadXml(@"data\DCCManufacturer.xml");
+                DCCMan.ReadXml(@"data/DCCManufacturer.xml");
             }
             catch (Exception)
             {

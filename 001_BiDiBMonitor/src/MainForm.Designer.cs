@@ -21,6 +21,11 @@ namespace BiDiBMonitor
             this.connectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.disconnectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.commandStationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.pomToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.driveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dccStateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.boosterStateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.splitContainerTop = new System.Windows.Forms.SplitContainer();
             this.DTLV_BiDiBTree = new BrightIdeasSoftware.DataTreeListView();
@@ -64,7 +69,8 @@ namespace BiDiBMonitor
             // menuStripMain
             // 
             this.menuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.bidibToolStripMenuItem});
+            this.bidibToolStripMenuItem, this.commandStationToolStripMenuItem,
+            this.dccStateToolStripMenuItem, this.boosterStateToolStripMenuItem});
             this.menuStripMain.Location = new System.Drawing.Point(0, 0);
             this.menuStripMain.Name = "menuStripMain";
             this.menuStripMain.Size = new System.Drawing.Size(1000, 24);
@@ -98,6 +104,30 @@ namespace BiDiBMonitor
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // commandStationToolStripMenuItem, its items and the track state items
+            // 
+            this.commandStationToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.pomToolStripMenuItem,
+            this.driveToolStripMenuItem});
+            this.commandStationToolStripMenuItem.Name = "commandStationToolStripMenuItem";
+            this.commandStationToolStripMenuItem.Text = "Command station";
+            this.pomToolStripMenuItem.Image = global::BiDiBMonitor.Properties.Resources.DecoderPOM;
+            this.pomToolStripMenuItem.Name = "pomToolStripMenuItem";
+            this.pomToolStripMenuItem.Text = "CVs on the main track (POM)";
+            this.pomToolStripMenuItem.Click += new System.EventHandler(this.pomToolStripMenuItem_Click);
+            this.driveToolStripMenuItem.Image = global::BiDiBMonitor.Properties.Resources.DecoderPlay;
+            this.driveToolStripMenuItem.Name = "driveToolStripMenuItem";
+            this.driveToolStripMenuItem.Text = "Drive a loco";
+            this.driveToolStripMenuItem.Click += new System.EventHandler(this.driveToolStripMenuItem_Click);
+            this.dccStateToolStripMenuItem.Image = global::BiDiBMonitor.Properties.Resources.DCC_QUERY_FF;
+            this.dccStateToolStripMenuItem.Name = "dccStateToolStripMenuItem";
+            this.dccStateToolStripMenuItem.Text = "DCC";
+            this.dccStateToolStripMenuItem.Click += new System.EventHandler(this.dccStateToolStripMenuItem_Click);
+            this.boosterStateToolStripMenuItem.Image = global::BiDiBMonitor.Properties.Resources.BoosterOFF_00;
+            this.boosterStateToolStripMenuItem.Name = "boosterStateToolStripMenuItem";
+            this.boosterStateToolStripMenuItem.Text = "Booster";
+            this.boosterStateToolStripMenuItem.Click += new System.EventHandler(this.boosterStateToolStripMenuItem_Click);
             // 
             // splitContainerMain
             // 
@@ -270,6 +300,8 @@ namespace BiDiBMonitor
         private System.Windows.Forms.MenuStrip menuStripMain;
         private System.Windows.Forms.ToolStripMenuItem bidibToolStripMenuItem, connectToolStripMenuItem, disconnectToolStripMenuItem,
                                                        exitToolStripMenuItem, pingTestToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem commandStationToolStripMenuItem, pomToolStripMenuItem, driveToolStripMenuItem,
+                                                       dccStateToolStripMenuItem, boosterStateToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainerMain, splitContainerTop;
         private BrightIdeasSoftware.DataTreeListView DTLV_BiDiBTree;
         private BrightIdeasSoftware.OLVColumn olvColumnNode;

@@ -60,6 +60,7 @@ namespace BiDiBMonitor
             olvColumnBoosterMaxCur.Text = de ? Properties.Resources.BoosterMaxCur1 : Resources_en_EN.BoosterMaxCur;
             olvColumnBoosterCur.Text = de ? Properties.Resources.BoosterCurrent1 : Resources_en_EN.BoosterCurrent;
             olvColumnBoosterCurBar.Text = de ? Properties.Resources.BoosterCurrentBar1 : Resources_en_EN.BoosterCurrentBar;
+            InitCommandStation();
             if (GlobalConfig.Interface_Technology == (byte)InterfaceTechnology.BiDiB_Serial)
             {
                 Log(GlobalMsg.BiDiBmh.InitSerPort(GlobalComPort.ComPort, GlobalComPort.Baudrate));
@@ -481,6 +482,7 @@ namespace BiDiBMonitor
                 case "MSG_BOOST_STAT":
                     bn.BoosterState.State = m[pos];
                     Booster.SetBoosterStatus(bn);
+                    BoosterState(bn);
                     break;
                 case "MSG_BOOST_DIAGNOSTIC":
                     // pairs of kind (0 current, 1 voltage, 2 temperature) and value
@@ -491,6 +493,10 @@ namespace BiDiBMonitor
                         if (m[i] == 2) { bn.BoosterState.TempValue = m[i + 1]; Booster.SetBoosterTempValue(bn); }
                     }
                     break;
+                case "MSG_CS_STATE": TrackState(m[pos]); break;
+                case "MSG_BM_CV": PomCV(m, pos); break;
+                case "MSG_BM_XPOM": PomXPOM(m, pos, end); break;
+                case "MSG_BM_SPEED": LocoSpeed(bn, m, pos); break;
                 case "MSG_VENDOR_ACK":
                     if (bn.CVVendorFormIsOpen)
                         bn.CVVendorForm.VendorAck(m[pos]);
@@ -704,6 +710,7 @@ namespace BiDiBMonitor
                 Booster.NewLine(bn);
                 Send(bn, "MSG_BOOST_QUERY");
             }
+            QueryTrackState(bn);
         }
 
         private void RemoveNode(BiDiBnode bn)

@@ -48,7 +48,7 @@ namespace BiDiBMonitor
                 case 0x81: OutLine += "BIDIB_CS_xPOM_RD_BLOCK"; break;
                 case 0x82: OutLine += "BIDIB_CS_xPOM_WR_BIT"; break;
                 case 0x83: OutLine += "BIDIB_CS_xPOM_WR_BYTE1"; break;
-                case 0x84: OutLine += "BIDIB_CS_xPOM_WR_BYTE2"; break;
+                case 0x87: OutLine += "BIDIB_CS_xPOM_WR_BYTE2"; break;
                 case 0x8B: OutLine += "BIDIB_CS_xPOM_WR_BYTE3"; break;
                 case 0x8F: OutLine += "BIDIB_CS_xPOM_WR_BYTE4"; break;
             }
@@ -143,7 +143,7 @@ namespace BiDiBMonitor
                 LogPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString();
                 // The file goes to the user's Documents folder with a start-time name, so each
                 // session writes a new file.
-                GlobalConfig.POMLogFileName = LogPath + @"\BiDiB-Monitor-POM-" + System.DateTime.Now.ToString("yyyyMMdd-HH.mm.ss") + ".log";
+                GlobalConfig.POMLogFileName = LogPath + @"/BiDiB-Monitor-POM-" + System.DateTime.Now.ToString("yyyyMMdd-HH.mm.ss") + ".log";
                 GlobalConfig.POMLogFileStream = new System.IO.StreamWriter(GlobalConfig.POMLogFileName);
                 lock (GlobalConfig.POMLogFileStream)
                 {

@@ -1173,11 +1173,12 @@ COMMANDS["cv"] = _cv_command
 # Section 4 (issue 9): the interface is a command station with a booster.
 # MSG_CS_SET_STATE (0xFF queries) -> MSG_CS_STATE; MSG_BOOST_ON / _OFF / _QUERY ->
 # MSG_BOOST_STAT, then MSG_BOOST_DIAGNOSTIC (current, voltage, temperature; also after a
-# track state change). Per DCC address a decoder keeps CVs, speed, direction, functions and
-# binary states. MSG_CS_DRIVE -> MSG_CS_DRIVE_ACK and, from a decoder on a powered track,
-# MSG_BM_SPEED; MSG_CS_BIN_STATE -> MSG_CS_DRIVE_ACK. MSG_CS_POM (by address with the kind in
-# bits 7..6 of ADDR_H, or by decoder id when MID != 0) -> MSG_CS_POM_ACK and the decoder's
-# answer: MSG_BM_CV for read / write byte / write bit, MSG_BM_XPOM for block reads and xPOM.
+# track state change); FEATURE_BST_AMPERE tells the booster's maximum current. Per DCC
+# address a decoder keeps CVs, speed, direction, functions and binary states. MSG_CS_DRIVE ->
+# MSG_CS_DRIVE_ACK and, from a decoder on a powered track, MSG_BM_SPEED; MSG_CS_BIN_STATE ->
+# MSG_CS_DRIVE_ACK. MSG_CS_POM (by address with the kind in bits 7..6 of ADDR_H, or by
+# decoder id when MID != 0) -> MSG_CS_POM_ACK and the decoder's answer: MSG_BM_CV for read /
+# write byte / write bit, MSG_BM_XPOM for block reads and xPOM.
 # The track is powered in state GO with the booster on; without power no decoder answers.
 # Seeded: a loco decoder at address 3 (CV1=3, CV7=42, CV8=13, CV29=6, ...).
 #   stdin: loco ADDR   show a decoder's speed, functions and CVs
@@ -1231,7 +1232,7 @@ class Decoder:
 
 def enc_current(ma):
     """Booster current in the protocol's coding (1 mA .. 256 mA steps)."""
-    for base, step, code in ((5328, 256, 0xC0), (1232, 64, 0x80), (208, 16, 0x40), (16, 4, 0x10)):
+    for base, step, code in ((5376, 256, 0xC0), (1280, 64, 0x80), (208, 16, 0x40), (16, 4, 0x10)):
         if ma >= base:
             return min(code + (ma - base) // step, 0xFD)
     return ma
@@ -1245,6 +1246,7 @@ class CommandStation:
         self.voltage = 160       # 100 mV
         self.temperature = 32    # deg C
         self.decoders = [Decoder(0, 3, LOCO_CVS)]
+        node.features[FEATURE_BST_AMPERE] = enc_current(3000)   # the booster's maximum current
         node.handlers.update({
             MSG_CS_SET_STATE: self.on_set_state,
             MSG_BOOST_ON: self.on_boost,
