@@ -510,6 +510,7 @@ namespace BiDiBMonitor
       resources.ApplyResources(this.TB_CVIntegerValue, "TB_CVIntegerValue");
       this.TB_CVIntegerValue.Name = "TB_CVIntegerValue";
       this.TB_CVIntegerValue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TB_KeyPressEvent);
+      this.TB_CVIntegerValue.TextChanged += new System.EventHandler(this.TB_TextChangedEvent);
       // 
       // label_CVLowHigh
       // 

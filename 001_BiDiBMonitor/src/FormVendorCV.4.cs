@@ -104,6 +104,9 @@ namespace BiDiBMonitor
         public FormVendorCV(BiDiBnode node)
         {
             InitializeComponent();
+            // Mono applies the resx's splitter distances before the docked sizes, which scales them away
+            SCVendorCV.SplitterDistance = 520;
+            SCVendorCV_Inner.SplitterDistance = 170;
             curnode = node;
             delang = GlobalConfig.delang;
             CVXHandler.delang = delang;
@@ -233,9 +236,14 @@ namespace BiDiBMonitor
             PermReadTimer.Start();
         }
 
+        // A read under way ends the vendor mode with its last answer; else it ends here.
         private void TSBStopPermCVRead_Click(object sender, EventArgs e)
         {
             PermReadTimer.Stop();
+            if (curnode.VendorMode && !curnode.WaitForMSGVendor)
+            {
+                OnNewMessage(NodeAdr(), GlobalMsg.BiDiBmh.GetMessageNum("MSG_VENDOR_DISABLE"), "MSG_VENDOR_DISABLE", new byte[0]);
+            }
         }
 
         // The file holds the CVs with their values: <VendorCV Node="HexUID"><CV Value="..">number</CV>...
@@ -245,19 +253,24 @@ namespace BiDiBMonitor
             dlg.Filter = "BiDiB files (*.bidib)|*.bidib|All files (*.*)|*.*";
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                XmlDocument xd = new XmlDocument();
-                XmlElement root = xd.CreateElement("VendorCV");
-                root.SetAttribute("Node", curnode.HexUID);
-                xd.AppendChild(root);
-                foreach (CVTreeNode tn in CVXHandler.CVList)
-                {
-                    XmlElement xe = xd.CreateElement("CV");
-                    xe.InnerText = tn.CV;
-                    xe.SetAttribute("Value", tn.Value);
-                    root.AppendChild(xe);
-                }
-                xd.Save(dlg.FileName);
+                SaveCVFile(dlg.FileName);
             }
+        }
+
+        private void SaveCVFile(string file)
+        {
+            XmlDocument xd = new XmlDocument();
+            XmlElement root = xd.CreateElement("VendorCV");
+            root.SetAttribute("Node", curnode.HexUID);
+            xd.AppendChild(root);
+            foreach (CVTreeNode tn in CVXHandler.CVList)
+            {
+                XmlElement xe = xd.CreateElement("CV");
+                xe.InnerText = tn.CV;
+                xe.SetAttribute("Value", tn.Value);
+                root.AppendChild(xe);
+            }
+            xd.Save(file);
         }
 
         // Values read from a file become the new values, to be written with "write all".
@@ -267,20 +280,25 @@ namespace BiDiBMonitor
             dlg.Filter = "BiDiB files (*.bidib)|*.bidib|All files (*.*)|*.*";
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                XmlDocument xd = new XmlDocument();
-                xd.XmlResolver = null;
-                xd.Load(dlg.FileName);
-                foreach (XmlNode xn in xd.SelectNodes("/VendorCV/CV[@Value]"))
-                {
-                    CVTreeNode tn = SearchCV(xn.InnerText);
-                    if (tn != null && xn.Attributes["Value"].Value != "---")
-                    {
-                        tn.NewValue = xn.Attributes["Value"].Value;
-                    }
-                }
-                TLVVendorCV.RebuildAll(true);
-                OLV_CVList.BuildList();
+                LoadCVFile(dlg.FileName);
             }
+        }
+
+        private void LoadCVFile(string file)
+        {
+            XmlDocument xd = new XmlDocument();
+            xd.XmlResolver = null;
+            xd.Load(file);
+            foreach (XmlNode xn in xd.SelectNodes("/VendorCV/CV[@Value]"))
+            {
+                CVTreeNode tn = SearchCV(xn.InnerText);
+                if (tn != null && xn.Attributes["Value"].Value != "---")
+                {
+                    tn.NewValue = xn.Attributes["Value"].Value;
+                }
+            }
+            TLVVendorCV.RebuildAll(true);
+            OLV_CVList.BuildList();
         }
 
         // Enter searches the CV list for a CV number or a part of a description.

@@ -39,6 +39,8 @@ namespace BiDiBMonitor
 			TLVVendorCV.FormatCell += new System.EventHandler<BrightIdeasSoftware.FormatCellEventArgs>(this.TLVVendorCV_FormatCell);
 			TLVVendorCV.CellRightClick += new System.EventHandler<BrightIdeasSoftware.CellRightClickEventArgs>(this.TLVVendorCV_RightClickEvent);
 			TLVVendorCV.CellClick += new System.EventHandler<BrightIdeasSoftware.CellClickEventArgs>(this.TLVVendorCV_CellClick);
+			TLVVendorCV.CellEditStarting += new BrightIdeasSoftware.CellEditEventHandler(this.TLVVendorCV_CellEditStarting);
+			TLVVendorCV.CellEditFinishing += new BrightIdeasSoftware.CellEditEventHandler(this.TLVVendorCV_CellEditFinishing);
 			TLVVendorCV.CellToolTipShowing += new System.EventHandler<BrightIdeasSoftware.ToolTipShowingEventArgs>(this.TLVVendorCV_CellToolTipShowing);
 
 			var colCV = new BrightIdeasSoftware.OLVColumn("CV", "CV")

@@ -28,6 +28,7 @@ namespace BiDiBMonitor
             this.imageListTree = new System.Windows.Forms.ImageList(this.components);
             this.contextMenuTree = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.pingTestToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.vendorCVsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tabControlInfo = new System.Windows.Forms.TabControl();
             this.tabPageNode = new System.Windows.Forms.TabPage();
             this.rtbNodeInfo = new System.Windows.Forms.RichTextBox();
@@ -162,6 +163,13 @@ namespace BiDiBMonitor
             this.pingTestToolStripMenuItem.Text = "Ping-Test";
             this.pingTestToolStripMenuItem.Click += new System.EventHandler(this.pingTestToolStripMenuItem_Click);
             // 
+            // vendorCVsToolStripMenuItem
+            // 
+            this.vendorCVsToolStripMenuItem.Name = "vendorCVsToolStripMenuItem";
+            this.vendorCVsToolStripMenuItem.Text = "vendor CVs";
+            this.vendorCVsToolStripMenuItem.Click += new System.EventHandler(this.vendorCVsToolStripMenuItem_Click);
+            this.contextMenuTree.Items.Add(this.vendorCVsToolStripMenuItem);
+            // 
             // tabControlInfo
             // 
             this.tabControlInfo.Controls.Add(this.tabPageNode);
@@ -275,6 +283,7 @@ namespace BiDiBMonitor
         private BrightIdeasSoftware.OLVColumn olvColumnNode;
         private System.Windows.Forms.ImageList imageListTree;
         private System.Windows.Forms.ContextMenuStrip contextMenuTree;
+        private System.Windows.Forms.ToolStripMenuItem vendorCVsToolStripMenuItem;
         private System.Windows.Forms.TabControl tabControlInfo;
         private System.Windows.Forms.TabPage tabPageNode, tabPageBooster, tabPageEvents;
         private System.Windows.Forms.RichTextBox rtbNodeInfo, rtbLog;
