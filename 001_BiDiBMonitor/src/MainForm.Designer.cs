@@ -34,6 +34,7 @@ namespace BiDiBMonitor
             this.contextMenuTree = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.pingTestToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.stepControlToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.vendorCVsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tabControlInfo = new System.Windows.Forms.TabControl();
             this.tabPageNode = new System.Windows.Forms.TabPage();
             this.rtbNodeInfo = new System.Windows.Forms.RichTextBox();
@@ -202,6 +203,13 @@ namespace BiDiBMonitor
             this.stepControlToolStripMenuItem.Text = "StepControl";
             this.stepControlToolStripMenuItem.Click += new System.EventHandler(this.stepControlToolStripMenuItem_Click);
             // 
+            // vendorCVsToolStripMenuItem
+            // 
+            this.vendorCVsToolStripMenuItem.Name = "vendorCVsToolStripMenuItem";
+            this.vendorCVsToolStripMenuItem.Text = "vendor CVs";
+            this.vendorCVsToolStripMenuItem.Click += new System.EventHandler(this.vendorCVsToolStripMenuItem_Click);
+            this.contextMenuTree.Items.Add(this.vendorCVsToolStripMenuItem);
+            // 
             // tabControlInfo
             // 
             this.tabControlInfo.Controls.Add(this.tabPageNode);
@@ -318,6 +326,7 @@ namespace BiDiBMonitor
         private System.Windows.Forms.ImageList imageListTree;
         private System.Windows.Forms.ContextMenuStrip contextMenuTree;
         private System.Windows.Forms.ToolStripMenuItem stepControlToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem vendorCVsToolStripMenuItem;
         private System.Windows.Forms.TabControl tabControlInfo;
         private System.Windows.Forms.TabPage tabPageNode, tabPageBooster, tabPageEvents;
         private System.Windows.Forms.RichTextBox rtbNodeInfo, rtbLog;
