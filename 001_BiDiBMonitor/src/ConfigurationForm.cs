@@ -12,24 +12,23 @@ namespace BiDiBMonitor
     public partial class ConfigurationForm : Form
     {
         private int m_ConfigReturn = 0; //Rückkehr-Info zum Aufrufenden form 
-        public ConfigFileHandler cfh = new ConfigFileHandler();
+        public ConfigFileHandler cfh = GlobalData.cfh;    // the start's handler: one document for the file, which OK also writes through GlobalData.cfh
 
         public ConfigurationForm()
         {
             InitializeComponent(); //rufe standard initialisierung auf
 
-            cfh.OpenXML(AppDomain.CurrentDomain.BaseDirectory + "UserConfig\\", "GlobalConfig.bidibc"); // öffne Parameterliste
+            cfh.OpenXML(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserConfig/"), "GlobalConfig.bidibc"); // öffne Parameterliste
 
             //COM-Schnittstellen liste erstellen
             foreach (string PortName in SerialPort.GetPortNames())
             {
                 // Die comboBox mit der Liste aller verfügbaren Schnittstellen füllen
                 comboBoxComPort.Items.Add(PortName);
-                // This runs on every pass, so the saved port shows even when it is not among the
-                // detected ports. With no ports detected, the box stays empty.
-                string ComPortToSelect = cfh.GetConfigStringValue("Comport", "COM1");
-                comboBoxComPort.Text = ComPortToSelect;
             }
+            // The saved port shows even when it is not among the detected ports.
+            string ComPortToSelect = cfh.GetConfigStringValue("Comport", "COM1");
+            comboBoxComPort.Text = ComPortToSelect;
           
             string ComBaudrate = cfh.GetConfigStringValue("Baudrate", "2400");
 
@@ -99,7 +98,7 @@ namespace BiDiBMonitor
             GlobalConfig.Interface_IPAdress = cfh.GetConfigStringValue("Interface_IPAdress", "127.0.0.1");
             TB_IPAddress.Text = GlobalConfig.Interface_IPAdress;
 
-            GlobalConfig.UserDataDir = cfh.GetConfigStringValue("UserDataDir", AppDomain.CurrentDomain.BaseDirectory + "\\UserData\\");
+            GlobalConfig.UserDataDir = cfh.GetConfigStringValue("UserDataDir", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserData/"));
             RTB_LocationOfUserData.Text = GlobalConfig.UserDataDir;
 
             if (cfh.GetConfigIntValue("DevMode", 0) > 0)
@@ -182,16 +181,15 @@ namespace BiDiBMonitor
             String neuIpAdress, altIpAdress;
             byte alt_InterfaceTechnology;
 
-            // get current serial port selection
-            Object selectedComPort = comboBoxComPort.SelectedItem;
-            Object selectedComBaudrate = comboBoxBaudrate.SelectedItem;
+            // get current serial port selection (picked or typed)
+            Object selectedComPort = comboBoxComPort.Text;
+            Object selectedComBaudrate = comboBoxBaudrate.Text;
 
-            // These fallbacks apply when either combo box has no selected item, for example when
-            // the text was typed rather than picked. Then the port and baud rate compare as COM1
-            // and 2400.
+            // These fallbacks apply when either combo box is empty. Then the port and baud rate
+            // compare as COM1 and 2400.
             neu_comBox = "COM1";
             neu_comBaudrate = "2400";
-            if ((selectedComPort != null) && (selectedComBaudrate != null))
+            if ((selectedComPort.ToString() != "") && (selectedComBaudrate.ToString() != ""))
             {
                 neu_comBox = selectedComPort.ToString();
                 neu_comBaudrate = selectedComBaudrate.ToString();
@@ -268,16 +266,16 @@ namespace BiDiBMonitor
             // default.
             if ((GlobalConfig.UserDataDir.Contains("%Userprofile%")) || (GlobalConfig.UserDataDir == "-"))
             {
-                GlobalConfig.UserDataDir = AppDomain.CurrentDomain.BaseDirectory + "UserData\\";
+                GlobalConfig.UserDataDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserData/");
                 GlobalData.cfh.SetConfigStringParameter("UserDataDir", "-");
             }
             else
             {
-               // The trailing backslash is added only to the in-memory path. The file keeps the
+               // The trailing slash is added only to the in-memory path. The file keeps the
                // text exactly as entered.
-               if (GlobalConfig.UserDataDir.Substring(GlobalConfig.UserDataDir.Length - 1) != "\\") 
+               if (GlobalConfig.UserDataDir.Substring(GlobalConfig.UserDataDir.Length - 1) != "/") 
                {
-                    GlobalConfig.UserDataDir = GlobalConfig.UserDataDir + "\\"; 
+                    GlobalConfig.UserDataDir = GlobalConfig.UserDataDir + "/"; 
                }
                 cfh.SetConfigStringParameter("UserDataDir", RTB_LocationOfUserData.Text);
             }
@@ -472,16 +470,15 @@ namespace BiDiBMonitor
             }
 
 
-            // This closes whichever form is active, which is this dialog while it handles its own
-            // button. The caller reads ConfigReturn afterwards.
-            Form.ActiveForm.Close();
+            // The caller reads ConfigReturn afterwards.
+            Close();
         }
 
         //Abbrechen Button des config Forms
         private void button2_Click(object sender, EventArgs e)
         {
             // Nothing is written, but a simulation change made with the check box stays in effect.
-            Form.ActiveForm.Close();
+            Close();
         }
 
         /// <summary>
@@ -515,7 +512,7 @@ namespace BiDiBMonitor
             FolderBrowserDialog folder = new FolderBrowserDialog();
             // There is no trailing backslash here, so a path picked in the browser can match it
             // exactly.
-            defaultDir = AppDomain.CurrentDomain.BaseDirectory + "UserData";
+            defaultDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserData");
 
             folder.SelectedPath = currentdir;
             // "-" is not a path, so the browser opens at the default folder instead.

@@ -13,7 +13,7 @@ namespace BiDiBMonitor
 
             // The path is relative to the current working directory. ReadXml throws if the file is
             // missing or not valid XML.
-            String InputFileName = "data\\DCCManufacturer.xml";
+            String InputFileName = "data/DCCManufacturer.xml";
             InitializeComponent();
 
             DS.ReadXml(InputFileName);

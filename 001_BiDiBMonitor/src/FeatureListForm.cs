@@ -13,13 +13,13 @@ namespace BiDiBMonitor
         private DataGridView FIDGrid;
     
         /// <summary>
-        /// Loads feature codes from data\FeatureCodes.bidib, relative to the working directory; a
+        /// Loads feature codes from data/FeatureCodes.bidib, relative to the working directory; a
         /// missing or malformed file throws in the constructor.
         /// </summary>
         public FeatureListForm()
         {
             DataSet ds = new DataSet();
-            string BidibDataFile = "data\\FeatureCodes.bidib";
+            string BidibDataFile = "data/FeatureCodes.bidib";
             InitializeComponent();
             ds.ReadXml(BidibDataFile);
             DataGridViewCellStyle headerStyle = new DataGridViewCellStyle();

@@ -21,6 +21,16 @@ namespace BiDiBMonitor
             this.connectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.disconnectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.extrasToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.settingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.modelClockToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.listsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dccManufacturerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.productsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.featuresToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.messagesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.splitContainerTop = new System.Windows.Forms.SplitContainer();
             this.DTLV_BiDiBTree = new BrightIdeasSoftware.DataTreeListView();
@@ -64,7 +74,7 @@ namespace BiDiBMonitor
             // menuStripMain
             // 
             this.menuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.bidibToolStripMenuItem});
+            this.bidibToolStripMenuItem, this.extrasToolStripMenuItem, this.listsToolStripMenuItem, this.helpToolStripMenuItem});
             this.menuStripMain.Location = new System.Drawing.Point(0, 0);
             this.menuStripMain.Name = "menuStripMain";
             this.menuStripMain.Size = new System.Drawing.Size(1000, 24);
@@ -98,6 +108,45 @@ namespace BiDiBMonitor
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // extras, lists, help
+            // 
+            this.extrasToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.settingsToolStripMenuItem, this.modelClockToolStripMenuItem});
+            this.extrasToolStripMenuItem.Name = "extrasToolStripMenuItem";
+            this.extrasToolStripMenuItem.Text = "Extras";
+            this.settingsToolStripMenuItem.Image = global::BiDiBMonitor.Properties.Resources.configure16;
+            this.settingsToolStripMenuItem.Name = "settingsToolStripMenuItem";
+            this.settingsToolStripMenuItem.Text = "Settings";
+            this.settingsToolStripMenuItem.Click += new System.EventHandler(this.settingsToolStripMenuItem_Click);
+            this.modelClockToolStripMenuItem.Image = global::BiDiBMonitor.Properties.Resources.ClockSettings;
+            this.modelClockToolStripMenuItem.Name = "modelClockToolStripMenuItem";
+            this.modelClockToolStripMenuItem.Text = "Model clock";
+            this.modelClockToolStripMenuItem.Click += new System.EventHandler(this.modelClockToolStripMenuItem_Click);
+            this.listsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.dccManufacturerToolStripMenuItem, this.productsToolStripMenuItem, this.featuresToolStripMenuItem, this.messagesToolStripMenuItem});
+            this.listsToolStripMenuItem.Name = "listsToolStripMenuItem";
+            this.listsToolStripMenuItem.Text = "Lists";
+            this.dccManufacturerToolStripMenuItem.Name = "dccManufacturerToolStripMenuItem";
+            this.dccManufacturerToolStripMenuItem.Text = "DCC manufacturers";
+            this.dccManufacturerToolStripMenuItem.Click += new System.EventHandler(this.dccManufacturerToolStripMenuItem_Click);
+            this.productsToolStripMenuItem.Name = "productsToolStripMenuItem";
+            this.productsToolStripMenuItem.Text = "Products";
+            this.productsToolStripMenuItem.Click += new System.EventHandler(this.productsToolStripMenuItem_Click);
+            this.featuresToolStripMenuItem.Name = "featuresToolStripMenuItem";
+            this.featuresToolStripMenuItem.Text = "Features";
+            this.featuresToolStripMenuItem.Click += new System.EventHandler(this.featuresToolStripMenuItem_Click);
+            this.messagesToolStripMenuItem.Name = "messagesToolStripMenuItem";
+            this.messagesToolStripMenuItem.Text = "Messages";
+            this.messagesToolStripMenuItem.Click += new System.EventHandler(this.messagesToolStripMenuItem_Click);
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.aboutToolStripMenuItem});
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            this.helpToolStripMenuItem.Text = "Help";
+            this.aboutToolStripMenuItem.Image = global::BiDiBMonitor.Properties.Resources.infoabout;
+            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+            this.aboutToolStripMenuItem.Text = "About";
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
             // splitContainerMain
             // 
@@ -270,6 +319,9 @@ namespace BiDiBMonitor
         private System.Windows.Forms.MenuStrip menuStripMain;
         private System.Windows.Forms.ToolStripMenuItem bidibToolStripMenuItem, connectToolStripMenuItem, disconnectToolStripMenuItem,
                                                        exitToolStripMenuItem, pingTestToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem extrasToolStripMenuItem, settingsToolStripMenuItem, modelClockToolStripMenuItem,
+                                                       listsToolStripMenuItem, dccManufacturerToolStripMenuItem, productsToolStripMenuItem,
+                                                       featuresToolStripMenuItem, messagesToolStripMenuItem, helpToolStripMenuItem, aboutToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainerMain, splitContainerTop;
         private BrightIdeasSoftware.DataTreeListView DTLV_BiDiBTree;
         private BrightIdeasSoftware.OLVColumn olvColumnNode;

@@ -28,6 +28,7 @@ namespace BiDiBMonitor
             InitializeComponent();
             GlobalConfig.delang = Thread.CurrentThread.CurrentUICulture.Name.StartsWith("de");
             ReadConfig();
+            ReadStoredSettings();
             if (Properties.Settings.Default.frmSize.Width > 0)
             {
                 StartPosition = FormStartPosition.Manual;
@@ -135,13 +136,14 @@ namespace BiDiBMonitor
 
         private void Connect()
         {
-            if (GlobalStatus.BiDiBConnected || GlobalConfig.Interface_Technology != (byte)InterfaceTechnology.BiDiB_Serial)
+            if (GlobalStatus.BiDiBConnected || GlobalConfig.Interface_Technology != (byte)InterfaceTechnology.BiDiB_Serial && !ConnectNet())
             {
                 return;
             }
             try
             {
-                GlobalMsg.BiDiBmh.BiDiBSerPort.BiDiBPort.Open();
+                if (GlobalMsg.BiDiBmh.NetSend == null)
+                    GlobalMsg.BiDiBmh.BiDiBSerPort.BiDiBPort.Open();
             }
             catch (Exception ex)
             {
@@ -160,6 +162,7 @@ namespace BiDiBMonitor
             {
                 GlobalMsg.BiDiBmh.BiDiBSerPort.BiDiBPort.Close();
             }
+            DisconnectNet();
             GlobalStatus.BiDiBConnected = false;
         }
 

@@ -12,13 +12,13 @@ namespace BiDiBMonitor
         private DataGridView MsgGrid;
 
         /// <summary>
-        /// Loads the message list from data\Messages.bidib, relative to the working directory; a
+        /// Loads the message list from data/Messages.bidib, relative to the working directory; a
         /// missing or malformed file throws here and the form is never built.
         /// </summary>
         public MessageListForm()
         {
             DataSet ds = new DataSet();
-            string BidibDataFile = "data\\Messages.bidib";
+            string BidibDataFile = "data/Messages.bidib";
             InitializeComponent();
             // ReadXml must run after InitializeComponent, since MsgGrid exists only once that has
             // run.

@@ -14,7 +14,7 @@ namespace BiDiBMonitor
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            ActiveForm.Close();
+            Close();
         }
 
         /// <summary>
@@ -66,6 +66,7 @@ namespace BiDiBMonitor
             comboBoxWeekday.DataSource = inputSourcetag;
             comboBoxWeekday.DisplayMember = "Value";
             comboBoxWeekday.ValueMember = "Key";
+            comboBoxWeekday.SelectedValue = GlobalConfig.ClockWeekday;
 
             // The factor runs from 1 to 31, so its index is the value minus 1; factor 5 sits at
             // index 4.
@@ -129,8 +130,7 @@ namespace BiDiBMonitor
             }
             rkk.Close();
             
-            // ActiveForm is whichever form has focus, which is not always this dialog.
-            ActiveForm.Close();
+            Close();
         }
     }
 }

@@ -105,9 +105,12 @@ namespace BiDiBMonitor
                     }
                 }
             }
-            // The grid is bound only after all rows have been filled in.
+            // The grid is bound only after all rows have been filled in; its columns are sized
+            // once shown (Mono fails to size the cells of columns while it binds them).
+            PIDGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             PIDGrid.DataSource = PIDDataSet;
             PIDGrid.DataMember = "Product";
+            Shown += delegate { PIDGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells; };
         }
 
         /// <summary>

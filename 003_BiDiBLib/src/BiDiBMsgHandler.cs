@@ -35,6 +35,8 @@ namespace BiDiBLib
         // Serial port variables 
         public BiDiBSerialPort BiDiBSerPort = new BiDiBSerialPort();
         private Thread ReadThread;
+        // set while the interface is reached over the network: the framed packets go there instead of the serial port
+        public Action<byte[], int> NetSend;
 
         public delegate void ProceedMSGDe();
 
@@ -350,7 +352,11 @@ namespace BiDiBLib
             string logline = "";
             if (!sim)
             {
-                if (BiDiBSerPort.BiDiBPort.IsOpen)
+                if (NetSend != null)
+                {
+                    NetSend(output, ol);
+                }
+                else if (BiDiBSerPort.BiDiBPort.IsOpen)
                 {
                     BiDiBSerPort.BiDiBPort.Write(output, 0, ol);
                 }

@@ -308,6 +308,9 @@ namespace BiDiBLib
         {
             bool OneMoreTime = true;
 
+            // Abort closed the socket: nothing more to read
+            if (!StillReading) return;
+
             // get
             if ((ClientSocket != null) && (ClientSocket.Connected))
             {
