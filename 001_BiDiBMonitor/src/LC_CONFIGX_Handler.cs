@@ -14,11 +14,7 @@ namespace BiDiBMonitor
         byte[] _NodeAdr = new byte[4];
         private Thread LC_CONFIGX_Handler_Thread;
         public BiDiBnode NodeToAsk;
-        /// <summary>
-        /// Static, so all handler instances share one wait handle; a Set from one node's reply can
-        /// wake another node's worker.
-        /// </summary>
-        private static AutoResetEvent _waitHandle = new AutoResetEvent(false);
+        private AutoResetEvent _waitHandle = new AutoResetEvent(false);
         PortTypeHandler _PortTypeH = new PortTypeHandler();
 
         System.Timers.Timer
@@ -113,7 +109,7 @@ namespace BiDiBMonitor
 
                 // Runs only if either check on the protocol version holds; otherwise only a log
                 // line is written.
-                if (this.NodeToAsk.pw1 >= 0 || this.NodeToAsk.pw2 > 5)
+                if (this.NodeToAsk.pw1 > 0 || this.NodeToAsk.pw2 > 5)
                 {
                     if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {
@@ -297,6 +293,7 @@ namespace BiDiBMonitor
             // Search for that port, if no object found create one
 
             PortListItem _pli = NodeToAsk.PortList.Find(Item => Item.key == PortKey);
+            bool NewPort = _pli == null;
             // A port seen for the first time is added to the list; a repeated reply for the same
             // key reuses the entry and updates its parameters.
             if (_pli == null)
@@ -327,9 +324,11 @@ namespace BiDiBMonitor
                 EndOfList = ProcessParameter(_mqi, ref _pli);
             }
 
-            // This runs for every processed reply, so a second reply for the same port takes the
-            // next flat index of its type.
-            SetFlatPortNumber(_pli);
+            // A port continued in a second reply keeps its flat index.
+            if (NewPort)
+            {
+                SetFlatPortNumber(_pli);
+            }
 
             // Debug, Show values in the port
             if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
@@ -353,10 +352,10 @@ namespace BiDiBMonitor
             // receives the value decoded most recently, not its own bytes.
             uint j = 0;
             bool EndOfList = false;
-            // The second message byte plus one is taken as the end of the message and clipped to
-            // the buffer length so the loop never reads past the array.
+            // message[1] is the LENGTH byte, which counts the bytes after itself: the message ends
+            // before index LENGTH + 2; clipped to the buffer length so the loop never reads past it.
             int k = _mqi.message[1];
-            k++;
+            k += 2;
             if (k > _mqi.message.Length)
             {
                 k = _mqi.message.Length;

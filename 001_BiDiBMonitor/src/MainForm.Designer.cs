@@ -28,6 +28,8 @@ namespace BiDiBMonitor
             this.imageListTree = new System.Windows.Forms.ImageList(this.components);
             this.contextMenuTree = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.pingTestToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.accessoryMacroToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.runScriptToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tabControlInfo = new System.Windows.Forms.TabControl();
             this.tabPageNode = new System.Windows.Forms.TabPage();
             this.rtbNodeInfo = new System.Windows.Forms.RichTextBox();
@@ -153,7 +155,9 @@ namespace BiDiBMonitor
             // contextMenuTree
             // 
             this.contextMenuTree.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.pingTestToolStripMenuItem});
+            this.pingTestToolStripMenuItem,
+            this.accessoryMacroToolStripMenuItem,
+            this.runScriptToolStripMenuItem});
             this.contextMenuTree.Name = "contextMenuTree";
             // 
             // pingTestToolStripMenuItem
@@ -161,6 +165,18 @@ namespace BiDiBMonitor
             this.pingTestToolStripMenuItem.Name = "pingTestToolStripMenuItem";
             this.pingTestToolStripMenuItem.Text = "Ping-Test";
             this.pingTestToolStripMenuItem.Click += new System.EventHandler(this.pingTestToolStripMenuItem_Click);
+            // 
+            // accessoryMacroToolStripMenuItem
+            // 
+            this.accessoryMacroToolStripMenuItem.Name = "accessoryMacroToolStripMenuItem";
+            this.accessoryMacroToolStripMenuItem.Text = "Accessories and macros";
+            this.accessoryMacroToolStripMenuItem.Click += new System.EventHandler(this.accessoryMacroToolStripMenuItem_Click);
+            // 
+            // runScriptToolStripMenuItem
+            // 
+            this.runScriptToolStripMenuItem.Name = "runScriptToolStripMenuItem";
+            this.runScriptToolStripMenuItem.Text = "Run script...";
+            this.runScriptToolStripMenuItem.Click += new System.EventHandler(this.runScriptToolStripMenuItem_Click);
             // 
             // tabControlInfo
             // 
@@ -275,6 +291,7 @@ namespace BiDiBMonitor
         private BrightIdeasSoftware.OLVColumn olvColumnNode;
         private System.Windows.Forms.ImageList imageListTree;
         private System.Windows.Forms.ContextMenuStrip contextMenuTree;
+        private System.Windows.Forms.ToolStripMenuItem accessoryMacroToolStripMenuItem, runScriptToolStripMenuItem;
         private System.Windows.Forms.TabControl tabControlInfo;
         private System.Windows.Forms.TabPage tabPageNode, tabPageBooster, tabPageEvents;
         private System.Windows.Forms.RichTextBox rtbNodeInfo, rtbLog;

@@ -227,7 +227,7 @@ namespace BiDiBMonitor
                 return;
             }
             byte type = e._MsgNum != 0 ? e._MsgNum : GlobalMsg.BiDiBmh.GetMessageNum(e._newmessagestring);
-            Send(e._adr, type, e._newmessageparam);
+            Send(e._adr, type, e._newmessageparam ?? new byte[0]);
         }
 
         private void NewMessageListHandler(object sender, MsgListEventArgs e)
@@ -353,6 +353,7 @@ namespace BiDiBMonitor
                 }
                 return;
             }
+            PortMessage(bn, name, type, m, pos, end);
             switch (name)
             {
                 case "MSG_NODETAB_COUNT":
@@ -704,6 +705,7 @@ namespace BiDiBMonitor
                 Booster.NewLine(bn);
                 Send(bn, "MSG_BOOST_QUERY");
             }
+            StartPortRead(bn);
         }
 
         private void RemoveNode(BiDiBnode bn)
@@ -711,6 +713,7 @@ namespace BiDiBMonitor
             TreeHandler.RemoveNode(bn);
             SimpleNodes.RemoveNodeToSimpleList(GlobalData.SimpleNodeList, bn);
             Booster.DelOneLine(bn);
+            PortNodeLost(bn);
             GlobalData.NodeList.Remove(bn);
             if (bn.HexUID != null)
             {
@@ -743,7 +746,7 @@ namespace BiDiBMonitor
             {
                 sb.AppendLine("  " + f.FetID + " = " + f.value);
             }
-            rtbNodeInfo.Text = sb.ToString();
+            rtbNodeInfo.Text = sb.ToString() + PortText(bn);
         }
 
         private BiDiBnode TreeNodeToNode(object model)

@@ -2537,9 +2537,8 @@ namespace BiDiBMonitor
         }
 
         /// <summary>
-        /// Finds a macro number for an aspect, from "macroname=%v%" or "macronumber=N". By name, a
-        /// real run checks the number against MaxMacros. By number, it checks against
-        /// MaxAccessoryAspects, with that limit included.
+        /// Finds a macro number for an aspect, from "macroname=%v%" or "macronumber=N". A real run
+        /// checks the number against MaxMacros.
         /// </summary>
         private byte CheckForMacroNameOrNumber(string stepline, bool macroaction, out byte pnum, bool syntaxcheck)
         {
@@ -2612,14 +2611,14 @@ namespace BiDiBMonitor
                         {
                             if (!syntaxcheck)
                             {
-                                if (numasint <= MaxAccessoryAspects)
+                                if (numasint < MaxMacros)
                                 {
                                     pnum = (byte)numasint;
                                     retval = 0;
                                 }
                                 else
                                 {
-                                    ErrorInfo[0] = "MaxAccessoryAspects = " + Convert.ToString(MaxAccessoryAspects);
+                                    ErrorInfo[0] = "MaxMacros = " + Convert.ToString(MaxMacros);
                                     ErrorInfo[1] = "numasint = " + Convert.ToString(numasint);
                                     retval = 0xA8;
                                 }
@@ -3007,8 +3006,8 @@ namespace BiDiBMonitor
                         if (SelectedMacroActive)
                         {
                             arg[0] = SelectedMacro;
-                            arg[1] = (byte)pnumasint;
-                            arg[2] = 0x00;
+                            arg[1] = 0x02;  // repeat
+                            arg[2] = (byte)pnumasint;
                             arg[3] = 0x00;
                             arg[4] = 0x00;
                             arg[5] = 0x00;
@@ -3036,11 +3035,11 @@ namespace BiDiBMonitor
                     // Slowdown must be 1 to 250.
                     if ((pnumasint < 1) || (pnumasint > 250))
                         retval = 0xD1;
-                    if (SelectedMacroActive)
+                    else if (SelectedMacroActive)
                     {
                         arg[0] = SelectedMacro;
-                        arg[1] = (byte)pnumasint;
-                        arg[2] = 0x00;
+                        arg[1] = 0x01;  // slowdown
+                        arg[2] = (byte)pnumasint;
                         arg[3] = 0x00;
                         arg[4] = 0x00;
                         arg[5] = 0x00;

@@ -640,7 +640,7 @@ namespace BiDiBAccessoryMacroPlugIn
             GlobalData.MacroLPORTStatusList.Add(new MacroPortStat(1, 0, "Aus", "Off", "BIDIB_PORT_TURN_OFF"));
             GlobalData.MacroLPORTStatusList.Add(new MacroPortStat(1, 1, "Ein", "On", "BIDIB_PORT_TURN_ON"));
             GlobalData.MacroLPORTStatusList.Add(new MacroPortStat(1, 2, "herunterdimmen", "dimm to off", "BIDIB_PORT_DIMM_OFF"));
-            GlobalData.MacroLPORTStatusList.Add(new MacroPortStat(1, 3, "aufdimmen", "dimm to on", "BIDIB_PORT_DIMM_OFF"));
+            GlobalData.MacroLPORTStatusList.Add(new MacroPortStat(1, 3, "aufdimmen", "dimm to on", "BIDIB_PORT_DIMM_ON"));
             GlobalData.MacroLPORTStatusList.Add(new MacroPortStat(1, 4, "Neonflackern", "neon flickering to on", "BIDIB_PORT_TURN_ON_NEON"));
             GlobalData.MacroLPORTStatusList.Add(new MacroPortStat(1, 5, "blinken A", "blink A", "BIDIB_PORT_BLINK_A"));
             GlobalData.MacroLPORTStatusList.Add(new MacroPortStat(1, 6, "blinken B", "blink B", "BIDIB_PORT_BLINK_B"));
@@ -2959,7 +2959,7 @@ namespace BiDiBAccessoryMacroPlugIn
         {
             if (_SelMacroNode != null)
             {
-                _MIE.SaveSingleMacro(_SelMacroNode.MacroSteps, _SelMacroNode.MacroHumanName, "data\\BiDiBNode\\Macros");
+                _MIE.SaveSingleMacro(_SelMacroNode.MacroSteps, _SelMacroNode.MacroHumanName, "data/BiDiBNode/Macros");
 
             }
         }
@@ -2972,7 +2972,7 @@ namespace BiDiBAccessoryMacroPlugIn
             {
                 // The import replaces the steps. Display names are rebuilt because the file stores
                 // raw values, for language and port names of this session.
-                _MIE.ReadSingleMacro(_SelMacroNode.MacroSteps, _SelMacroNode, "data\\BiDiBNode\\Macros");
+                _MIE.ReadSingleMacro(_SelMacroNode.MacroSteps, _SelMacroNode, "data/BiDiBNode/Macros");
 
                 foreach (MacroSteps item in _SelMacroNode.MacroSteps)
                 {

@@ -547,6 +547,7 @@ namespace BiDiBAccessoryMacroPlugIn
                     LO_Item.LO_TechnicalName = "Light_" + Convert.ToString(i);
                     LO_Item.LO_HumanName = LO_Item.LO_TechnicalName;
                     LO_Item.LO_Portnumber = i;
+                    LO_Item.LO_Type = 1;
 
                     GlobalData.LO_ListData.Add(LO_Item);
                 }
@@ -1227,7 +1228,7 @@ namespace BiDiBAccessoryMacroPlugIn
                 if (!bm.PortModelFlat)
                 {
                     nm[0] = sn.LO_Type;
-                    tmpPort = PortList.Find(Item => Item.Number == sn.LO_Portnumber);
+                    tmpPort = PortList.Find(Item => Item.Number == sn.LO_Portnumber && Item.Enum == sn.LO_Type);
                 }
                 else
                 {
@@ -1434,8 +1435,8 @@ namespace BiDiBAccessoryMacroPlugIn
             string path;
             string flnm;
 
-            // Save target is _UserDataDir\nodeconfig. The folder is created on first save.
-            path = _UserDataDir + "\\" + "nodeconfig";
+            // Save target is _UserDataDir/nodeconfig. The folder is created on first save.
+            path = _UserDataDir + "/" + "nodeconfig";
             if (Directory.Exists(path) == false)
             {
                 // Try to create the directory.
@@ -1450,7 +1451,7 @@ namespace BiDiBAccessoryMacroPlugIn
             xdoc.AppendChild(xrt);
             xitem.InnerText = _HexUID;
             xrt.AppendChild(xitem);
-            flnm = path + "\\" + _HexUID + AccessoryMacroFile;
+            flnm = path + "/" + _HexUID + AccessoryMacroFile;
 
 
 
@@ -1539,9 +1540,8 @@ namespace BiDiBAccessoryMacroPlugIn
             // With no resolver, external entities and DTDs named in the file are not fetched.
             xdoc.XmlResolver = null;
 
-            // Loads from data\config relative to the working directory. TSB_Save_Click writes
-            // under _UserDataDir\nodeconfig instead.
-            path = "data\\config";
+            // Loads from _UserDataDir/nodeconfig, where TSB_Save_Click writes.
+            path = _UserDataDir + "/" + "nodeconfig";
             if (Directory.Exists(path) == false)
             {
                 // Try to create the directory.
@@ -1549,7 +1549,7 @@ namespace BiDiBAccessoryMacroPlugIn
             }
             // The file name is the node UID in hex plus "_AMPI.xml", so each node has its own
             // file.
-            flnm = path + "\\" + _HexUID + AccessoryMacroFile;
+            flnm = path + "/" + _HexUID + AccessoryMacroFile;
 
             txt = "%%INFO: 1. Start to read XML for Node '" + _HexUID + "' from '" + flnm + "'\n"; 
             OnRemoteTxtMessage(txt, _NodeAdr, false, true);

@@ -54,10 +54,10 @@ namespace BiDiBAccessoryMacroPlugIn
                 LocXmlAttribute_PS = xmlDoc.CreateAttribute("Portstatus");    // Portstatus
                 LocXmlAttribute_NO.Value = Convert.ToString(mse.StepIndex);
                 LocXmlAttribute_DE.Value = Convert.ToString(mse.StepDelay);
-                // Step types above 250 are the general macro commands (macro or program control);
-                // their name comes from MacroSysFunctionList instead of MacroPortTypeList, and
-                // their Portnumber is still written as a number.
-                if (mse.StepOutType > 250)      // Bereich ist für die allgemeinen Makrobefehle reserveriert (Steuerung Makro/Programm)
+                // A delay of 255 marks the general macro commands (macro or program control), as
+                // on loading; their name comes from MacroSysFunctionList instead of
+                // MacroPortTypeList, and their Portnumber is still written as a number.
+                if (mse.StepDelay == 255)      // allgemeine Makrobefehle (Steuerung Makro/Programm)
                 {
                     MacroSysFunction lmsf;
                     lmsf = GlobalData.MacroSysFunctionList.Find(item => item.PTValue == mse.StepOutType);
@@ -101,8 +101,11 @@ namespace BiDiBAccessoryMacroPlugIn
                             LocXmlAttribute_PS.Value = mploLight.PTName;
                         }
                         break;
+                    case 2:     // SERVO: its position
+                        LocXmlAttribute_PS.Value = Convert.ToString(mse.StepExtra);
+                        break;
                     default:
-                        // Example: a servo step with status 128 is written as Portstatus="128".
+                        // Example: a motor step with status 128 is written as Portstatus="128".
                         LocXmlAttribute_PS.Value = Convert.ToString(mse.StepPortStatus);
                         break;
                 }
@@ -258,6 +261,11 @@ namespace BiDiBAccessoryMacroPlugIn
                                         int lps = Convert.ToInt32(xn.Attributes["Portstatus"].Value);
                                         if (lps > 255) lps = 255;
                                         mps.StepPortStatus = Convert.ToByte(lps);
+                                        if (mps.StepOutType == 2)   // SERVO: the position
+                                        {
+                                            mps.StepExtra = mps.StepPortStatus;
+                                            mps.StepPortStatus = 0;
+                                        }
                                         break;
                                 }
                             }

@@ -83,7 +83,7 @@ namespace BiDiBLib
             byte retval;
             // Relative path, so the file is looked up under the process's current working
             // directory, not the executable's folder.
-            string DataFilesDirectory = "data\\ScriptLanguage.bidib";
+            string DataFilesDirectory = "data/ScriptLanguage.bidib";
 
             retval = 0;
             if (File.Exists(DataFilesDirectory))

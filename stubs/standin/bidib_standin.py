@@ -1460,12 +1460,13 @@ NODE_HOOKS.append((InterfaceNode, _prog_init))
 #   MSG_LC_CONFIGX; old MSG_LC_CONFIG_GET / _SET (TYPE, NUM, 4 values) -> MSG_LC_CONFIG;
 #   MSG_LC_OUTPUT (TYPE, NUM, STATE) and MSG_LC_PORT_QUERY -> MSG_LC_STAT (TYPE, NUM, STATE);
 #   a port the node lacks -> MSG_LC_NA (TYPE, NUM).
-# Macros (8, 30 steps of DELAY, TYPE, NUM, STATE; 255 255 255 255 ends): MSG_LC_MACRO_GET /
+# Macros (8, 30 steps of DELAY, TYPE, NUM, STATE; DELAY 255 with TYPE 255 ends): MSG_LC_MACRO_GET /
 #   _SET -> MSG_LC_MACRO; MSG_LC_MACRO_PARA_GET / _SET (1 slowdown, 2 repeat, 3 start time,
 #   4 bytes; others 255 x4) -> MSG_LC_MACRO_PARA; MSG_LC_MACRO_HANDLE (0 off, 1 start, 2 query,
 #   0xFC restore, 0xFD save, 0xFE delete) -> MSG_LC_MACRO_STATE. A started macro runs its steps
 #   on the ports once (delay x slowdown x 20 ms).
-# Accessories (4, aspects = entries of the macro map): MSG_ACCESSORY_SET / _GET ->
+# Accessories (4, aspects = entries of the macro map, at most FEATURE_ACCESSORY_MACROMAPPED = 4):
+#   MSG_ACCESSORY_SET / _GET ->
 #   MSG_ACCESSORY_STATE (ANUM, ASPECT, TOTAL, EXECUTE, WAIT; an unknown aspect sets EXECUTE
 #   bit 7 with error 1 in WAIT), a set aspect starts its macro; MSG_ACCESSORY_PARA_SET / _GET
 #   (0xFD macro map ending with 0xFF, 0xFE switch time; others -> parameter 0xFF) ->
@@ -1512,6 +1513,10 @@ MACRO_OFF, MACRO_START, MACRO_RUNNING, MACRO_RESTORE, MACRO_SAVE, MACRO_DELETE, 
 ACC_PARA_MACROMAP, ACC_PARA_SWITCH_TIME, ACC_PARA_NOTEXIST = 0xFD, 0xFE, 0xFF
 
 
+def is_end(step):
+    return step[0] == 255 and step[1] == 255
+
+
 def value_width(enum):
     return 0 if enum == 0xFF else (enum >> 6) + 1
 
@@ -1529,7 +1534,7 @@ class PortNodeState:
                         "state": MACRO_OFF, "run": 0} for _ in range(f[FEATURE_CTRL_MAC_COUNT])]
         self.saved = [None] * len(self.macros)
         f[FEATURE_ACCESSORY_COUNT] = 4
-        f[FEATURE_ACCESSORY_MACROMAPPED] = 1
+        f[FEATURE_ACCESSORY_MACROMAPPED] = 4
         self.accs = [{"map": m, "aspect": 0, "time": 10} for m in ([0, 1], [2, 3], [], [])]
         node.handlers.update({
             MSG_LC_CONFIGX_GET: self.on_configx_get, MSG_LC_CONFIGX_GET_ALL: self.on_configx_get_all,
@@ -1667,7 +1672,7 @@ class PortNodeState:
             if mac["run"] == run:
                 mac["state"] = MACRO_OFF
         for step in mac["steps"]:
-            if step == MACRO_END:
+            if is_end(step):
                 break
             if step[0] != 255:                  # 255: a system step (nothing to switch here)
                 t += step[0] * tick
@@ -1749,7 +1754,7 @@ class PortNodeState:
         acc = self.accs[p[0]]
         if p[1] == ACC_PARA_MACROMAP:
             data = p[2:]
-            acc["map"] = list(data[:data.index(0xFF)] if 0xFF in data else data)
+            acc["map"] = list(data[:data.index(0xFF)] if 0xFF in data else data)[:self.node.features[FEATURE_ACCESSORY_MACROMAPPED]]
             acc["aspect"] = min(acc["aspect"], max(0, len(acc["map"]) - 1))
         elif p[1] == ACC_PARA_SWITCH_TIME:
             acc["time"] = p[2]
@@ -1760,7 +1765,7 @@ def _macro_command(bus, args):
     ps = bus.interface.children[1].ports
     m = int(args[0], 0)
     mac = ps.macros[m]
-    steps = mac["steps"][:mac["steps"].index(MACRO_END)] if MACRO_END in mac["steps"] else mac["steps"]
+    steps = mac["steps"][:next((i for i, s in enumerate(mac["steps"]) if is_end(s)), len(mac["steps"]))]
     return "macro %d: state %d, para %s, steps %s" % (m, mac["state"], mac["para"], " ".join(bytes(s).hex() for s in steps) or "none")
 
 

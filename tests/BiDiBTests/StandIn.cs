@@ -39,6 +39,13 @@ namespace BiDiBTests
             Proc.StandardInput.Flush();
         }
 
+        /// <summary>A stdin command and the line it answers.</summary>
+        public string Ask(string cmd)
+        {
+            Command(cmd);
+            return Proc.StandardOutput.ReadLine();
+        }
+
         public void Dispose()
         {
             if (!Proc.HasExited) Proc.Kill();

@@ -1,0 +1,267 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BiDiBAccessoryMacroPlugIn;
+using BiDiBLib;
+using BiDiBMonitor;
+using Xunit;
+
+namespace BiDiBTests
+{
+    /// <summary>
+    /// The monitor with the stand-in's port node: its port list, the accessory/macro plug-in (002)
+    /// and scripts.
+    /// </summary>
+    public class PortNodeTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, Any).Invoke(o, args);
+        }
+
+        static string Log(MainForm form)
+        {
+            return Field<RichTextBox>(form, "rtbLog").Text;
+        }
+
+        /// <summary>The monitor next to the stand-in, once the port node's port list is read.</summary>
+        static BiDiBnode StartMonitor(string port, out MainForm form)
+        {
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserConfig");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "GlobalConfig.bidibc"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><Config>"
+                + "<Parameter Name=\"Comport\" Value=\"" + port + "\" /><Parameter Name=\"Baudrate\" Value=\"115200\" />"
+                + "<Parameter Name=\"DirectConnect\" Value=\"1\" /></Config>");
+            MainForm f = form = new MainForm();
+            f.Show();
+            var nodes = (IList)typeof(MainForm).Assembly.GetType("BiDiBMonitor.GlobalData").GetField("NodeList").GetValue(null);
+            Func<BiDiBnode> node = () => nodes.Cast<BiDiBnode>().FirstOrDefault(n => n.PName == "LightPortNode");
+            Assert.True(StandIn.PumpUntil(() => node() != null && node().LC_CONFIGX_Done && !node().LC_CONFIGX_Running), Log(f));
+            return node();
+        }
+
+        /// <summary>
+        /// Answers the next file dialog with the file name, or closes the next message box, from
+        /// a timer while the dialog runs.
+        /// </summary>
+        static Timer AnswerDialog(string file)
+        {
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    var all = Controls(f).ToList();
+                    ComboBox name = all.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    Button ok = all.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open");
+                    if (file != null && name != null && ok != null)
+                    {
+                        name.Text = file;
+                        ok.PerformClick();
+                    }
+                    else if (file == null && f.GetType().Name.Contains("MessageBox"))
+                        f.Close();
+                }
+            };
+            t.Start();
+            return t;
+        }
+
+        static IEnumerable<Control> Controls(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+        }
+
+        /// <summary>A click on a row of a list of the plug-in, as the user clicks it.</summary>
+        static void ClickRow(ListView lv, int row)
+        {
+            var r = lv.Items[row].Bounds;
+            Call(lv, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, r.X + 5, r.Y + r.Height / 2, 0));
+        }
+
+        static FormAccMac OpenAccMac(MainForm form, BiDiBnode bn)
+        {
+            typeof(MainForm).Assembly.GetType("BiDiBMonitor.GlobalData").GetField("SelectedNode").SetValue(null, bn);
+            Call(form, "accessoryMacroToolStripMenuItem_Click", null, EventArgs.Empty);
+            return bn.MacroAccessoryForm;
+        }
+
+        static string Steps(List<MacroSteps> steps)
+        {
+            return string.Join(" ", steps.Select(s => string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", s.StepDelay, s.StepOutType, s.StepPortNum, s.StepOutType == 2 ? s.StepExtra : s.StepPortStatus)));
+        }
+
+        [Fact]
+        public void ThePortListOfThePortNodeIsReadWhenItIsFound()
+        {
+            using (var standin = new StandIn("COM81"))
+            {
+                BiDiBnode bn = StartMonitor("COM81", out MainForm form);
+                // 8 switch, 8 light and 4 servo ports; no request for the types the node has none of
+                Assert.Equal("0:8 1:8 2:4", string.Join(" ", bn.PortList.GroupBy(p => p.Enum).Select(g => g.Key + ":" + g.Count())));
+                PortListItem light2 = bn.PortList.Find(p => p.Enum == 1 && p.Number == 2);
+                Assert.True(light2.ValidPort);
+                Assert.Equal(2, light2.FlatIndex);
+                Assert.Equal("02=0 01=255 04=8 03=8", string.Join(" ", light2.PortParameterList.Select(pp => string.Format("{0:X2}={1}", pp.Enum, pp.Value))));
+                Assert.DoesNotContain("MSG_LC_NA", Log(form));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void AMacroWrittenAndSavedFromThePlugInReadsBackFromTheNode()
+        {
+            string settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserData/nodeconfig/05000D79000002_AMPI.xml");
+            File.Delete(settings);
+            using (var standin = new StandIn("COM82"))
+            {
+                BiDiBnode bn = StartMonitor("COM82", out MainForm form);
+                FormAccMac acc = OpenAccMac(form, bn);
+                // a light port's brightness edited and saved to the settings file in the user data folder
+                ClickRow(Field<ListView>(acc, "OLV_LightOutput"), 3);
+                Field<TextBox>(acc, "TB_LC_BrightnessON").Text = "123";
+                using (AnswerDialog(null))
+                    Field<ToolStripButton>(acc, "TSB_Save").PerformClick();
+                Assert.True(File.Exists(settings));
+                BiDiBMacro bm = Field<BiDiBMacro>(acc, "bm");
+                ClickRow(Field<ListView>(acc, "OLV_MacroList"), 2);
+                MacroNode mac = Field<MacroNode>(bm, "_SelMacroNode");
+                Assert.True(StandIn.PumpUntil(() => bm.MacroReadState == 0 && mac.MacroSteps.Count == 1), Log(form));
+                // the user's steps: light port 3 on after 10, a fixed delay of 20, a servo to 100, the end
+                mac.MacroSteps.Clear();
+                mac.MacroSteps.Add(new MacroSteps(0, 10, 1, "-", 3, "-", 1, "-", 0));
+                mac.MacroSteps.Add(new MacroSteps(1, 255, 244, "-", 20, "-", 0, "-", 0));
+                mac.MacroSteps.Add(new MacroSteps(2, 5, 2, "-", 1, "-", 0, "-", 100));
+                mac.MacroSteps.Add(new MacroSteps(3, 255, 255, "-", 0, "-", 0, "-", 0));
+                mac.Para_Slowdown = 2;
+                mac.Para_Repeat = 3;
+                Field<ToolStripButton>(acc, "TSB_WriteToNode").PerformClick();
+                Field<ToolStripButton>(acc, "TSB_SavePerm").PerformClick();
+                Assert.True(StandIn.PumpUntil(() => Log(form).Contains(" C8 02 FD")), Log(form));      // MSG_LC_MACRO_STATE 2 saved
+                string onNode = standin.Ask("macro 2");
+                Assert.StartsWith("macro 2: state 0, para {1: [2, 191, 127, 255], 2: [3, 191, 127, 255]", onNode);
+                Assert.EndsWith("steps 0a010301 fff41400 05020164", onNode);
+
+                acc.Close();
+                acc = OpenAccMac(form, bn);
+                bm = Field<BiDiBMacro>(acc, "bm");
+                ClickRow(Field<ListView>(acc, "OLV_MacroList"), 2);
+                mac = Field<MacroNode>(bm, "_SelMacroNode");
+                Assert.True(StandIn.PumpUntil(() => bm.MacroReadState == 0 && mac.MacroSteps.Count == 4 && mac.Para_Repeat == 3), Log(form));
+                Assert.Equal("0A010301 FFF41400 05020164 FFFFFFFF", Steps(mac.MacroSteps));
+                Assert.Equal(2, mac.Para_Slowdown);
+                Assert.Equal("123", Field<ListView>(acc, "OLV_LightOutput").Items[3].SubItems[5].Text);
+                acc.Close();
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void AMacroExportedToAFileImportsWithTheSameSteps()
+        {
+            var acc = new FormAccMac();
+            var fet = new List<NodeFeature> { new NodeFeature { FetID = 60, value = 2 }, new NodeFeature { FetID = 62, value = 8 }, new NodeFeature { FetID = 63, value = 30 } };
+            acc.SetVars(null, new byte[4], new byte[7], fet, new List<BiDiBSimpleNode>(), "05000D79000002", false, Path.GetTempPath(), new List<PortListItem>(), true);
+            acc.StartAddOn();
+            BiDiBMacro bm = Field<BiDiBMacro>(acc, "bm");
+            var macros = (List<MacroNode>)typeof(FormAccMac).Assembly.GetType("BiDiBAccessoryMacroPlugIn.GlobalData").GetField("MacroList").GetValue(null);
+            typeof(BiDiBMacro).GetField("_SelMacroNode", Any).SetValue(bm, macros[1]);
+            var steps = macros[1].MacroSteps;
+            steps.Add(new MacroSteps(0, 10, 1, "-", 3, "-", 3, "-", 0));       // light: dimm to on
+            steps.Add(new MacroSteps(1, 255, 244, "-", 20, "-", 0, "-", 0));   // fixed delay
+            steps.Add(new MacroSteps(2, 5, 2, "-", 1, "-", 0, "-", 100));      // servo to 100
+            steps.Add(new MacroSteps(3, 1, 0, "-", 4, "-", 1, "-", 0));        // switch on
+            steps.Add(new MacroSteps(4, 255, 255, "-", 0, "-", 0, "-", 0));    // end
+            string file = Path.Combine(Path.GetTempPath(), "macro" + Guid.NewGuid().ToString("N") + ".bidib");
+            string before = Steps(steps);
+            using (AnswerDialog(file))
+                Field<ToolStripButton>(acc, "TSB_ExportMacro").PerformClick();
+            Assert.True(File.Exists(file));
+            steps.Clear();
+            using (AnswerDialog(file))
+                Field<ToolStripButton>(acc, "TSB_ImportMacro").PerformClick();
+            Assert.Equal(before, Steps(steps));
+            acc.Close();
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void AScriptFileRunOnThePortNodeWritesItsMacroAccessoryAndPort()
+        {
+            using (var standin = new StandIn("COM83"))
+            {
+                BiDiBnode bn = StartMonitor("COM83", out MainForm form);
+                string file = Path.GetTempFileName();
+                File.WriteAllText(file, "// macro 2 blinks light port 3; aspect 0 of accessory 1 starts it\n"
+                    + "define mac \"blinker\"\ndefine lamp \"lamp3\"\n"
+                    + "set macro 2 name=%mac%\nset light 3 name=%lamp%\nselect macro %mac%\n"
+                    + "config macro name=%mac% repeat=3 slowdown=2 ;\n"
+                    + "add step ptype=light delay=10 name=%lamp% action=on ;\n"
+                    + "wait 100\n"
+                    + "add step ptype=light delay=10 name=%lamp% action=off ;\n"
+                    + "add step ptype=delay number=20 action=fix ;\n"
+                    + "config port type=light name=%lamp% level_off=5 level_on=200 dimm_off=1 dimm_on=2 ;\n"
+                    + "set cv 11 77\n"
+                    + "select accessory 1\nadd aspect 0 macronumber=2 ;\n");
+                Assert.Equal(0x14, (byte)Call(form, "RunScript", bn, file));    // waits for the node's MSG_LC_MACRO
+                var script = Field<ScriptLanguage>(form, "Script");
+                Assert.True(StandIn.PumpUntil(() => !script.ScriptIsActive && Log(form).Contains("OUT -- : MSG_LC_MACRO_HANDLE")), Log(form));
+                Assert.True(StandIn.PumpUntil(() => standin.Ask("macro 2").EndsWith("steps 0a010301 0a010300 fff41400")), standin.Ask("macro 2") + "\n" + Log(form));
+                Assert.StartsWith("macro 2: state 0, para {1: [2, 0, 0, 0], 2: [3, 0, 0, 0]", standin.Ask("macro 2"));
+                Assert.Equal("cv 1 11 = 77", standin.Ask("cv 1 11"));
+                Assert.Contains(" C2 01 03 05 C8 01 02", Log(form));      // MSG_LC_CONFIG of light port 3
+                Assert.Contains(" B9 01 FD 02 FF", Log(form));            // MSG_ACCESSORY_PARA: accessory 1 maps aspect 0 to macro 2
+                form.Close();
+                File.Delete(file);
+            }
+        }
+
+        static ScriptLanguage Script(List<string> log, List<string> sent)
+        {
+            var node = new BiDiBnode { HexUID = "05000D79000002", adr1 = 1 };
+            foreach (byte id in new byte[] { 52, 53, 59, 62 })
+                node.Fet.Add(new NodeFeature { FetID = id, value = (byte)(id == 59 ? 0 : 8) });     // no backlight ports
+            var s = new ScriptLanguage { ScriptNode = node, _HexUID = node.HexUID, _NodeFeatureList = node.Fet, MaxMacros = 8 };
+            s.TxtMessage += (o, e) => log.Add(e._newmessage);
+            s.NewMessage += (o, e) => sent.Add(e._newmessagestring);
+            return s;
+        }
+
+        [Fact]
+        public void TheSyntaxCheckReportsTheLineOfABadStepAndSendsNothing()
+        {
+            var log = new List<string>();
+            var sent = new List<string>();
+            byte rc;
+            using (AnswerDialog(null))
+                rc = Script(log, sent).ScriptParserStart("select macro 1\nadd step ptype=light delay=10 number=2 action=on ;\nadd step ptype=light delay=10 number=2 action=glow ;\n", true);
+            Assert.Equal(0xBB, rc);
+            Assert.Contains(log, l => l.Contains("Action in 'add step' is not valid. Line 3"));
+            Assert.Empty(sent);
+        }
+
+        [Fact]
+        public void AStepOnAPortTypeTheNodeDoesNotHaveStopsTheRunBeforeItIsSent()
+        {
+            var log = new List<string>();
+            var sent = new List<string>();
+            byte rc;
+            using (AnswerDialog(null))
+                rc = Script(log, sent).ScriptParserStart("select macro 1\nadd step ptype=backlight delay=10 number=0 action=start target=50 ;\n", false);
+            Assert.Equal(0xA8, rc);
+            Assert.Contains(log, l => l.Contains("is not valid on this node") && l.Contains("Line 2"));
+            Assert.Empty(sent);
+        }
+    }
+}
