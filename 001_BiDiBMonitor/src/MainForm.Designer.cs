@@ -45,6 +45,8 @@ namespace BiDiBMonitor
             this.pingTestToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.stepControlToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.vendorCVsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.accessoryMacroToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.runScriptToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tabControlInfo = new System.Windows.Forms.TabControl();
             this.tabPageNode = new System.Windows.Forms.TabPage();
             this.rtbNodeInfo = new System.Windows.Forms.RichTextBox();
@@ -234,7 +236,9 @@ namespace BiDiBMonitor
             // 
             this.contextMenuTree.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.pingTestToolStripMenuItem,
-            this.stepControlToolStripMenuItem});
+            this.stepControlToolStripMenuItem,
+            this.accessoryMacroToolStripMenuItem,
+            this.runScriptToolStripMenuItem});
             this.contextMenuTree.Name = "contextMenuTree";
             this.contextMenuTree.Opening += new System.ComponentModel.CancelEventHandler(this.StepControlMenu_Opening);
             // 
@@ -257,6 +261,17 @@ namespace BiDiBMonitor
             this.vendorCVsToolStripMenuItem.Text = "vendor CVs";
             this.vendorCVsToolStripMenuItem.Click += new System.EventHandler(this.vendorCVsToolStripMenuItem_Click);
             this.contextMenuTree.Items.Add(this.vendorCVsToolStripMenuItem);
+            // accessoryMacroToolStripMenuItem
+            // 
+            this.accessoryMacroToolStripMenuItem.Name = "accessoryMacroToolStripMenuItem";
+            this.accessoryMacroToolStripMenuItem.Text = "Accessories and macros";
+            this.accessoryMacroToolStripMenuItem.Click += new System.EventHandler(this.accessoryMacroToolStripMenuItem_Click);
+            // 
+            // runScriptToolStripMenuItem
+            // 
+            this.runScriptToolStripMenuItem.Name = "runScriptToolStripMenuItem";
+            this.runScriptToolStripMenuItem.Text = "Run script...";
+            this.runScriptToolStripMenuItem.Click += new System.EventHandler(this.runScriptToolStripMenuItem_Click);
             // 
             // tabControlInfo
             // 
@@ -378,6 +393,7 @@ namespace BiDiBMonitor
         private System.Windows.Forms.ContextMenuStrip contextMenuTree;
         private System.Windows.Forms.ToolStripMenuItem stepControlToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem vendorCVsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem accessoryMacroToolStripMenuItem, runScriptToolStripMenuItem;
         private System.Windows.Forms.TabControl tabControlInfo;
         private System.Windows.Forms.TabPage tabPageNode, tabPageBooster, tabPageEvents;
         private System.Windows.Forms.RichTextBox rtbNodeInfo, rtbLog;

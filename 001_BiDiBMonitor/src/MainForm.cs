@@ -231,7 +231,7 @@ namespace BiDiBMonitor
                 return;
             }
             byte type = e._MsgNum != 0 ? e._MsgNum : GlobalMsg.BiDiBmh.GetMessageNum(e._newmessagestring);
-            Send(e._adr, type, e._newmessageparam);
+            Send(e._adr, type, e._newmessageparam ?? new byte[0]);
         }
 
         private void NewMessageListHandler(object sender, MsgListEventArgs e)
@@ -358,6 +358,7 @@ namespace BiDiBMonitor
                 return;
             }
             StepControlMessage(bn, type, m, pos, end);
+            PortMessage(bn, name, type, m, pos, end);
             switch (name)
             {
                 case "MSG_NODETAB_COUNT":
@@ -715,6 +716,7 @@ namespace BiDiBMonitor
                 Send(bn, "MSG_BOOST_QUERY");
             }
             QueryTrackState(bn);
+            StartPortRead(bn);
         }
 
         private void RemoveNode(BiDiBnode bn)
@@ -722,6 +724,7 @@ namespace BiDiBMonitor
             TreeHandler.RemoveNode(bn);
             SimpleNodes.RemoveNodeToSimpleList(GlobalData.SimpleNodeList, bn);
             Booster.DelOneLine(bn);
+            PortNodeLost(bn);
             GlobalData.NodeList.Remove(bn);
             if (bn.HexUID != null)
             {
@@ -754,7 +757,7 @@ namespace BiDiBMonitor
             {
                 sb.AppendLine("  " + f.FetID + " = " + f.value);
             }
-            rtbNodeInfo.Text = sb.ToString();
+            rtbNodeInfo.Text = sb.ToString() + PortText(bn);
         }
 
         private BiDiBnode TreeNodeToNode(object model)
