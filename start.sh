@@ -9,14 +9,19 @@ case "$1" in
         setting='Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\BiDiBLib\\Beispiel").SetValue("simulation", "x:3:115200");' ;;
     monitor) project=001_BiDiBMonitor; exe=BiDiBMonitor.exe; refs=-r:ConfigHandler.dll
         # the monitor's own settings file UserConfig/GlobalConfig.bidibc: port, baud rate, connect at the start
-        setting='var c = new ConfigHandler.ConfigFileHandler(); c.OpenXML("UserConfig/", "GlobalConfig.bidibc"); c.SetConfigStringParameter("Comport", "COM3"); c.SetConfigStringParameter("Baudrate", "115200"); c.SetConfigIntParameter("DirectConnect", 1);' ;;
+        setting='var c = new ConfigHandler.ConfigFileHandler(); c.OpenXML("UserConfig/", "GlobalConfig.bidibc"); c.SetConfigStringParameter("Comport", "COM3"); c.SetConfigStringParameter("Baudrate", "115200"); c.SetConfigIntParameter("DirectConnect", 1);'
+        # the XpressNet PC throttle's port: registry value "simulation" under Software\BiDiB-Monitor\XPressNet
+        setting="$setting"' Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\BiDiB-Monitor\\XPressNet").SetValue("simulation", "x:4:115200");'
+        xpressnet="--xpressnet COM4" ;;
     *) echo "usage: bash start.sh example|monitor" >&2; exit 2 ;;
 esac
 dotnet build "$root/BiDiB.sln" -v q -nologo >&2
 shim=$(bash "$root/stubs/standin/run.sh" shim)
 cd "$root/$project/bin/Debug"
 csharp $refs -e "$setting" >/dev/null
-python3 "$root/stubs/standin/bidib_standin.py" --link COM3 </dev/null &
+# the stand-in's stdin commands: echo "CMD" > <program folder>/standin.cmd
+rm -f standin.cmd && mkfifo standin.cmd
+python3 "$root/stubs/standin/bidib_standin.py" --link COM3 $xpressnet <>standin.cmd &
 standin=$!
 trap 'kill $standin 2>/dev/null' EXIT
 sleep 1

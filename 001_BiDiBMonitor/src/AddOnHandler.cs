@@ -54,9 +54,7 @@ namespace BiDiBMonitor
                     {
                         if (!AssemblyType.IsAbstract)
                         {
-                            // The interface is matched by its full name string, so renaming its
-                            // namespace breaks discovery without a compile error.
-                            Type TestInterface = AssemblyType.GetInterface("BiDiBAddOn_Interface.IBiDiBAddOn");
+                            Type TestInterface = AssemblyType.GetInterface(typeof(IBiDiBAddOn).FullName);
                             if (TestInterface != null)
                             {
                                 first = true;

@@ -125,6 +125,7 @@ namespace BiDiBMonitor
             this.Controls.Add(this.RTBLogList);
             this.Controls.Add(this.toolStripLogAnalyse);
             this.Name = "LogAnalyseForm";
+            this.KeyPreview = true;
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.CheckForShortCut);
             this.toolStripLogAnalyse.ResumeLayout(false);
             this.toolStripLogAnalyse.PerformLayout();

@@ -74,7 +74,7 @@ namespace BiDiBMonitor
             TSCBLogType.ComboBox.ValueMember = "Key";
             // Entry 0 maps to the Monitor logfile parser; OneForwardButton and FastForwardButton
             // pick the parser by SelectedIndex, so this list order must match those checks.
-            TSCBLogType.ComboBox.SelectedItem = 0;
+            TSCBLogType.ComboBox.SelectedIndex = 0;
         }
 
         private void toolStripButton1_Click(object sender, EventArgs e)
@@ -96,9 +96,8 @@ namespace BiDiBMonitor
             if (LogFile == null)
                 return;
             string Inline = LA.GetLine(LogFile);
-            // EndOfStream is tested after the read, so the last line of the file is read but never
-            // analysed; the reader is then closed and cleared, and a new file must be chosen.
-            if (!LogFile.EndOfStream)
+            // At the end of the file the reader is closed and cleared, and a new file must be chosen.
+            if (Inline != null)
             {
                 string Output = "-";
                 if (TSCBLogType.SelectedIndex == 0)
@@ -132,7 +131,7 @@ namespace BiDiBMonitor
             while (work)
             {
                 Inline = LA.GetLine(LogFile);
-                if (!LogFile.EndOfStream)
+                if (Inline != null)
                 {
                     if (Inline == "#BREAK#")
                     {

@@ -21,6 +21,9 @@ namespace BiDiBMonitor
             this.connectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.disconnectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.logAnalyseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addOnToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.vendorPlugInToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.splitContainerTop = new System.Windows.Forms.SplitContainer();
             this.DTLV_BiDiBTree = new BrightIdeasSoftware.DataTreeListView();
@@ -64,7 +67,8 @@ namespace BiDiBMonitor
             // menuStripMain
             // 
             this.menuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.bidibToolStripMenuItem});
+            this.bidibToolStripMenuItem,
+            this.addOnToolStripMenuItem});
             this.menuStripMain.Location = new System.Drawing.Point(0, 0);
             this.menuStripMain.Name = "menuStripMain";
             this.menuStripMain.Size = new System.Drawing.Size(1000, 24);
@@ -74,6 +78,7 @@ namespace BiDiBMonitor
             this.bidibToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.connectToolStripMenuItem,
             this.disconnectToolStripMenuItem,
+            this.logAnalyseToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.bidibToolStripMenuItem.Name = "bidibToolStripMenuItem";
             this.bidibToolStripMenuItem.Text = "BiDiB";
@@ -98,6 +103,19 @@ namespace BiDiBMonitor
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // logAnalyseToolStripMenuItem
+            // 
+            this.logAnalyseToolStripMenuItem.Image = global::BiDiBMonitor.Properties.Resources.openfile1;
+            this.logAnalyseToolStripMenuItem.Name = "logAnalyseToolStripMenuItem";
+            this.logAnalyseToolStripMenuItem.Text = "Log analyse";
+            this.logAnalyseToolStripMenuItem.Click += new System.EventHandler(this.logAnalyseToolStripMenuItem_Click);
+            // 
+            // addOnToolStripMenuItem
+            // 
+            this.addOnToolStripMenuItem.Name = "addOnToolStripMenuItem";
+            this.addOnToolStripMenuItem.Text = "AddOn";
+            this.addOnToolStripMenuItem.Visible = false;
             // 
             // splitContainerMain
             // 
@@ -153,14 +171,21 @@ namespace BiDiBMonitor
             // contextMenuTree
             // 
             this.contextMenuTree.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.pingTestToolStripMenuItem});
+            this.pingTestToolStripMenuItem,
+            this.vendorPlugInToolStripMenuItem});
             this.contextMenuTree.Name = "contextMenuTree";
+            this.contextMenuTree.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuTree_Opening);
             // 
             // pingTestToolStripMenuItem
             // 
             this.pingTestToolStripMenuItem.Name = "pingTestToolStripMenuItem";
             this.pingTestToolStripMenuItem.Text = "Ping-Test";
             this.pingTestToolStripMenuItem.Click += new System.EventHandler(this.pingTestToolStripMenuItem_Click);
+            // 
+            // vendorPlugInToolStripMenuItem
+            // 
+            this.vendorPlugInToolStripMenuItem.Name = "vendorPlugInToolStripMenuItem";
+            this.vendorPlugInToolStripMenuItem.Click += new System.EventHandler(this.vendorPlugInToolStripMenuItem_Click);
             // 
             // tabControlInfo
             // 
@@ -270,6 +295,7 @@ namespace BiDiBMonitor
         private System.Windows.Forms.MenuStrip menuStripMain;
         private System.Windows.Forms.ToolStripMenuItem bidibToolStripMenuItem, connectToolStripMenuItem, disconnectToolStripMenuItem,
                                                        exitToolStripMenuItem, pingTestToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem logAnalyseToolStripMenuItem, addOnToolStripMenuItem, vendorPlugInToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainerMain, splitContainerTop;
         private BrightIdeasSoftware.DataTreeListView DTLV_BiDiBTree;
         private BrightIdeasSoftware.OLVColumn olvColumnNode;

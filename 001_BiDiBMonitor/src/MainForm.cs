@@ -46,6 +46,8 @@ namespace BiDiBMonitor
             GlobalMsg.BiDiBmh.Init();
             GlobalMsg.BiDiBmh.MainForm = this;
             GlobalMsg.BiDiBmh.ProceedMSG = ProcessMSG;
+            InitXpressNet();
+            LoadAddOns();
             TreeHandler.nameCol = olvColumnNode;
             TreeHandler.InitBiDiBTreeView(DTLV_BiDiBTree);
             DS_EventLog.Tables.Add("EventLog");
@@ -120,6 +122,7 @@ namespace BiDiBMonitor
             }
             Properties.Settings.Default.Save();
             Disconnect();
+            StopXpressNet();
             GlobalMsg.BiDiBmh.ProceedMSG = null;
             GlobalMsg.BiDiBmh.MainForm = null;
             foreach (StreamWriter sw in new StreamWriter[] { GlobalConfig.LogFileStream, GlobalConfig.POMLogFileStream })
@@ -189,7 +192,7 @@ namespace BiDiBMonitor
             }
             if (timestamp)
             {
-                s = DateTime.Now.ToString("HH:mm:ss.fff ") + s;
+                s = DateTime.Now.ToString("[HH:mm:ss.fff] ") + s;
             }
             if (GlobalConfig.LogWindow == 1)
             {
@@ -353,6 +356,7 @@ namespace BiDiBMonitor
                 }
                 return;
             }
+            ForwardToPlugIn(bn, type, m, pos);
             switch (name)
             {
                 case "MSG_NODETAB_COUNT":
@@ -699,6 +703,7 @@ namespace BiDiBMonitor
             TreeHandler.UpdateOrAddNode(bn, true);
             SimpleNodes.RemoveNodeToSimpleList(GlobalData.SimpleNodeList, bn);
             SimpleNodes.AddNodeToSimpleList(GlobalData.SimpleNodeList, bn);
+            FindPlugIn(bn);
             if ((bn.ClassID1 & (byte)ClassID1.ClassID_Booster) != 0)
             {
                 Booster.NewLine(bn);
@@ -712,6 +717,7 @@ namespace BiDiBMonitor
             SimpleNodes.RemoveNodeToSimpleList(GlobalData.SimpleNodeList, bn);
             Booster.DelOneLine(bn);
             GlobalData.NodeList.Remove(bn);
+            PlugInNodeLost(bn);
             if (bn.HexUID != null)
             {
                 Events.AddEvent(DateTime.Now, 1, "Node lost", NodeText(bn));

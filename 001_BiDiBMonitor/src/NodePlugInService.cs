@@ -36,7 +36,7 @@ namespace BiDiBMonitor
                 {
                     if (!vendorAddOn.IsAbstract)
                     {
-                        Type vendorInterface = vendorAddOn.GetInterface("BiDiBAddOn_Interface.IBiDiBAddOn");
+                        Type vendorInterface = vendorAddOn.GetInterface(typeof(IBiDiBAddOn).FullName);
                         if (vendorInterface != null)
                         {
                             // Returns true once a matching type is found, even if creating the

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.IO.Ports;
 using System.Data;
+using System.Threading;
 using Microsoft.Win32;
 
 namespace BiDiBMonitor
@@ -32,6 +33,7 @@ namespace BiDiBMonitor
 
         // Serial port variables 
         public XPSerialPort XPSerialPort = new XPSerialPort();
+        private Thread ReadThread;
 
         private byte[] ifadr = new byte[4];
 
@@ -163,9 +165,13 @@ namespace BiDiBMonitor
                 XPSerialPort.XPPort.StopBits = System.IO.Ports.StopBits.One;
                 XPSerialPort.XPPort.DataBits = 8; //Standard always 8 !!
                 XPSerialPort.XPPort.Handshake = System.IO.Ports.Handshake.None;
-                // A handler is added on every successful call, so calling this again adds a second
-                // one for the same event.
-                XPSerialPort.XPPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(DataReceviedHandler);
+                // Mono never raises DataReceived, so a thread of its own reads the port once it is open.
+                if (ReadThread == null)
+                {
+                    ReadThread = new Thread(ReadPort);
+                    ReadThread.IsBackground = true;
+                    ReadThread.Start();
+                }
 
                 myport = "BiDiB at " + comport + " with " + baud + " Baud (" + XPSerialPort.BaudRateIndex + ")\n";
             }
@@ -186,6 +192,26 @@ namespace BiDiBMonitor
                     XPExtractMsg(comBuffer);
                 });
 
+        }
+
+        private void ReadPort()
+        {
+            while (true)
+            {
+                try
+                {
+                    if (XPSerialPort.XPPort.IsOpen && XPSerialPort.XPPort.BytesToRead > 0)
+                    {
+                        DataReceviedHandler(XPSerialPort.XPPort, null);
+                        continue;
+                    }
+                }
+                catch (Exception)
+                {
+                    // the port was closed while reading, or the main window is gone
+                }
+                Thread.Sleep(5);
+            }
         }
 
         public void XPExtractMsg(byte[] msg)
@@ -221,10 +247,12 @@ namespace BiDiBMonitor
                     if (i1_flag)
                     {
                         i1_flag = false;
-                        // Closing a frame stores its byte count in slot 0 of the finished slot,
-                        // then moves head on. That slot must already exist, so Init has to run
-                        // before any data is parsed.
+                        // Closing a frame stores its byte count in slot 0 of the finished slot and
+                        // whether its bytes XOR to 0 (the last one is the XOR of the others), then
+                        // moves head on. That slot must already exist, so Init has to run before any
+                        // data is parsed.
                         XPMsgFiFo[XPMsgHead][0] = Convert.ToByte(XPMsgMi);
+                        XPMsgCRCok[XPMsgHead] = XPMsgXOR == 0;
                         XPMsgMi = 1;
                         XPMsgHead++;
                         XPMsgXOR = 0;
@@ -243,23 +271,19 @@ namespace BiDiBMonitor
                 {
                     if (XPMsgMi == 1)
                     {
-                        // The XOR is reset on the first payload byte of each frame. It is
-                        // accumulated but never checked against the frame's last byte here.
+                        // (the XOR starts anew at each start marker)
                         XPMsgXOR = ss;
                     }
                     else
                     {
                         XPMsgXOR ^= ss;
                     }
-                    // Payload goes into the slot before head, because head has already moved past
-                    // the frame that is still open. At head 0 it wraps to 511.
-                    int prevHead = (XPMsgHead == 0) ? 511 : XPMsgHead - 1;
+                    // Payload goes into the slot of the open frame, behind its start marker.
                     // This bounds check drops payload bytes beyond msgsize (128 by default) so an
-                    // over-long frame cannot overrun its slot. Bytes before the first start marker
-                    // land in slot 511 for the same reason.
-                    if (XPMsgMi >= 0 && XPMsgMi < XPMsgFiFo[prevHead].Length)
+                    // over-long frame cannot overrun its slot.
+                    if (XPMsgMi >= 0 && XPMsgMi < XPMsgFiFo[XPMsgHead].Length)
                     {
-                        XPMsgFiFo[prevHead][XPMsgMi++] = ss;
+                        XPMsgFiFo[XPMsgHead][XPMsgMi++] = ss;
                     }
                 }
             }
@@ -318,8 +342,8 @@ namespace BiDiBMonitor
 
 
                     // Index 1 and 2 hold the start marker, index 3 the header byte, and index 4 on
-                    // the sub command.
-                    if (XPMsgFiFo[GlobalMsg.XPmh.XPMsgTail][1] == 0xff && XPMsgFiFo[GlobalMsg.XPmh.XPMsgTail][2] == 0xfe)
+                    // the sub command. A frame with a wrong XOR byte is left out.
+                    if (XPMsgCRCok[GlobalMsg.XPmh.XPMsgTail] && XPMsgFiFo[GlobalMsg.XPmh.XPMsgTail][1] == 0xff && XPMsgFiFo[GlobalMsg.XPmh.XPMsgTail][2] == 0xfe)
                     {
                         switch (XPMsgFiFo[GlobalMsg.XPmh.XPMsgTail][3])
                         {
@@ -688,7 +712,7 @@ namespace BiDiBMonitor
         public byte Init()
         {
             byte l = 1;
-            l = Init(128, "data\\XPMelderAddress.xml");
+            l = Init(128, "data/XPMelderAddress.xml");
             return l;
         }
         public byte Init(string MsgXML)

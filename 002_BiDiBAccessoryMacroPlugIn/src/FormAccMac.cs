@@ -12,7 +12,7 @@ using BrightIdeasSoftware;
 
 namespace BiDiBAccessoryMacroPlugIn
 {
-    public partial class FormAccMac : Form
+    public partial class FormAccMac : Form, IBiDiBAddOn
     {
         private string AccessoryMacroFile = "_AMPI.xml";
         public BiDiBMsgHandler _BiDiBmh;

@@ -1955,6 +1955,8 @@ COMMANDS["rcplus"] = _rc_command
 # Speed: E4 13 AH AL S (128 steps: bit 7 forward, 0 stop, 2..127 = step 1..126); functions:
 # E4 20 (F0 F4..F1), E4 21 (F8..F5), E4 22 (F12..F9), E4 23 (F20..F13), E4 28 (F28..F21).
 # Every frame read from the program is logged and printed as "XP < ..." (with its XOR check).
+# Each command is followed by the status request 21 24 05, as a PC throttle asks after a command;
+# the program handles a frame when the next one starts, so the command is handled at once.
 #   stdin: xp speed ADDR STEP   (STEP -126..126, negative = backwards)
 #          xp func ADDR F ON    (F 0..28, ON 0/1)
 # --------------------------------------------------------------------------
@@ -2013,7 +2015,7 @@ class XpThrottle(PtyTransport):
             frame = xp_frame(0xE4, sub, ah, al, value)
         else:
             return "ERR xp speed ADDR STEP | xp func ADDR F ON"
-        self.write(frame)
+        self.write(frame + xp_frame(0x21, 0x24, 0x05))
         return "OK xp sent %s" % frame.hex(" ")
 
 

@@ -18,11 +18,11 @@ namespace BiDiBTests
         public readonly Process Proc;
         public readonly string PortName;
 
-        public StandIn(string portName)
+        public StandIn(string portName, string options = "")
         {
             PortName = portName;
             string link = Path.Combine(Environment.CurrentDirectory, portName);
-            var psi = new ProcessStartInfo("python3", "\"" + Path.Combine(RepoRoot, "stubs/standin/bidib_standin.py") + "\" --link \"" + link + "\"")
+            var psi = new ProcessStartInfo("python3", "\"" + Path.Combine(RepoRoot, "stubs/standin/bidib_standin.py") + "\" --link \"" + link + "\" " + options)
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,
