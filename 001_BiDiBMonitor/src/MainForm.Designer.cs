@@ -36,6 +36,9 @@ namespace BiDiBMonitor
             this.messagesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.logAnalyseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addOnToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.vendorPlugInToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.splitContainerTop = new System.Windows.Forms.SplitContainer();
             this.DTLV_BiDiBTree = new BrightIdeasSoftware.DataTreeListView();
@@ -84,7 +87,7 @@ namespace BiDiBMonitor
             // 
             this.menuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.bidibToolStripMenuItem, this.commandStationToolStripMenuItem, this.extrasToolStripMenuItem, this.listsToolStripMenuItem, this.helpToolStripMenuItem,
-            this.dccStateToolStripMenuItem, this.boosterStateToolStripMenuItem});
+            this.addOnToolStripMenuItem, this.dccStateToolStripMenuItem, this.boosterStateToolStripMenuItem});
             this.menuStripMain.Location = new System.Drawing.Point(0, 0);
             this.menuStripMain.Name = "menuStripMain";
             this.menuStripMain.Size = new System.Drawing.Size(1000, 24);
@@ -94,6 +97,7 @@ namespace BiDiBMonitor
             this.bidibToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.connectToolStripMenuItem,
             this.disconnectToolStripMenuItem,
+            this.logAnalyseToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.bidibToolStripMenuItem.Name = "bidibToolStripMenuItem";
             this.bidibToolStripMenuItem.Text = "BiDiB";
@@ -181,6 +185,19 @@ namespace BiDiBMonitor
             this.aboutToolStripMenuItem.Text = "About";
             this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
+            // logAnalyseToolStripMenuItem
+            // 
+            this.logAnalyseToolStripMenuItem.Image = global::BiDiBMonitor.Properties.Resources.openfile1;
+            this.logAnalyseToolStripMenuItem.Name = "logAnalyseToolStripMenuItem";
+            this.logAnalyseToolStripMenuItem.Text = "Log analyse";
+            this.logAnalyseToolStripMenuItem.Click += new System.EventHandler(this.logAnalyseToolStripMenuItem_Click);
+            // 
+            // addOnToolStripMenuItem
+            // 
+            this.addOnToolStripMenuItem.Name = "addOnToolStripMenuItem";
+            this.addOnToolStripMenuItem.Text = "AddOn";
+            this.addOnToolStripMenuItem.Visible = false;
+            // 
             // splitContainerMain
             // 
             this.splitContainerMain.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -238,9 +255,11 @@ namespace BiDiBMonitor
             this.pingTestToolStripMenuItem,
             this.stepControlToolStripMenuItem,
             this.accessoryMacroToolStripMenuItem,
-            this.runScriptToolStripMenuItem});
+            this.runScriptToolStripMenuItem,
+            this.vendorPlugInToolStripMenuItem});
             this.contextMenuTree.Name = "contextMenuTree";
             this.contextMenuTree.Opening += new System.ComponentModel.CancelEventHandler(this.StepControlMenu_Opening);
+            this.contextMenuTree.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuTree_Opening);
             // 
             // pingTestToolStripMenuItem
             // 
@@ -272,6 +291,11 @@ namespace BiDiBMonitor
             this.runScriptToolStripMenuItem.Name = "runScriptToolStripMenuItem";
             this.runScriptToolStripMenuItem.Text = "Run script...";
             this.runScriptToolStripMenuItem.Click += new System.EventHandler(this.runScriptToolStripMenuItem_Click);
+            // 
+            // vendorPlugInToolStripMenuItem
+            // 
+            this.vendorPlugInToolStripMenuItem.Name = "vendorPlugInToolStripMenuItem";
+            this.vendorPlugInToolStripMenuItem.Click += new System.EventHandler(this.vendorPlugInToolStripMenuItem_Click);
             // 
             // tabControlInfo
             // 
@@ -386,6 +410,7 @@ namespace BiDiBMonitor
         private System.Windows.Forms.ToolStripMenuItem extrasToolStripMenuItem, settingsToolStripMenuItem, modelClockToolStripMenuItem,
                                                        listsToolStripMenuItem, dccManufacturerToolStripMenuItem, productsToolStripMenuItem,
                                                        featuresToolStripMenuItem, messagesToolStripMenuItem, helpToolStripMenuItem, aboutToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem logAnalyseToolStripMenuItem, addOnToolStripMenuItem, vendorPlugInToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainerMain, splitContainerTop;
         private BrightIdeasSoftware.DataTreeListView DTLV_BiDiBTree;
         private BrightIdeasSoftware.OLVColumn olvColumnNode;

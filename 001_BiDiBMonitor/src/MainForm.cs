@@ -47,6 +47,8 @@ namespace BiDiBMonitor
             GlobalMsg.BiDiBmh.Init();
             GlobalMsg.BiDiBmh.MainForm = this;
             GlobalMsg.BiDiBmh.ProceedMSG = ProcessMSG;
+            InitXpressNet();
+            LoadAddOns();
             TreeHandler.nameCol = olvColumnNode;
             TreeHandler.InitBiDiBTreeView(DTLV_BiDiBTree);
             DS_EventLog.Tables.Add("EventLog");
@@ -122,6 +124,7 @@ namespace BiDiBMonitor
             }
             Properties.Settings.Default.Save();
             Disconnect();
+            StopXpressNet();
             GlobalMsg.BiDiBmh.ProceedMSG = null;
             GlobalMsg.BiDiBmh.MainForm = null;
             foreach (StreamWriter sw in new StreamWriter[] { GlobalConfig.LogFileStream, GlobalConfig.POMLogFileStream })
@@ -193,7 +196,7 @@ namespace BiDiBMonitor
             }
             if (timestamp)
             {
-                s = DateTime.Now.ToString("HH:mm:ss.fff ") + s;
+                s = DateTime.Now.ToString("[HH:mm:ss.fff] ") + s;
             }
             if (GlobalConfig.LogWindow == 1)
             {
@@ -359,6 +362,7 @@ namespace BiDiBMonitor
             }
             StepControlMessage(bn, type, m, pos, end);
             PortMessage(bn, name, type, m, pos, end);
+            ForwardToPlugIn(bn, type, m, pos);
             switch (name)
             {
                 case "MSG_NODETAB_COUNT":
@@ -710,6 +714,7 @@ namespace BiDiBMonitor
             TreeHandler.UpdateOrAddNode(bn, true);
             SimpleNodes.RemoveNodeToSimpleList(GlobalData.SimpleNodeList, bn);
             SimpleNodes.AddNodeToSimpleList(GlobalData.SimpleNodeList, bn);
+            FindPlugIn(bn);
             if ((bn.ClassID1 & (byte)ClassID1.ClassID_Booster) != 0)
             {
                 Booster.NewLine(bn);
@@ -726,6 +731,7 @@ namespace BiDiBMonitor
             Booster.DelOneLine(bn);
             PortNodeLost(bn);
             GlobalData.NodeList.Remove(bn);
+            PlugInNodeLost(bn);
             if (bn.HexUID != null)
             {
                 Events.AddEvent(DateTime.Now, 1, "Node lost", NodeText(bn));
