@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO;
+using DecoderCVHandler;
 
 namespace BiDiBMonitor
 {
@@ -22,6 +23,7 @@ namespace BiDiBMonitor
         private int _VendorID = 0;
         private bool _DecType = false;
         private string _DecoderName = "";
+        private string _OldName = null;
 
         public int VendorID 
         {
@@ -129,7 +131,8 @@ namespace BiDiBMonitor
             CB_Vendor.SelectedIndexChanged -= new EventHandler(CB_Vendor_SelectedIndexChanged);
             _dh._CB_Decoder = CB_Decoder;
             _dh._CB_Vendor = CB_Vendor;
-            Boolean bl = _dh.FillVendorList(GlobalConfig.BaseDataDir + "Decoder\\", "DecoderIndex.bidib");
+            _dh.DecoderBaseDir = GlobalConfig.BaseDataDir + "decoder/";
+            Boolean bl = _dh.FillVendorList(_dh.DecoderBaseDir, "DecoderIndex.bidib", "Local");
             if(bl)
             {
                 // Fills the decoder list for whichever vendor is selected right after loading,
@@ -174,6 +177,7 @@ namespace BiDiBMonitor
             if (todo == 2)
             {
                 this.Text += " - Edit";
+                _OldName = dec_name;
                 textBoxDecoderName.Text = dec_name;
                 textBoxDecoderAddress.Text = Convert.ToString(dec_adr);
                 // A decoder with speed steps above 0 is shown as a locomotive; checking the box
@@ -236,7 +240,7 @@ namespace BiDiBMonitor
             {
                 
                 int nValue = Convert.ToInt32(CB_Vendor.SelectedValue);
-                VendorInfo va = dh.VendorList.Find(item => item.id == nValue);
+                VendorInfo va = dh.VendorList_local.Find(item => item.id == nValue);
                 if (va != null)
                 {
                     _VendorID = va.id;
@@ -274,13 +278,13 @@ namespace BiDiBMonitor
         {
             XmlNode xn;
             string devicename = "DccDevices.bidib";
-            string tmpPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\";
+            string tmpPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/";
             if (!Directory.Exists(tmpPath + "BiDiB-Monitor"))
             {
                 Directory.CreateDirectory(tmpPath + "BiDiB-Monitor");
             }
-            tmpPath += "BiDiB-Monitor\\";
-            string _UserDeviceFile = AppDomain.CurrentDomain.BaseDirectory + "UserData\\";
+            tmpPath += "BiDiB-Monitor/";
+            string _UserDeviceFile = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "/UserData/";
             // Nothing is saved and no message is shown when the device file does not exist in
             // UserData.
             if (File.Exists(_UserDeviceFile + devicename))
@@ -293,9 +297,15 @@ namespace BiDiBMonitor
                 }
                 if (GlobalData._UserDeviceHandler.xd != null)
                 {
-                    XmlNode _xn = null;
+                    XmlNode _xn = null, _old = null;
                     foreach (XmlNode dn in GlobalData._UserDeviceHandler.xd.SelectNodes("/UserDevice/Decoder"))
                     {
+                        // The entry being edited is not a duplicate of itself.
+                        if (_old == null && dn.InnerText == _OldName)
+                        {
+                            _old = dn;
+                            continue;
+                        }
                         // Names are matched exactly on the element text, so "Lok1" and "lok1"
                         // count as different decoders.
                         if (dn.InnerText == _DecName)
@@ -359,7 +369,18 @@ namespace BiDiBMonitor
                             xa6.Value = _DecoderName;
                             xe.Attributes.Append(xa6);
 
-                            xn.AppendChild(xe);
+                            if (_old != null)
+                            {
+                                // an edit keeps what it does not set (DID, Filename, Info, Data)
+                                foreach (XmlAttribute oa in _old.Attributes)
+                                    if (xe.Attributes[oa.Name] == null || oa.Name == "Filename") xe.Attributes.Append((XmlAttribute)oa.Clone());
+                                foreach (XmlNode oc in _old.SelectNodes("*"))
+                                    xe.AppendChild(oc.Clone());
+                                xn.ReplaceChild(xe, _old);
+                                _OldName = _DecName;
+                            }
+                            else
+                                xn.AppendChild(xe);
 
                             // Written first to the handler's own file path, then copied to the
                             // BiDiB-Monitor folder under the user's documents.
@@ -395,8 +416,7 @@ namespace BiDiBMonitor
                         {
                             namestr = "Devicename '" + _DecName + "' already used by another device!";
                         }
-                        // A duplicate name is rejected, so edit mode cannot save an unchanged name
-                        // over its own entry.
+                        // A name that another entry already has is rejected.
                         MessageBox.Show("%%ERROR: " + namestr);
                     }
                 }
@@ -447,7 +467,7 @@ namespace BiDiBMonitor
         private void ChangeDecoderList()
         {
             int nValue = Convert.ToInt32(CB_Vendor.SelectedValue);
-            VendorInfo va = dh.VendorList.Find(item => item.id == nValue);
+            VendorInfo va = dh.VendorList_local.Find(item => item.id == nValue);
             if (va != null)
             {
                 _VendorID = va.id;

@@ -21,6 +21,10 @@ namespace BiDiBMonitor
             this.connectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.disconnectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.decoderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addDecoderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.editDecoderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.decoderDefinitionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.splitContainerTop = new System.Windows.Forms.SplitContainer();
             this.DTLV_BiDiBTree = new BrightIdeasSoftware.DataTreeListView();
@@ -64,7 +68,8 @@ namespace BiDiBMonitor
             // menuStripMain
             // 
             this.menuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.bidibToolStripMenuItem});
+            this.bidibToolStripMenuItem,
+            this.decoderToolStripMenuItem});
             this.menuStripMain.Location = new System.Drawing.Point(0, 0);
             this.menuStripMain.Name = "menuStripMain";
             this.menuStripMain.Size = new System.Drawing.Size(1000, 24);
@@ -98,6 +103,25 @@ namespace BiDiBMonitor
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // decoderToolStripMenuItem
+            // 
+            this.decoderToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.addDecoderToolStripMenuItem,
+            this.editDecoderToolStripMenuItem,
+            this.decoderDefinitionsToolStripMenuItem});
+            this.decoderToolStripMenuItem.Name = "decoderToolStripMenuItem";
+            this.decoderToolStripMenuItem.Text = "Decoder";
+            this.decoderToolStripMenuItem.DropDownOpening += new System.EventHandler(this.decoderToolStripMenuItem_DropDownOpening);
+            this.addDecoderToolStripMenuItem.Name = "addDecoderToolStripMenuItem";
+            this.addDecoderToolStripMenuItem.Text = "Add decoder...";
+            this.addDecoderToolStripMenuItem.Click += new System.EventHandler(this.addDecoderToolStripMenuItem_Click);
+            this.editDecoderToolStripMenuItem.Name = "editDecoderToolStripMenuItem";
+            this.editDecoderToolStripMenuItem.Text = "Edit selected decoder...";
+            this.editDecoderToolStripMenuItem.Click += new System.EventHandler(this.editDecoderToolStripMenuItem_Click);
+            this.decoderDefinitionsToolStripMenuItem.Name = "decoderDefinitionsToolStripMenuItem";
+            this.decoderDefinitionsToolStripMenuItem.Text = "Decoder definitions...";
+            this.decoderDefinitionsToolStripMenuItem.Click += new System.EventHandler(this.decoderDefinitionsToolStripMenuItem_Click);
             // 
             // splitContainerMain
             // 
@@ -270,6 +294,8 @@ namespace BiDiBMonitor
         private System.Windows.Forms.MenuStrip menuStripMain;
         private System.Windows.Forms.ToolStripMenuItem bidibToolStripMenuItem, connectToolStripMenuItem, disconnectToolStripMenuItem,
                                                        exitToolStripMenuItem, pingTestToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem decoderToolStripMenuItem, addDecoderToolStripMenuItem, editDecoderToolStripMenuItem,
+                                                       decoderDefinitionsToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainerMain, splitContainerTop;
         private BrightIdeasSoftware.DataTreeListView DTLV_BiDiBTree;
         private BrightIdeasSoftware.OLVColumn olvColumnNode;

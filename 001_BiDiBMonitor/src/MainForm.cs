@@ -53,6 +53,7 @@ namespace BiDiBMonitor
             Booster.BoosterOLV = OLV_Booster;
             Booster.StatusColumn = olvColumnBoosterStatus;
             Booster.BoosterTableInit();
+            InitRCPlus();
             bool de = GlobalConfig.delang;
             olvColumnBoosterAdr.Text = de ? Properties.Resources.BoosterAddress1 : Resources_en_EN.BoosterAddress;
             olvColumnBoosterName.Text = de ? Properties.Resources.BoosterFreename1 : Resources_en_EN.BoosterFreename;
@@ -499,6 +500,12 @@ namespace BiDiBMonitor
                     if (bn.CVVendorFormIsOpen)
                         bn.CVVendorForm.VendorAnswer(m, pos);
                     break;
+                case "MSG_BM_RCPLUS":
+                    RCPlus.HandleMSG_BM_RCPLUS(m[pos], m[pos + 1], m, pos + 2);
+                    break;
+                case "MSG_CS_RCPLUS_ACK":
+                    RCPlusAck(m, pos);
+                    break;
             }
             if (bn == GlobalData.SelectedNode)
             {
@@ -704,6 +711,7 @@ namespace BiDiBMonitor
                 Booster.NewLine(bn);
                 Send(bn, "MSG_BOOST_QUERY");
             }
+            RCPlusStart(bn);
         }
 
         private void RemoveNode(BiDiBnode bn)

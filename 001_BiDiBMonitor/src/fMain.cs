@@ -554,7 +554,7 @@ namespace BiDiBMonitor
       // NewAddr is incremented after Param is built, so the sent address is DCCAddr and not the
       // new NewAddr.
       NewAddr++;
-      OnNewMessage(_NodeAdr, 104, "MSG_CS_PLUS", Param); // Neue Bind setzen
+      OnNewMessage(_NodeAdr, 104, "MSG_CS_RCPLUS", Param); // Neue Bind setzen
       // 0xFF is also what RCPlusSendPingPhase sets for every phase except 4 and 5.
       TimerAction = 0xFF;
     }
@@ -601,7 +601,7 @@ namespace BiDiBMonitor
 
       // Unlike the other overload, this one leaves TimerAction and NewAddr as they are after
       // sending.
-      OnNewMessage(_NodeAdr, 104, "MSG_CS_PLUS", Param); // Neue Bind setzen
+      OnNewMessage(_NodeAdr, 104, "MSG_CS_RCPLUS", Param); // Neue Bind setzen
     }
 
     public void SendRCPlusUnbindAll()
