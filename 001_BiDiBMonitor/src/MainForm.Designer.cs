@@ -39,6 +39,10 @@ namespace BiDiBMonitor
             this.logAnalyseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.addOnToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.vendorPlugInToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.decoderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addDecoderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.editDecoderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.decoderDefinitionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.splitContainerTop = new System.Windows.Forms.SplitContainer();
             this.DTLV_BiDiBTree = new BrightIdeasSoftware.DataTreeListView();
@@ -86,7 +90,7 @@ namespace BiDiBMonitor
             // menuStripMain
             // 
             this.menuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.bidibToolStripMenuItem, this.commandStationToolStripMenuItem, this.extrasToolStripMenuItem, this.listsToolStripMenuItem, this.helpToolStripMenuItem,
+            this.bidibToolStripMenuItem, this.commandStationToolStripMenuItem, this.decoderToolStripMenuItem, this.extrasToolStripMenuItem, this.listsToolStripMenuItem, this.helpToolStripMenuItem,
             this.addOnToolStripMenuItem, this.dccStateToolStripMenuItem, this.boosterStateToolStripMenuItem});
             this.menuStripMain.Location = new System.Drawing.Point(0, 0);
             this.menuStripMain.Name = "menuStripMain";
@@ -197,6 +201,25 @@ namespace BiDiBMonitor
             this.addOnToolStripMenuItem.Name = "addOnToolStripMenuItem";
             this.addOnToolStripMenuItem.Text = "AddOn";
             this.addOnToolStripMenuItem.Visible = false;
+            // 
+            // decoderToolStripMenuItem
+            // 
+            this.decoderToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.addDecoderToolStripMenuItem,
+            this.editDecoderToolStripMenuItem,
+            this.decoderDefinitionsToolStripMenuItem});
+            this.decoderToolStripMenuItem.Name = "decoderToolStripMenuItem";
+            this.decoderToolStripMenuItem.Text = "Decoder";
+            this.decoderToolStripMenuItem.DropDownOpening += new System.EventHandler(this.decoderToolStripMenuItem_DropDownOpening);
+            this.addDecoderToolStripMenuItem.Name = "addDecoderToolStripMenuItem";
+            this.addDecoderToolStripMenuItem.Text = "Add decoder...";
+            this.addDecoderToolStripMenuItem.Click += new System.EventHandler(this.addDecoderToolStripMenuItem_Click);
+            this.editDecoderToolStripMenuItem.Name = "editDecoderToolStripMenuItem";
+            this.editDecoderToolStripMenuItem.Text = "Edit selected decoder...";
+            this.editDecoderToolStripMenuItem.Click += new System.EventHandler(this.editDecoderToolStripMenuItem_Click);
+            this.decoderDefinitionsToolStripMenuItem.Name = "decoderDefinitionsToolStripMenuItem";
+            this.decoderDefinitionsToolStripMenuItem.Text = "Decoder definitions...";
+            this.decoderDefinitionsToolStripMenuItem.Click += new System.EventHandler(this.decoderDefinitionsToolStripMenuItem_Click);
             // 
             // splitContainerMain
             // 
@@ -411,6 +434,8 @@ namespace BiDiBMonitor
                                                        listsToolStripMenuItem, dccManufacturerToolStripMenuItem, productsToolStripMenuItem,
                                                        featuresToolStripMenuItem, messagesToolStripMenuItem, helpToolStripMenuItem, aboutToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem logAnalyseToolStripMenuItem, addOnToolStripMenuItem, vendorPlugInToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem decoderToolStripMenuItem, addDecoderToolStripMenuItem, editDecoderToolStripMenuItem,
+                                                       decoderDefinitionsToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainerMain, splitContainerTop;
         private BrightIdeasSoftware.DataTreeListView DTLV_BiDiBTree;
         private BrightIdeasSoftware.OLVColumn olvColumnNode;

@@ -56,6 +56,7 @@ namespace BiDiBMonitor
             Booster.BoosterOLV = OLV_Booster;
             Booster.StatusColumn = olvColumnBoosterStatus;
             Booster.BoosterTableInit();
+            InitRCPlus();
             bool de = GlobalConfig.delang;
             olvColumnBoosterAdr.Text = de ? Properties.Resources.BoosterAddress1 : Resources_en_EN.BoosterAddress;
             olvColumnBoosterName.Text = de ? Properties.Resources.BoosterFreename1 : Resources_en_EN.BoosterFreename;
@@ -514,6 +515,12 @@ namespace BiDiBMonitor
                     if (bn.CVVendorFormIsOpen)
                         bn.CVVendorForm.VendorAnswer(m, pos);
                     break;
+                case "MSG_BM_RCPLUS":
+                    RCPlus.HandleMSG_BM_RCPLUS(m[pos], m[pos + 1], m, pos + 2);
+                    break;
+                case "MSG_CS_RCPLUS_ACK":
+                    RCPlusAck(m, pos);
+                    break;
             }
             if (bn == GlobalData.SelectedNode)
             {
@@ -722,6 +729,7 @@ namespace BiDiBMonitor
             }
             QueryTrackState(bn);
             StartPortRead(bn);
+            RCPlusStart(bn);
         }
 
         private void RemoveNode(BiDiBnode bn)
