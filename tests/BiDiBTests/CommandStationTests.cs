@@ -154,7 +154,9 @@ namespace BiDiBTests
         [Fact]
         public void DCCCmdHandlerLaysOutSpeedFunctionsAndBinaryStates()
         {
-            ((BiDiBMsgHandler)Global("GlobalMsg", "BiDiBmh")).Init();
+            var bmh = (BiDiBMsgHandler)Global("GlobalMsg", "BiDiBmh");
+            bmh.Init();
+            bmh.BiDiBSerPort.BiDiBPort.Close();     // the layouts only: nothing goes out
             var h = new DCCCmdHandler();
             byte[] f = new byte[29];
             f[0] = f[2] = f[21] = 1;

@@ -15,7 +15,7 @@ namespace BiDiBTests
     /// The monitor's user decoder list (DecoderAddChange), decoder definition tree (DecoderForm)
     /// and RailCom-plus handling (t_RCPlusHandler) as its main window drives them.
     /// </summary>
-    public class DecoderRCPlusTests
+    public class DecoderRCPlusTests : IDisposable
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
@@ -50,6 +50,14 @@ namespace BiDiBTests
         }
 
         static readonly string DeviceFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserData", "DccDevices.bidib");
+
+        // the shipped device list, which other tests drive, is put back after each test
+        readonly string SavedDevices = File.Exists(DeviceFile) ? File.ReadAllText(DeviceFile) : null;
+
+        public void Dispose()
+        {
+            if (SavedDevices != null) File.WriteAllText(DeviceFile, SavedDevices);
+        }
 
         static MainForm StartMonitor(string port)
         {

@@ -50,6 +50,8 @@ namespace BiDiBTests
         {
             if (!Proc.HasExited) Proc.Kill();
             Proc.WaitForExit(2000);
+            // a link left behind would point a later test at another pseudo-terminal
+            File.Delete(Path.Combine(Environment.CurrentDirectory, PortName));
         }
 
         public static string RepoRoot
