@@ -212,14 +212,14 @@ namespace BiDiBMonitor
     /// These codes are the same as in UpdateError. Keep the two enums in step if either one
     /// changes.
     /// </summary>
-    internal enum UpdateStatusError : byte
+    internal enum SW_ERRCODE : byte
     {
-        BIDIB_FW_UPDATE_ERROR_NO_DEST = 0x01,
-        BIDIB_FW_UPDATE_ERROR_RECORD = 0x02,
-        BIDIB_FW_UPDATE_ERROR_ADDR = 0x03,
-        BIDIB_FW_UPDATE_ERROR_CHECKSUM = 0x04,
-        BIDIB_FW_UPDATE_ERROR_SIZE = 0x05,
-        BIDIB_FW_UPDATE_ERROR_APPCRC = 0x06
+        ERR_NO_DEST = 0x01,
+        ERR_RECORD = 0x02,
+        ERR_ADDR = 0x03,
+        ERR_CHECKSUM = 0x04,
+        ERR_SIZE = 0x05,
+        ERR_APPCRC = 0x06
     };
 
     internal enum PomOPCODE : byte

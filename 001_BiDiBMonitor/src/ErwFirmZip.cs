@@ -9,6 +9,7 @@ using System.IO;
 using System.Collections.Generic;
 using Ionic;
 using Ionic.Zip;
+using DecoderCVHandler;
 
 namespace BiDiBMonitor
 {
@@ -59,14 +60,15 @@ namespace BiDiBMonitor
             TV_NewFirmware.Nodes.Add(rootNode);
             TV_NewFirmware.SelectedNode = rootNode;
 
-            // Starts with no editor page visible. A page only appears once a node is clicked or a
-            // context menu entry is chosen.
-            TabHandler(100, false);
-
             // Zugriff auf die Liste der Decoderhersteller
             InitVendorListsAndCB();
             // Fuellt die Liste der Destinations. 
             InitFirmwareTab();
+
+            // Starts with no editor page visible. A page only appears once a node is clicked or a
+            // context menu entry is chosen. The combo boxes are bound before their pages leave
+            // the form: a box bound while off the form shows no items under Mono.
+            TabHandler(100, false);
             return;
         }
 
@@ -1194,7 +1196,7 @@ namespace BiDiBMonitor
             if (OFD.ShowDialog() == DialogResult.OK)
             {
                 // Only the directory and the file name are kept, split into two labels. The save
-                // handler and MakeZIPFile join them again with a backslash.
+                // handler and MakeZIPFile join them again with a slash.
                 label_CVFilePath.Text = Path.GetDirectoryName(OFD.FileName);
                 label_CVFile.Text = Path.GetFileName(OFD.FileName);
             }
@@ -1998,9 +2000,9 @@ namespace BiDiBMonitor
                         }
                         if ((zntn.NodeType == "DeviceNode") && (zntn.CVFile != null))
                         {
-                            // The path is joined with a backslash. When the file is missing, the
+                            // The path is joined with a slash. When the file is missing, the
                             // user may pick it, and the choice is stored back on the entry.
-                            if (!File.Exists(zntn.CVFilePath + @"\" + zntn.CVFile))
+                            if (!File.Exists(zntn.CVFilePath + "/" + zntn.CVFile))
                             {
                                 OpenFileDialog OFD = new OpenFileDialog();
                                 OFD.InitialDirectory = zntn.CVFilePath;
@@ -2012,9 +2014,9 @@ namespace BiDiBMonitor
                                     zntn.CVFile = Path.GetFileName(OFD.FileName);
                                 }
                             }
-                            if (File.Exists(zntn.CVFilePath + @"\" + zntn.CVFile))
+                            if (File.Exists(zntn.CVFilePath + "/" + zntn.CVFile))
                             {
-                                zip.AddFile(zntn.CVFilePath + @"\" + zntn.CVFile, "");
+                                zip.AddFile(zntn.CVFilePath + "/" + zntn.CVFile, "");
                             }
                             else
                             {
@@ -2023,7 +2025,7 @@ namespace BiDiBMonitor
                         }
                         if (zntn.NodeType == "FirmwareNode")
                         {
-                            if (!File.Exists(zntn.HexFilePath + @"\" + zntn.HexFile))
+                            if (!File.Exists(zntn.HexFilePath + "/" + zntn.HexFile))
                             {
                                 OpenFileDialog OFD = new OpenFileDialog();
                                 OFD.InitialDirectory = zntn.HexFilePath;
@@ -2035,9 +2037,9 @@ namespace BiDiBMonitor
                                     zntn.HexFile = Path.GetFileName(OFD.FileName);
                                 }
                             }
-                            if (File.Exists(zntn.HexFilePath + @"\" + zntn.HexFile))
+                            if (File.Exists(zntn.HexFilePath + "/" + zntn.HexFile))
                             {
-                                zip.AddFile(zntn.HexFilePath + @"\" + zntn.HexFile, "");
+                                zip.AddFile(zntn.HexFilePath + "/" + zntn.HexFile, "");
                             }
                             else
                             {
@@ -2103,6 +2105,22 @@ namespace BiDiBMonitor
         public string DestinationNumber;
         public string Comment;
         public string Filter;
+    }
+    #endregion
+
+    #region NewVersion
+    /// <summary>
+    /// The Version element of firmware.xml. LastUpdate is the date as yyyyMMdd, id the vendor id.
+    /// </summary>
+    [Serializable]
+    public class NewVersion
+    {
+        public string Version;
+        public string LastUpdate;
+        public string Author;
+        public string PID;
+        public Int32 id;
+        public string Description;
     }
     #endregion
 

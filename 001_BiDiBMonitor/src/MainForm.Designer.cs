@@ -21,6 +21,9 @@ namespace BiDiBMonitor
             this.connectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.disconnectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.firmwareToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.firmwareZipToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.firmwareUpdateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.splitContainerTop = new System.Windows.Forms.SplitContainer();
             this.DTLV_BiDiBTree = new BrightIdeasSoftware.DataTreeListView();
@@ -64,7 +67,8 @@ namespace BiDiBMonitor
             // menuStripMain
             // 
             this.menuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.bidibToolStripMenuItem});
+            this.bidibToolStripMenuItem,
+            this.firmwareToolStripMenuItem});
             this.menuStripMain.Location = new System.Drawing.Point(0, 0);
             this.menuStripMain.Name = "menuStripMain";
             this.menuStripMain.Size = new System.Drawing.Size(1000, 24);
@@ -98,6 +102,20 @@ namespace BiDiBMonitor
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // firmwareToolStripMenuItem
+            // 
+            this.firmwareToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.firmwareZipToolStripMenuItem,
+            this.firmwareUpdateToolStripMenuItem});
+            this.firmwareToolStripMenuItem.Name = "firmwareToolStripMenuItem";
+            this.firmwareToolStripMenuItem.Text = "Firmware";
+            this.firmwareZipToolStripMenuItem.Name = "firmwareZipToolStripMenuItem";
+            this.firmwareZipToolStripMenuItem.Text = "Firmware package editor";
+            this.firmwareZipToolStripMenuItem.Click += new System.EventHandler(this.firmwareZipToolStripMenuItem_Click);
+            this.firmwareUpdateToolStripMenuItem.Name = "firmwareUpdateToolStripMenuItem";
+            this.firmwareUpdateToolStripMenuItem.Text = "Firmware update";
+            this.firmwareUpdateToolStripMenuItem.Click += new System.EventHandler(this.firmwareUpdateToolStripMenuItem_Click);
             // 
             // splitContainerMain
             // 
@@ -282,5 +300,6 @@ namespace BiDiBMonitor
         private BrightIdeasSoftware.OLVColumn olvColumnBoosterAdr, olvColumnBoosterName, olvColumnBoosterStatus,
                                               olvColumnBoosterMaxCur, olvColumnBoosterCur, olvColumnBoosterCurBar;
         private System.Windows.Forms.DataGridView DGV_EventLog;
+        private System.Windows.Forms.ToolStripMenuItem firmwareToolStripMenuItem, firmwareZipToolStripMenuItem, firmwareUpdateToolStripMenuItem;
     }
 }

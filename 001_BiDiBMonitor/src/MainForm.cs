@@ -499,6 +499,9 @@ namespace BiDiBMonitor
                     if (bn.CVVendorFormIsOpen)
                         bn.CVVendorForm.VendorAnswer(m, pos);
                     break;
+                case "MSG_FW_UPDATE_STAT":
+                    FwUpdateStat(bn, m[pos], m[pos + 1]);
+                    break;
             }
             if (bn == GlobalData.SelectedNode)
             {

@@ -9,6 +9,7 @@ using System.Text;
 using Ionic.Zip;
 using System.Xml;
 using BiDiBLib;
+using BrightIdeasSoftware;
 
 namespace BiDiBMonitor
 {
@@ -59,7 +60,7 @@ namespace BiDiBMonitor
 
         public bool delang;                     // is selected language german
         public List<BiDiBnode> _bnl;            // list of bidibnodes
-        public ListBox _lb;                     // listbox with 
+        public ObjectListView _lb;              // list of the nodes to update (checked)
         public TreeView _TV_FirmeWare;
         public CheckBox _cb_Restart;
         public CheckBox _cb_ExpertMode;
@@ -84,12 +85,12 @@ namespace BiDiBMonitor
         /// First search selected nodes and mark for update for selected file-types, than handle them one by one. 
         /// If all work have been done, than send final message for reset (if selected) or finish the process.
         /// </summary>
-        public void StartMultiUpdate(ListBox _LB, BiDiBnode SingleNode, string FlashFile, string EEPROMFile)
+        public void StartMultiUpdate(ObjectListView _LB, BiDiBnode SingleNode, string FlashFile, string EEPROMFile)
         {
             var setupgActive = false;
 
             GlobalFWUpdate.FWActiveSingle = false;
-            if (_LB != null && _LB.SelectedItems.Count > 0)
+            if (_LB != null && _LB.CheckedItems.Count > 0)
                 setupgActive = true;
             
             // for one single node start Trigger
@@ -109,7 +110,7 @@ namespace BiDiBMonitor
                 if (System.Threading.Thread.CurrentThread.CurrentUICulture.Name.StartsWith("de")) delang = true;
 
                 if (_LB != null)
-                    if (GlobalConfig.DebugLevel > 5) _LogOutput("++ MultiUpdate : StartMultiUpdate(), _LB.SelectedItems.Count = " + Convert.ToString(_LB.SelectedItems.Count) + "\n", true, false);
+                    if (GlobalConfig.DebugLevel > 5) _LogOutput("++ MultiUpdate : StartMultiUpdate(), _LB.CheckedItems.Count = " + Convert.ToString(_LB.CheckedItems.Count) + "\n", true, false);
 
                 // Initialize
                 byte[] Adr = new byte[4];
@@ -130,8 +131,7 @@ namespace BiDiBMonitor
                 if (_LB != null)
                 {
                     // load selection
-                    ListBox.SelectedObjectCollection Selected = new ListBox.SelectedObjectCollection(_LB);
-                    Selected = _LB.SelectedItems;
+                    var Selected = GlobalData.ulist.Where((u, i) => _LB.Items[i].Checked).ToList();
                     foreach (UpdateNode n1 in Selected)
                     {
                         n1.bnode.MFUFlashOK = false;                                 // reset select-flag for flashfile
@@ -637,8 +637,9 @@ namespace BiDiBMonitor
                         if (System.IO.Path.GetExtension(_MultiUpdateFileList.ElementAt(FileIndex).Filename) == ".xml")
                         {
                             string FileName = System.IO.Path.GetFileName(_MultiUpdateFileList.ElementAt(FileIndex).Filename);
+                            Directory.CreateDirectory(GlobalConfig.BaseAndCVXmlDir);
                             File.Copy(_MultiUpdateFileList.ElementAt(FileIndex).Filename,
-                                 AppDomain.CurrentDomain.BaseDirectory + "Data\\BiDiBNode\\VendorData\\" + FileName, true);
+                                 GlobalConfig.BaseAndCVXmlDir + FileName, true);
                             FileIndex++;
                         }
 
@@ -660,7 +661,7 @@ namespace BiDiBMonitor
                                 FlashFileOK = false;
 
                             GlobalFWUpdate.FWTotalLines = FlashLC;
-                            GlobalFWUpdate.FWCurLines = 1;
+                            GlobalFWUpdate.FWCurLines = 0;
 
                             GlobalFWUpdate.FWProgressBar = PB_Flash;
                             GlobalFWUpdate.FWProgressBar.Value = 0;
@@ -818,9 +819,9 @@ namespace BiDiBMonitor
 
             public ReconnectInterfaceEventArgs(bool doIt, string freeName, bool reWriteUN)
             {
-                this.doIt = _doIt;
-                this.freeName = _freeName;
-                this.reWriteUN = _reWriteUN;
+                _doIt = doIt;
+                _freeName = freeName;
+                _reWriteUN = reWriteUN;
             }
             public ReconnectInterfaceEventArgs() { }
 
@@ -857,7 +858,7 @@ namespace BiDiBMonitor
         private void MFWUEvent(Object myObject, EventArgs e)
         {
             _MFWUTimer.Stop();
-            HandleMultiSWUpdate(10, 10, true);      // OK then take next line
+            HandleMultiSWUpdate((byte)MultiHandlerStatus.MFW_UPDATE_SENDLINEWAIT, 0, true);      // the line that waited
         }
 
 
@@ -887,7 +888,7 @@ namespace BiDiBMonitor
         /// </summary>
         /// <param name="bnl"></param>
         /// <param name="lb"></param>
-        public void FillNodeList(List<BiDiBnode> bnl, ListBox lb)
+        public void FillNodeList(List<BiDiBnode> bnl, ObjectListView lb)
         {
             int id = 0;         // id of the lb_selected items in a newly created list
             GlobalData.ulist.Clear();
@@ -912,11 +913,7 @@ namespace BiDiBMonitor
                 }
             }
             GlobalData.MultiUpdateBdgSource.DataSource = GlobalData.ulist;
-            lb.DataSource = null;
-            lb.DisplayMember = "NodeString";
-            lb.ValueMember = "id";
-            lb.DataSource = GlobalData.MultiUpdateBdgSource;
-            lb.Refresh();
+            lb.SetObjects(GlobalData.ulist);
         }
         /// <summary>
         /// Init variables vor Multi-FWU.
@@ -978,9 +975,11 @@ namespace BiDiBMonitor
                         e.Extract(extractPath, ExtractExistingFileAction.OverwriteSilently);
                     }
                 }
-                if (File.Exists(extractPath + "\\firmware.xml"))
-                    AnalyseXML(extractPath + "\\firmware.xml");
-                FileListOK = true;
+                if (File.Exists(extractPath + "/firmware.xml"))
+                {
+                    AnalyseXML(extractPath + "/firmware.xml");
+                    FileListOK = true;
+                }
             }
             else
             {
@@ -1053,7 +1052,7 @@ namespace BiDiBMonitor
                 if (xn.Name.CompareTo("CvFilename") == 0)
                 {
                     MultiUpdateFile mufl = new MultiUpdateFile();            // we need an filelist to manage forth filenames, more lists, more files in one list
-                    mufl.Filename = filepath + "\\" + xn.InnerText;
+                    mufl.Filename = filepath + "/" + xn.InnerText;
 
                     UpdateTreeNode utn = new UpdateTreeNode();               // we need a list of checked xml files for install (see above), every xml-file has own list!
                     utn.mufl = new List<MultiUpdateFile>();
@@ -1126,7 +1125,7 @@ namespace BiDiBMonitor
                             if (xn0 != null)
                             {
                                 // add path to base filename
-                                mufl.Filename = filepath + "\\" + xn0.InnerText;
+                                mufl.Filename = filepath + "/" + xn0.InnerText;
                             }
                             utn.mufl.Add(mufl);
                             if (expert) CurrentTreeNode.Nodes.Add(utn.tn);

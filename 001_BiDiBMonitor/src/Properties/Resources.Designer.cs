@@ -767,11 +767,27 @@ namespace BiDiBMonitor.Properties
 				return (Bitmap)@object;
 			}
 		}
+		public static Bitmap info_1_
+		{
+			get
+			{
+				object @object = Resources.ResourceManager.GetObject("info_1_", Resources.resourceCulture);
+				return (Bitmap)@object;
+			}
+		}
 		public static Bitmap infoabout
 		{
 			get
 			{
 				object @object = Resources.ResourceManager.GetObject("infoabout", Resources.resourceCulture);
+				return (Bitmap)@object;
+			}
+		}
+		public static Bitmap information
+		{
+			get
+			{
+				object @object = Resources.ResourceManager.GetObject("information", Resources.resourceCulture);
 				return (Bitmap)@object;
 			}
 		}
