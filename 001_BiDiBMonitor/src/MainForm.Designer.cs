@@ -43,6 +43,9 @@ namespace BiDiBMonitor
             this.addDecoderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.editDecoderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.decoderDefinitionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.firmwareToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.firmwareZipToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.firmwareUpdateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.splitContainerTop = new System.Windows.Forms.SplitContainer();
             this.DTLV_BiDiBTree = new BrightIdeasSoftware.DataTreeListView();
@@ -90,7 +93,7 @@ namespace BiDiBMonitor
             // menuStripMain
             // 
             this.menuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.bidibToolStripMenuItem, this.commandStationToolStripMenuItem, this.decoderToolStripMenuItem, this.extrasToolStripMenuItem, this.listsToolStripMenuItem, this.helpToolStripMenuItem,
+            this.bidibToolStripMenuItem, this.commandStationToolStripMenuItem, this.decoderToolStripMenuItem, this.firmwareToolStripMenuItem, this.extrasToolStripMenuItem, this.listsToolStripMenuItem, this.helpToolStripMenuItem,
             this.addOnToolStripMenuItem, this.dccStateToolStripMenuItem, this.boosterStateToolStripMenuItem});
             this.menuStripMain.Location = new System.Drawing.Point(0, 0);
             this.menuStripMain.Name = "menuStripMain";
@@ -220,6 +223,20 @@ namespace BiDiBMonitor
             this.decoderDefinitionsToolStripMenuItem.Name = "decoderDefinitionsToolStripMenuItem";
             this.decoderDefinitionsToolStripMenuItem.Text = "Decoder definitions...";
             this.decoderDefinitionsToolStripMenuItem.Click += new System.EventHandler(this.decoderDefinitionsToolStripMenuItem_Click);
+            // 
+            // firmwareToolStripMenuItem
+            // 
+            this.firmwareToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.firmwareZipToolStripMenuItem,
+            this.firmwareUpdateToolStripMenuItem});
+            this.firmwareToolStripMenuItem.Name = "firmwareToolStripMenuItem";
+            this.firmwareToolStripMenuItem.Text = "Firmware";
+            this.firmwareZipToolStripMenuItem.Name = "firmwareZipToolStripMenuItem";
+            this.firmwareZipToolStripMenuItem.Text = "Firmware package editor";
+            this.firmwareZipToolStripMenuItem.Click += new System.EventHandler(this.firmwareZipToolStripMenuItem_Click);
+            this.firmwareUpdateToolStripMenuItem.Name = "firmwareUpdateToolStripMenuItem";
+            this.firmwareUpdateToolStripMenuItem.Text = "Firmware update";
+            this.firmwareUpdateToolStripMenuItem.Click += new System.EventHandler(this.firmwareUpdateToolStripMenuItem_Click);
             // 
             // splitContainerMain
             // 
@@ -451,5 +468,6 @@ namespace BiDiBMonitor
         private BrightIdeasSoftware.OLVColumn olvColumnBoosterAdr, olvColumnBoosterName, olvColumnBoosterStatus,
                                               olvColumnBoosterMaxCur, olvColumnBoosterCur, olvColumnBoosterCurBar;
         private System.Windows.Forms.DataGridView DGV_EventLog;
+        private System.Windows.Forms.ToolStripMenuItem firmwareToolStripMenuItem, firmwareZipToolStripMenuItem, firmwareUpdateToolStripMenuItem;
     }
 }

@@ -521,6 +521,9 @@ namespace BiDiBMonitor
                 case "MSG_CS_RCPLUS_ACK":
                     RCPlusAck(m, pos);
                     break;
+                case "MSG_FW_UPDATE_STAT":
+                    FwUpdateStat(bn, m[pos], m[pos + 1]);
+                    break;
             }
             if (bn == GlobalData.SelectedNode)
             {
