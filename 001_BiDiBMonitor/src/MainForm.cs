@@ -353,6 +353,7 @@ namespace BiDiBMonitor
                 }
                 return;
             }
+            ForwardToDecoderCV(type, name, m, pos);
             switch (name)
             {
                 case "MSG_NODETAB_COUNT":

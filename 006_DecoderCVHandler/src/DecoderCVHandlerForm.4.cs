@@ -807,11 +807,10 @@ namespace DecoderCVHandler
                     // Placeholder node. It is never null, so the check below always passes.
                     CVTreeNode TN = new CVTreeNode("", 0, "", "", "", "", "", "", "", "", "", "", false, false, false, false, "", "", "", "", null, false, null, "", "", 1, "-", null, false);
 
-                    byte state, sendid, cvnumlow, cvnumhigh, val, num;
+                    byte state, sendid, cvnumlow, cvnumhigh, val;
                     int cvnum;
 
-                    // Reply layout from msgpos: state, sender id, CV low, CV high, value, count.
-                    // msgpos must point at state, and at least six bytes must follow.
+                    // Reply layout from msgpos: state, time, CV low, CV high, value (five bytes).
                     state = nm[msgpos++];
                     sendid = nm[msgpos++];
                     cvnumlow = nm[msgpos++];
@@ -820,7 +819,6 @@ namespace DecoderCVHandler
                     // CV numbers arrive 0-based, low byte first, and are made 1-based here.
                     // Example: low 0x1C with high 0x00 gives CV 29.
                     cvnum = cvnumhigh * 256 + cvnumlow + 1;
-                    num = nm[msgpos++];
                     // Only state 128 counts as a successful read or write. Any other state leaves
                     // the timeout running and WaitAction unchanged.
                     if (state == 128)
@@ -862,18 +860,22 @@ namespace DecoderCVHandler
                             }
 
                         }
+                        // shows the answer as Handle_MSG_BM_CV does
+                        TLVDecoderCV.RebuildAll(true);
+                        OLV_CVList.BuildList();
                         WaitForMSGVendor = false;
 
                         // While decoder info is being gathered, CV 8 and CV 7 go to their own
-                        // handlers and every other CV to ProceedRestOfInfo.
+                        // handlers, which start the next read themselves, and every other CV to
+                        // ProceedRestOfInfo.
                         if (ReadInfoFromDecoder)
                         {
                             switch (cvnum)
                             {
                                 case 8: SearchVendor(val);
-                                    break;
+                                    return;
                                 case 7: SearchVersion(val);
-                                    break;
+                                    return;
                                 default:
                                     ProceedRestOfInfo(val, cvnum);
                                     break;

@@ -475,7 +475,9 @@ namespace DecoderCVHandler
         private void BUT_SaveBiDiBTrack_Settings_Click(object sender, EventArgs e)
         {
             // The settings tab is shown only while a node is being chosen, so it is removed on
-            // both save and cancel.
+            // both save and cancel. Another page is selected first: Mono fails on removing the
+            // selected page while its button has the focus.
+            TC_CVInput.SelectedIndex = 0;
             TC_CVInput.TabPages.Remove(TP_BiDiBTrack_Settings);
             int nValue = Convert.ToInt32(CB_BiDiBTrack_Node.SelectedValue);
             BiDiBPTNode bpt = ProgTrackNodeList.Find(item => item.id == nValue);
@@ -495,6 +497,7 @@ namespace DecoderCVHandler
 
         private void BUT_CancelBiDiBTrack_Settings_Click(object sender, EventArgs e)
         {
+            TC_CVInput.SelectedIndex = 0;
             TC_CVInput.TabPages.Remove(TP_BiDiBTrack_Settings);
         }
 
@@ -654,7 +657,8 @@ namespace DecoderCVHandler
                                 _Interfaces.DSystem.Status = Convert.ToByte(DSStatus.StatusNull);
                             }
                             TSB_ChangeDigitalSystem.Enabled = true;
-                            TB_POMAdress.Enabled = false;
+                            // reading and writing ask for the address on this track too
+                            TB_POMAdress.Enabled = true;
                         }
                         // When the user declines the warning or the firmware is too old, this
                         // falls back to system 0. The controls are then set the same way as in
@@ -789,6 +793,9 @@ namespace DecoderCVHandler
         {
             ReadInfoFromDecoder = false;
             CVReadWriteDirect = false;
+            // This reads the whole CV tree, unlike readCVs above, which reads only the children
+            // of the current model node; also after the booster is switched on below.
+            ReadTree = CVXHandler.TreeData;
             if (_BoosterStatus < 128)
             {
                 string msg = "Booster is off. Do you want to switch it on?";
@@ -807,9 +814,6 @@ namespace DecoderCVHandler
             }
             else
             {
-                // This reads the whole CV tree, unlike readCVs above, which reads only the
-                // children of the current model node.
-                ReadTree = CVXHandler.TreeData;
                 StartReading();
             }
         }

@@ -203,7 +203,7 @@ namespace DecoderCVHandler
 
         /// <summary>
         /// TimeNextWriteMsgEvent used by _TimeNextWriteMsg
-        /// after timeout the reading continue with next CV
+        /// after timeout the writing continues with the next CV
         /// </summary>
         /// <param name="myObject"></param>
         /// <param name="e"></param>
@@ -224,7 +224,11 @@ namespace DecoderCVHandler
                 SendPOMReadMsg_SUSI();
                 return;
             }
-            SendReadNextSubCV();
+            // The next batch of writes; once all are sent, the read-backs are checked as a read.
+            if (CVListTempIndex < CVListTemp.Count)
+                SendWriteNextSubCV();
+            else
+                SendReadNextSubCV();
         }
 
         // Timer for between messages for susi CV's
@@ -287,7 +291,9 @@ namespace DecoderCVHandler
         // Timer for Timeout of message
         private void TimeOutInit()
         {
-            // Each call adds a handler. A configured TimeOut of 0 or below falls back to 350 ms.
+            // Called again when the digital system changes: the handler is added once only. A
+            // configured TimeOut of 0 or below falls back to 350 ms.
+            _TimeOut.Tick -= new EventHandler(TimeOutEvent);
             _TimeOut.Tick += new EventHandler(TimeOutEvent);
 
             if (_Interfaces.DSystem.TimeOut > 0)
@@ -557,6 +563,7 @@ namespace DecoderCVHandler
                                                            " ) not found in Decoder-XML (TreeData)\n", _NodeAdr, true, false);
                                 }
                             }
+                            TLVDecoderCV.RebuildAll(true);
                         }
                     }
                 }
@@ -603,7 +610,7 @@ namespace DecoderCVHandler
             if (sxn != null)
             {
                 XmlAttribute attitem = sxmd.CreateAttribute("VendorID");
-                attitem.Value = _udi.id.ToString();
+                attitem.Value = _udi.VendorID;
                 xe1.Attributes.Append(attitem);
 
                 sxn.AppendChild(xe1);
@@ -639,6 +646,7 @@ namespace DecoderCVHandler
 		    string sFile = String.Empty;
 		    SaveFileDialog dlg = new SaveFileDialog();
 		    dlg.Filter = "bidib files (*.bidib)|*.bidib|All files (*.*)|*.*";
+            dlg.InitialDirectory = UserDataDir;
             dlg.RestoreDirectory = true;
 
 		    if (dlg.ShowDialog() == DialogResult.OK)

@@ -129,7 +129,8 @@ namespace DecoderCVHandler
             this.ConverterActiv = false;
             this.WaitForMSGVendor = false;
             this.TimeWaitOfBoosterStatusInit();
-            this.StartAddOn();
+            // The host calls StartAddOn once it has set BiDiBmh, NodeAdr and the track states and
+            // subscribed the events, so the state query reaches the bus.
         }
 
         private void ReadConfig()

@@ -1389,7 +1389,8 @@ COMMANDS["loco"] = _cs_command
 MSG_CS_PROG = 0x6F
 MSG_CS_PROG_STATE = 0xEF
 PROG_START, PROG_OKAY, PROG_STOPPED, PROG_NO_ANSWER, PROG_VERIFY_FAILED = 0x01, 0x80, 0xC0, 0xC2, 0xC4
-PROG_CVS = {1: 3, 2: 2, 3: 8, 4: 6, 5: 200, 6: 100, 7: 31, 8: 13, 17: 192, 18: 3, 29: 2}
+PROG_CVS = {1: 3, 2: 2, 3: 8, 4: 6, 5: 200, 6: 100, 7: 31, 8: 13, 17: 192, 18: 3, 28: 3, 29: 2, 105: 44, 106: 1,
+            250: 0x78, 251: 0x56, 252: 0x34, 253: 0x12}   # 105/106 user id, 250..253 decoder id
 
 
 def prog_result(d, op, n, data):

@@ -37,6 +37,7 @@ namespace BiDiBTests
             var mh = new BiDiBMsgHandler();
             mh.Init();
             form.BiDiBmh = mh;
+            form.StartAddOn();
             return form;
         }
 
