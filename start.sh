@@ -30,5 +30,5 @@ sleep 1
 if [ -n "$DISPLAY" ]; then
     LD_PRELOAD=$shim mono $exe
 else
-    LD_PRELOAD=$shim xvfb-run -a mono $exe
+    LD_PRELOAD=$shim xvfb-run -a -s "-screen 0 1600x1100x24" mono $exe
 fi

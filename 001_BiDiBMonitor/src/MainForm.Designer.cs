@@ -46,6 +46,7 @@ namespace BiDiBMonitor
             this.firmwareToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.firmwareZipToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.firmwareUpdateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.decoderCVToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.splitContainerTop = new System.Windows.Forms.SplitContainer();
             this.DTLV_BiDiBTree = new BrightIdeasSoftware.DataTreeListView();
@@ -93,7 +94,7 @@ namespace BiDiBMonitor
             // menuStripMain
             // 
             this.menuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.bidibToolStripMenuItem, this.commandStationToolStripMenuItem, this.decoderToolStripMenuItem, this.firmwareToolStripMenuItem, this.extrasToolStripMenuItem, this.listsToolStripMenuItem, this.helpToolStripMenuItem,
+            this.bidibToolStripMenuItem, this.commandStationToolStripMenuItem, this.decoderToolStripMenuItem, this.decoderCVToolStripMenuItem, this.firmwareToolStripMenuItem, this.extrasToolStripMenuItem, this.listsToolStripMenuItem, this.helpToolStripMenuItem,
             this.addOnToolStripMenuItem, this.dccStateToolStripMenuItem, this.boosterStateToolStripMenuItem});
             this.menuStripMain.Location = new System.Drawing.Point(0, 0);
             this.menuStripMain.Name = "menuStripMain";
@@ -237,6 +238,12 @@ namespace BiDiBMonitor
             this.firmwareUpdateToolStripMenuItem.Name = "firmwareUpdateToolStripMenuItem";
             this.firmwareUpdateToolStripMenuItem.Text = "Firmware update";
             this.firmwareUpdateToolStripMenuItem.Click += new System.EventHandler(this.firmwareUpdateToolStripMenuItem_Click);
+            // 
+            // decoderCVToolStripMenuItem
+            // 
+            this.decoderCVToolStripMenuItem.Name = "decoderCVToolStripMenuItem";
+            this.decoderCVToolStripMenuItem.Text = "Decoder-CV";
+            this.decoderCVToolStripMenuItem.Click += new System.EventHandler(this.decoderCVToolStripMenuItem_Click);
             // 
             // splitContainerMain
             // 
@@ -453,6 +460,7 @@ namespace BiDiBMonitor
         private System.Windows.Forms.ToolStripMenuItem logAnalyseToolStripMenuItem, addOnToolStripMenuItem, vendorPlugInToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem decoderToolStripMenuItem, addDecoderToolStripMenuItem, editDecoderToolStripMenuItem,
                                                        decoderDefinitionsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem decoderCVToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainerMain, splitContainerTop;
         private BrightIdeasSoftware.DataTreeListView DTLV_BiDiBTree;
         private BrightIdeasSoftware.OLVColumn olvColumnNode;

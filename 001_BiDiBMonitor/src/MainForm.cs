@@ -364,6 +364,7 @@ namespace BiDiBMonitor
             StepControlMessage(bn, type, m, pos, end);
             PortMessage(bn, name, type, m, pos, end);
             ForwardToPlugIn(bn, type, m, pos);
+            ForwardToDecoderCV(type, name, m, pos);
             switch (name)
             {
                 case "MSG_NODETAB_COUNT":
