@@ -63,6 +63,8 @@ namespace BiDiBTests
 
             public Dialogs(params string[] names)
             {
+                // Mono's file dialog opens in its last folder, else on the desktop, and stops on a message box where that is missing
+                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
                 var q = new Queue<string>(names);
                 timer.Tick += (s, e) =>
                 {

@@ -57,6 +57,8 @@ namespace BiDiBTests
         /// </summary>
         static Timer AnswerDialog(string file)
         {
+            // Mono's file dialog opens in its last folder, else on the desktop, and stops on a message box where that is missing
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             var t = new Timer { Interval = 100 };
             t.Tick += (s, e) =>
             {
