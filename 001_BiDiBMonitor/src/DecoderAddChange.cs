@@ -271,8 +271,9 @@ namespace BiDiBMonitor
         }
 
         /// <summary>
-        /// Appends a new Decoder element under /UserDevice and writes the document to two places;
-        /// an existing entry with the same name is never overwritten.
+        /// Appends a new Decoder element under /UserDevice, or in edit mode replaces the edited
+        /// entry, and writes the document to two places; another entry with the same name is never
+        /// overwritten.
         /// </summary>
         private void SaveToXML()
         {

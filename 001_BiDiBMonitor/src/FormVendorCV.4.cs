@@ -17,6 +17,18 @@ namespace BiDiBMonitor
     /// </summary>
     public partial class FormVendorCV : Form
     {
+        private enum WAction : byte
+        {
+            Nothing = 0,
+            ReadOneCV = 1,
+            WriteOneCV = 2,
+            ReadAllCVs = 3,
+            WriteAllCVs = 4,
+            ReadPerm = 0x20,
+            ReadAllSubCVs = 0x31,   // passive subs
+            WriteAllSubCVs = 0x41,  // not needed at the moment
+        }
+
         private System.ComponentModel.IContainer components = null;
         private BiDiBnode curnode;
         private bool delang;

@@ -101,11 +101,8 @@ namespace BiDiBAccessoryMacroPlugIn
                             LocXmlAttribute_PS.Value = mploLight.PTName;
                         }
                         break;
-                    case 2:     // SERVO: its position
-                        LocXmlAttribute_PS.Value = Convert.ToString(mse.StepExtra);
-                        break;
                     default:
-                        // Example: a motor step with status 128 is written as Portstatus="128".
+                        // Example: a servo step with status 128 is written as Portstatus="128".
                         LocXmlAttribute_PS.Value = Convert.ToString(mse.StepPortStatus);
                         break;
                 }
@@ -261,11 +258,6 @@ namespace BiDiBAccessoryMacroPlugIn
                                         int lps = Convert.ToInt32(xn.Attributes["Portstatus"].Value);
                                         if (lps > 255) lps = 255;
                                         mps.StepPortStatus = Convert.ToByte(lps);
-                                        if (mps.StepOutType == 2)   // SERVO: the position
-                                        {
-                                            mps.StepExtra = mps.StepPortStatus;
-                                            mps.StepPortStatus = 0;
-                                        }
                                         break;
                                 }
                             }

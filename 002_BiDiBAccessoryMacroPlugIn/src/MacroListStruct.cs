@@ -164,7 +164,7 @@ namespace BiDiBAccessoryMacroPlugIn
             private byte _StepPortStatus;            
             private string _StepPortStatusName;
             /// <summary>
-            /// StepExtra holds a servo step's position; the XML file keeps it as that step's Portstatus.
+            /// StepExtra is only kept here; the XML import and export never write or read it.
             /// </summary>
             private byte _StepExtra; // Extra parameter for extended Macro commands
 

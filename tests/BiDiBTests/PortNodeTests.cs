@@ -182,9 +182,8 @@ namespace BiDiBTests
             var steps = macros[1].MacroSteps;
             steps.Add(new MacroSteps(0, 10, 1, "-", 3, "-", 3, "-", 0));       // light: dimm to on
             steps.Add(new MacroSteps(1, 255, 244, "-", 20, "-", 0, "-", 0));   // fixed delay
-            steps.Add(new MacroSteps(2, 5, 2, "-", 1, "-", 0, "-", 100));      // servo to 100
-            steps.Add(new MacroSteps(3, 1, 0, "-", 4, "-", 1, "-", 0));        // switch on
-            steps.Add(new MacroSteps(4, 255, 255, "-", 0, "-", 0, "-", 0));    // end
+            steps.Add(new MacroSteps(2, 1, 0, "-", 4, "-", 1, "-", 0));        // switch on
+            steps.Add(new MacroSteps(3, 255, 255, "-", 0, "-", 0, "-", 0));    // end
             string file = Path.Combine(Path.GetTempPath(), "macro" + Guid.NewGuid().ToString("N") + ".bidib");
             string before = Steps(steps);
             using (AnswerDialog(file))
