@@ -104,7 +104,11 @@ namespace BiDiBMonitor
         /// </summary>
         private void boosterStateToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string name = GlobalConfig.BoosterOn ? "MSG_BOOST_OFF" : "MSG_BOOST_ON";
+            SendToBoosters(GlobalConfig.BoosterOn ? "MSG_BOOST_OFF" : "MSG_BOOST_ON");
+        }
+
+        private void SendToBoosters(string name)
+        {
             foreach (BiDiBnode bn in GlobalData.NodeList.ToArray())
             {
                 if ((bn.ClassID1 & (byte)ClassID1.ClassID_Booster) != 0)

@@ -23,7 +23,7 @@ namespace BiDiBMonitor
             if (MU == null)
             {
                 MU = new MultiUpdate();
-                MU._LogOutput = Log;
+                MU._LogOutput = (s, t, f) => Log(s, t, f);
                 MU._OnOffElements = on => menuStripMain.Enabled = contextMenuTree.Enabled = on;
                 MU._LogBox = rtbLog;
                 MU.ReconnectInterface += (s, a) => { Disconnect(); Connect(); };

@@ -8,7 +8,7 @@ namespace BiDiBMonitor
 {
     /// <summary>
     /// Plug-in DLLs (BiDiBLib.IBiDiBAddOn): each add-on in GlobalConfig.BaseAndAddOnDir in the menu
-    /// "AddOn"; a node's own plug-in, BaseAndPlugInDir + "BiDiB-VendorID-PID.dll" (decimal), in the
+    /// "AddOn", which gets every message while it runs; a node's own plug-in, BaseAndPlugInDir + "BiDiB-VendorID-PID.dll" (decimal), in the
     /// node's context menu, which gets the node's messages while it runs.
     /// </summary>
     public partial class MainForm
@@ -38,6 +38,9 @@ namespace BiDiBMonitor
                 {
                     if (Gone(ah.Instance) && ah.AddAddOn(ah.VendorDLL, GlobalData.SimpleNodeList))
                         HookPlugIn(ah.Instance);
+                    // the add-ons load before the tree is read: the node list as read now
+                    if (ah.Instance != null)
+                        ah.Instance.BiDiBSimpleNodeList = GlobalData.SimpleNodeList.Count != 0 ? GlobalData.SimpleNodeList : null;
                     ah.StartAddOn();
                 });
                 addOnToolStripMenuItem.Visible = true;
@@ -104,12 +107,16 @@ namespace BiDiBMonitor
         }
 
         /// <summary>
-        /// A message of a node whose plug-in runs goes to the plug-in too; its parameters start at m[pos].
+        /// A message of a node whose plug-in runs goes to the plug-in too, and to each running add-on,
+        /// which is tied to no single node; its parameters start at m[pos].
         /// </summary>
         private void ForwardToPlugIn(BiDiBnode bn, byte type, byte[] m, int pos)
         {
             if (bn.VendorPlugInStarted && bn.VendorAddOn.Instance.Running)
                 bn.VendorAddOn.Instance.ForwardMessageToPlugIn(m, type, pos);
+            foreach (AddOnHandler ah in AddOns)
+                if (ah.Instance != null && !Gone(ah.Instance) && ah.Instance.Running)
+                    ah.Instance.ForwardMessageToPlugIn(m, type, pos);
         }
 
         private void PlugInNodeLost(BiDiBnode bn)

@@ -43,6 +43,10 @@ namespace BiDiBMonitor
                 GlobalData.DCCManufacturer.Clear();
                 GlobalData.DCCManufacturer.ReadXml(GlobalConfig.BaseDataDir + "DCCManufacturer.xml");
             }
+            if (File.Exists(GlobalConfig.BaseDataDir + "FeatureCodes.bidib"))
+            {
+                GlobalData.FeatureXML.Load(GlobalConfig.BaseDataDir + "FeatureCodes.bidib");
+            }
             GlobalStatus.BiDiBConnected = false;
             GlobalMsg.BiDiBmh.Init();
             GlobalMsg.BiDiBmh.MainForm = this;
@@ -124,6 +128,12 @@ namespace BiDiBMonitor
                 Properties.Settings.Default.frmLoc = Location;
             }
             Properties.Settings.Default.Save();
+            if (GlobalConfig.BoosterAndDccOFF > 0 && GlobalStatus.BiDiBConnected)
+            {
+                // "Booster and DCC off at the end": as the menu bar's "Booster" and "DCC" switch them off
+                SendToBoosters("MSG_BOOST_OFF");
+                Send(new byte[4], GlobalMsg.BiDiBmh.GetMessageNum("MSG_CS_SET_STATE"), 0);
+            }
             Disconnect();
             StopXpressNet();
             GlobalMsg.BiDiBmh.ProceedMSG = null;
@@ -189,7 +199,7 @@ namespace BiDiBMonitor
         /// <summary>
         /// Writes a line to the log window (LogWindow 1) and to the log file (LogFile 1).
         /// </summary>
-        private void Log(string s, bool timestamp = true, bool tofile = true)
+        private void Log(string s, bool timestamp = true, bool tofile = true, bool towindow = true)
         {
             if (string.IsNullOrEmpty(s))
             {
@@ -199,7 +209,7 @@ namespace BiDiBMonitor
             {
                 s = DateTime.Now.ToString("[HH:mm:ss.fff] ") + s;
             }
-            if (GlobalConfig.LogWindow == 1)
+            if (GlobalConfig.LogWindow == 1 && towindow)
             {
                 rtbLog.AppendText(s);
             }
@@ -231,6 +241,8 @@ namespace BiDiBMonitor
         {
             if (InvokeRequired)
             {
+                // the raiser may change its array as soon as this returns: keep the bytes it has now
+                if (e._newmessageparam != null) e._newmessageparam = (byte[])e._newmessageparam.Clone();
                 BeginInvoke((EventHandler<MsgEventArgs>)NewMessageHandler, sender, e);
                 return;
             }
@@ -285,10 +297,9 @@ namespace BiDiBMonitor
             BiDiBMsgHandler bmh = GlobalMsg.BiDiBmh;
             while (bmh.InputHead != bmh.InputTail)
             {
-                if (GlobalConfig.DebugLevel > 0)
-                {
-                    Log("Input  : |" + bmh.HexByteToBox(bmh.InputFiFo[bmh.InputTail], bmh.InputFiFo[bmh.InputTail].Length) + "|\n");
-                }
+                // the log file carries the bytes as read, which the log replay's default format reads;
+                // the window shows them only with DebugLevel > 0
+                Log("Input  : |" + bmh.HexByteToBox(bmh.InputFiFo[bmh.InputTail], bmh.InputFiFo[bmh.InputTail].Length) + "|\n", true, true, GlobalConfig.DebugLevel > 0);
                 if (++bmh.InputTail > 511) bmh.InputTail = 0;
             }
             while (bmh.MsgTail != bmh.MsgHead)
@@ -773,7 +784,9 @@ namespace BiDiBMonitor
             sb.AppendLine("Features:");
             foreach (NodeFeature f in bn.Fet)
             {
-                sb.AppendLine("  " + f.FetID + " = " + f.value);
+                // TechnicalFeatureView shows the number, else the name of data/FeatureCodes.bidib
+                System.Xml.XmlNode fn = GlobalConfig.TechnicalFeatureView > 0 ? null : GlobalData.FeatureXML.SelectSingleNode("/FeatureCodes/FeatureCode[@Id='" + f.FetID + "']/@Name");
+                sb.AppendLine("  " + (fn != null ? fn.Value : f.FetID.ToString()) + " = " + f.value);
             }
             rtbNodeInfo.Text = sb.ToString() + PortText(bn);
         }

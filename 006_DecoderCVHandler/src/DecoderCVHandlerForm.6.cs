@@ -90,6 +90,10 @@ namespace DecoderCVHandler
                 this.BiDiBMsgCount = 0;
                 this.CVListTempIndex = 0;
                 this.CVListTemp.Clear();
+                this.CountOfNoAnswer = 0;
+                this.LastCountOfNoAnswers = 0;
+                this.NrOfEquelNoAnswers = 0;
+                this.AnswerCount = 0;
                 int count = this.InitListSubCV(this.CVXHandler.TreeData, this.CVListTemp, true, 0);
                 if (this.DebugLevel > 1)
                 {

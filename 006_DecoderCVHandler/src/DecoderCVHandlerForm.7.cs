@@ -138,6 +138,11 @@ namespace DecoderCVHandler
             // CV.
             CVListTemp.Clear();
             CVListTemp.Add(_CVModel);
+            // the answer counters start anew, as a read starts them
+            CountOfNoAnswer = 0;
+            LastCountOfNoAnswers = 0;
+            NrOfEquelNoAnswers = 0;
+            AnswerCount = 0;
 
             // DSystem.id selects the track. 0 is the main track (POM): write, then read back. 1 is
             // the programming track: write only.

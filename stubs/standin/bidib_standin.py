@@ -958,8 +958,9 @@ START_HOOKS.append(_udp_start)
 # MSG_FW_UPDATE_OP: 0 ENTER (unique id), 1 EXIT, 2 SETDEST (0 flash, 1 eeprom), 3 DATA (one line
 # of an Intel hex file, ASCII), 4 DONE; answered by MSG_FW_UPDATE_STAT (status, timeout):
 # 0 READY, 1 EXIT, 2 DATA (send the next line), 255 ERROR (timeout byte = error code).
-# The lines of the last update stay kept per destination; after EXIT with data the node
-# reports a raised software version (sub version + 1).
+# The node's memory keeps each destination's lines; ENTER erases nothing, a SETDEST begins new
+# lines for that destination only. After EXIT with data the node reports a raised software
+# version (sub version + 1).
 #   stdin: fw N   the firmware state of node N (version, lines kept per destination)
 # --------------------------------------------------------------------------
 
@@ -998,7 +999,7 @@ def fw_op(node, msg):
         if bytes(p[1:8]) != node.uid:
             node.bus.log("FW ENTER with another unique id: ignored")
             return
-        node.fw_session = {"dest": None, "lines": {}}
+        node.fw_session = {"dest": None, "data": False}
         stat(FW_READY)
     elif fw is None:
         node.bus.log("FW op %d outside update mode: ignored" % op)
@@ -1008,7 +1009,7 @@ def fw_op(node, msg):
             stat(FW_ERROR, FW_ERR_NO_DEST)
             return
         fw["dest"] = dest
-        fw["lines"][dest] = []
+        node.fw_data[dest] = []
         stat(FW_DATA)
     elif op == 3:
         line = bytes(p[1:]).decode("ascii", "replace")
@@ -1016,7 +1017,8 @@ def fw_op(node, msg):
         if err:
             stat(FW_ERROR, err)
             return
-        fw["lines"][fw["dest"]].append(line.strip())
+        node.fw_data[fw["dest"]].append(line.strip())
+        fw["data"] = True
         stat(FW_DATA)
     elif op == 4:
         fw["dest"] = None
@@ -1024,8 +1026,7 @@ def fw_op(node, msg):
     elif op == 1:
         stat(FW_EXIT)
         node.fw_session = None
-        if any(fw["lines"].values()):
-            node.fw_data.update(fw["lines"])
+        if fw["data"]:
             sub, minor, major = node.sw_version
             node.sw_version = bytes([(sub + 1) & 0xFF, minor, major])
             node.bus.log("FW update of %s done: version %d.%d.%d" % (node.product_name, major, minor, (sub + 1) & 0xFF))
@@ -1034,7 +1035,7 @@ def fw_op(node, msg):
 def _fw_init(node):
     node.features[FEATURE_FW_UPDATE_MODE] = 1
     node.fw_session = None     # None: not in update mode
-    node.fw_data = {}          # destination -> hex lines of the last update
+    node.fw_data = {}          # destination -> hex lines, kept until a SETDEST for it
     node.handlers[MSG_FW_UPDATE_OP] = lambda m: fw_op(node, m)
 
 

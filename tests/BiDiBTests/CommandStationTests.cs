@@ -35,16 +35,16 @@ namespace BiDiBTests
             return p != null ? p.GetValue(null) : t.GetField(name, Any).GetValue(null);
         }
 
-        static MainForm StartMonitor(string port)
+        static MainForm StartMonitor(string port, int boosterAndDccOff = 1, byte dcc = 0)
         {
             string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserConfig");
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "GlobalConfig.bidibc"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><Config>"
                 + "<Parameter Name=\"Comport\" Value=\"" + port + "\" /><Parameter Name=\"Baudrate\" Value=\"115200\" />"
-                + "<Parameter Name=\"DirectConnect\" Value=\"1\" /></Config>");
+                + "<Parameter Name=\"DirectConnect\" Value=\"1\" /><Parameter Name=\"BoosterAndDccOFF\" Value=\"" + boosterAndDccOff + "\" /></Config>");
             var form = new MainForm();
             form.Show();
-            Assert.True(StandIn.PumpUntil(() => (byte)Global("GlobalStatus", "DCC") == 0), Log(form));
+            Assert.True(StandIn.PumpUntil(() => (byte)Global("GlobalStatus", "DCC") == dcc), Log(form));
             return form;
         }
 
@@ -95,6 +95,24 @@ namespace BiDiBTests
                 Assert.Equal("DCC: on", Field<ToolStripMenuItem>(form, "dccStateToolStripMenuItem").Text);
                 Click(form, "boosterStateToolStripMenuItem");
                 Assert.True(StandIn.PumpUntil(() => row.Status == "0x00"), Log(form));
+                form.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData(1, 0, false)]
+        [InlineData(0, 3, true)]
+        public void ClosingSwitchesTrackAndBoosterOffOnlyWithTheSetting(int boosterAndDccOff, byte dcc, bool boosterOn)
+        {
+            using (var standin = new StandIn("COM93"))
+            {
+                MainForm form = StartMonitor("COM93", boosterAndDccOff);
+                PowerOn(form);
+                form.Close();
+                // the stand-in's state, as the monitor started again finds it
+                form = StartMonitor("COM93", boosterAndDccOff, dcc);
+                Assert.True(StandIn.PumpUntil(() => Log(form).Contains("IN --- : MSG_BOOST_STAT")), Log(form));
+                Assert.Equal(boosterOn, (bool)Global("GlobalConfig", "BoosterOn"));
                 form.Close();
             }
         }

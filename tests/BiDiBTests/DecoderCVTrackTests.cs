@@ -185,6 +185,20 @@ namespace BiDiBTests
             string report = Field<RichTextBox>(form, "RTB_CVMessages").Text;
             Assert.Contains("Only 0 of 1 CVs were answered", report);
             Assert.Contains("CV 50", report);
+
+            // a write that the decoder answers raises no report of the read before it
+            reported = false;
+            closer.Start();
+            CVTreeNode cv3 = Find(Field<t_CV_XMLFile_Handler>(form, "CVXHandler").TreeData, "Basic settings").Children[1];
+            cv3.NewValue = "9";
+            form.GetType().GetField("_TNModel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, cv3);
+            Call(form, "writeCVToolStripMenuItem_Click");
+            for (int i = 0; i < 2; i++)     // MSG_BM_CV: CV 3 = 9, to the write and to its read-back
+                form.ForwardMessageToPlugIn(new byte[] { 3, 0, 2, 0, 9 }, 0xA5, 0);
+            Assert.True(StandIn.PumpUntil(() => cv3.Value == "9", 3000));
+            StandIn.PumpUntil(() => reported, 3000);
+            closer.Stop();
+            Assert.False(reported, Field<RichTextBox>(form, "RTB_CVMessages").Text);
             Close(form);
         }
 

@@ -22,6 +22,7 @@ namespace BiDiBTests
             + "<Version Version=\"1.1\" Lastupdate=\"20240101\" Author=\"t\" Pid=\"121\" Vendor=\"13\" Description=\"t\" /><FirmwareDefinition>"
             + "<Node xsi:type=\"DeviceNode\" Comment=\"Light\" VID=\"13\" PID=\"121\"><Nodetext Lang=\"en-EN\" Text=\"Light\" />"
             + "<Node xsi:type=\"FirmwareNode\" Comment=\"flash\" DestinationNumber=\"0\"><Nodetext Lang=\"en-EN\" Text=\"Flash\" /><Filename>node.000.hex</Filename></Node>"
+            + "<Node xsi:type=\"FirmwareNode\" Comment=\"eeprom\" DestinationNumber=\"1\"><Nodetext Lang=\"en-EN\" Text=\"EEPROM\" /><Filename>node.001.hex</Filename></Node>"
             + "</Node></FirmwareDefinition></Firmware>";
 
         static object Field(object o, string name)
@@ -158,13 +159,14 @@ namespace BiDiBTests
         }
 
         [Fact]
-        public void TheUpdateScreenUpdatesAStandInNodeFromAPackage()
+        public void TheUpdateScreenUpdatesAStandInNodeFromAPackageOfTwoFiles()
         {
             string dir = NewDir();
             using (ZipFile zip = new ZipFile())
             {
                 zip.AddEntry("firmware.xml", Xml);
                 zip.AddEntry("node.000.hex", Hex);
+                zip.AddEntry("node.001.hex", Hex.Substring(Hex.IndexOf('\n') + 1));
                 zip.Save(dir + "/package.zip");
             }
             using (var standin = new StandIn("COM87"))
@@ -184,7 +186,7 @@ namespace BiDiBTests
                 }
                 Assert.Equal(8, bn.UpdateStatus);
                 standin.Command("fw 1");
-                Assert.Equal("fw 1: version 1.2.1, idle, lines dest0=3", standin.Proc.StandardOutput.ReadLine());
+                Assert.Equal("fw 1: version 1.2.1, idle, lines dest0=3 dest1=2", standin.Proc.StandardOutput.ReadLine());
                 Assert.Contains("IN --- : MSG_FW_UPDATE_STAT", ((RichTextBox)Field(form, "rtbLog")).Text);
                 Assert.Equal("V 0D P 79", ((RichTextBox)Field(upd, "RTB_UpdatedNodes")).Text.Trim());
                 upd.Close();

@@ -90,6 +90,26 @@ namespace BiDiBTests
         }
 
         [Fact]
+        public void TheNodeTabNamesEachFeatureOrInTheTechnicalViewNumbersIt()
+        {
+            using (var standin = new StandIn("COM94"))
+            {
+                MainForm form = StartMonitor("COM94");
+                Assert.True(StandIn.PumpUntil(() => AllRead(form) && Tree(form).Contains("LightPortNode")), Tree(form) + "\n" + Log(form));
+                BiDiBnode bn = Global<IList>("GlobalData", "NodeList").Cast<BiDiBnode>().Single(n => n.adr1 == 1);
+                PropertyInfo technical = typeof(MainForm).Assembly.GetType("BiDiBMonitor.GlobalConfig").GetProperty("TechnicalFeatureView");
+                MethodInfo show = typeof(MainForm).GetMethod("ShowNode", BindingFlags.Instance | BindingFlags.NonPublic);
+                show.Invoke(form, new object[] { bn });
+                Assert.Contains("  FEATURE_ACCESSORY_COUNT = 4\n", Field<RichTextBox>(form, "rtbNodeInfo").Text);
+                technical.SetValue(null, 1);
+                show.Invoke(form, new object[] { bn });
+                technical.SetValue(null, 0);
+                Assert.Contains("  40 = 4\n", Field<RichTextBox>(form, "rtbNodeInfo").Text);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void TheNodeTableIsReadAgainWhenItChangesWhileItIsRead()
         {
             MainForm form = StartMonitor("COM97");

@@ -122,6 +122,25 @@ namespace BiDiBTests
         }
 
         [Fact]
+        public void TheLightTabReadsEachLightPortOfTheNode()
+        {
+            using (var standin = new StandIn("COM84"))
+            {
+                BiDiBnode bn = StartMonitor("COM84", out MainForm form);
+                FormAccMac acc = OpenAccMac(form, bn);
+                TabControl tabs = Field<TabControl>(acc, "TCMacroAccessory");
+                tabs.SelectedTab = tabs.TabPages["TPLightOutput"];
+                Field<ToolStripButton>(acc, "TSB_ReadObjects").PerformClick();
+                Func<string> ports = () => string.Join(" ", System.Text.RegularExpressions.Regex.Matches(Log(form), "IN --- : MSG_LC_CONFIG (?:[0-9A-F]{2} ){5}01 ([0-9A-F]{2})")
+                    .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).OrderBy(p => p));
+                Assert.True(StandIn.PumpUntil(() => ports().Length == 23), ports());
+                Assert.Equal("00 01 02 03 04 05 06 07", ports());
+                acc.Close();
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void AMacroWrittenAndSavedFromThePlugInReadsBackFromTheNode()
         {
             string settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserData/nodeconfig/05000D79000002_AMPI.xml");

@@ -46,13 +46,13 @@ namespace BiDiBTests
             }
         }
 
-        static MainForm StartMonitor(string port, string xpPort = null)
+        static MainForm StartMonitor(string port, string xpPort = null, int logFile = 0)
         {
             ThrottlePort(xpPort);
             Directory.CreateDirectory(Path.Combine(Bin, "UserConfig"));
             File.WriteAllText(Path.Combine(Bin, "UserConfig/GlobalConfig.bidibc"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><Config>"
                 + "<Parameter Name=\"Comport\" Value=\"" + port + "\" /><Parameter Name=\"Baudrate\" Value=\"115200\" />"
-                + "<Parameter Name=\"DirectConnect\" Value=\"1\" /></Config>");
+                + "<Parameter Name=\"DirectConnect\" Value=\"1\" /><Parameter Name=\"LogFile\" Value=\"" + logFile + "\" /></Config>");
             var form = new MainForm();
             form.Show();
             return form;
@@ -108,6 +108,31 @@ namespace BiDiBTests
             Assert.Equal(2, Count(Log(form), "IN --- : MSG_SYS_MAGIC"));
             la.Close();
             form.Close();
+        }
+
+        [Fact]
+        public void ALogFileTheMonitorWroteReplaysItsNodesInTheDefaultFormat()
+        {
+            IList nodes = (IList)typeof(MainForm).Assembly.GetType("BiDiBMonitor.GlobalData").GetField("NodeList").GetValue(null);
+            Type config = typeof(MainForm).Assembly.GetType("BiDiBMonitor.GlobalConfig");
+            string file;
+            using (var standin = new StandIn("COM84"))
+            {
+                MainForm form = StartMonitor("COM84", logFile: 1);
+                Assert.True(StandIn.PumpUntil(() => nodes.Cast<BiDiBnode>().Any(n => n.PName == "LightPortNode")), Log(form));
+                file = (string)config.GetProperty("LogFileName").GetValue(null);
+                form.Close();
+            }
+            MainForm replay = StartMonitor("COM89");
+            Field<ToolStripMenuItem>(replay, "logAnalyseToolStripMenuItem").PerformClick();
+            LogAnalyseForm la = Field<LogAnalyseForm>(replay, "LogAnalyseWindow");
+            la.Show();
+            la.LogFile = new StreamReader(file);
+            Field<ToolStripButton>(la, "toolStripButton2").PerformClick();      // runs to the end
+            Assert.Contains("LightPortNode", nodes.Cast<BiDiBnode>().Select(n => n.PName));
+            la.Close();
+            replay.Close();
+            File.Delete(file);
         }
 
         [Fact]
@@ -176,15 +201,20 @@ namespace BiDiBTests
             using (var standin = new StandIn("COM85"))
             {
                 MainForm form = StartMonitor("COM85");
+                var nodes = (IList)typeof(MainForm).Assembly.GetType("BiDiBMonitor.GlobalData").GetField("NodeList").GetValue(null);
+                Assert.True(StandIn.PumpUntil(() => nodes.Cast<BiDiBnode>().Any(n => n.adr1 == 1 && n.VendorDLLStatus)), Log(form));
                 ToolStripMenuItem addOns = Field<ToolStripMenuItem>(form, "addOnToolStripMenuItem");
                 Assert.Equal(new[] { "Sample plug-in" }, addOns.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.NotNull(addOns.DropDownItems[0].Image);
                 addOns.DropDownItems[0].PerformClick();
                 Assert.Contains("Sample plug-in started for node 0.0.0.0", Log(form));
+                // the add-on, loaded before the tree was read, has the node list and the interface's answer
+                object handler = Field<IList>(form, "AddOns")[0];
+                var addOn = (IBiDiBAddOn)handler.GetType().GetField("Instance").GetValue(handler);
+                Assert.Equal(3, addOn.BiDiBSimpleNodeList.Count);
+                Assert.True(StandIn.PumpUntil(() => ((Form)addOn).Controls.OfType<ListBox>().Single().Items.Contains("MSG_SYS_SW_VERSION")), Log(form));
 
                 // the port node's own plug-in, in its context menu
-                var nodes = (IList)typeof(MainForm).Assembly.GetType("BiDiBMonitor.GlobalData").GetField("NodeList").GetValue(null);
-                Assert.True(StandIn.PumpUntil(() => nodes.Cast<BiDiBnode>().Any(n => n.adr1 == 1 && n.VendorDLLStatus)), Log(form));
                 BiDiBnode bn = nodes.Cast<BiDiBnode>().First(n => n.adr1 == 1);
                 typeof(MainForm).Assembly.GetType("BiDiBMonitor.GlobalData").GetField("SelectedNode").SetValue(null, bn);
                 Call(form, "contextMenuTree_Opening", null, new CancelEventArgs());
