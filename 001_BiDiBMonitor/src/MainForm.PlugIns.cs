@@ -8,8 +8,9 @@ namespace BiDiBMonitor
 {
     /// <summary>
     /// Plug-in DLLs (BiDiBLib.IBiDiBAddOn): each add-on in GlobalConfig.BaseAndAddOnDir in the menu
-    /// "AddOn", which gets every message while it runs; a node's own plug-in, BaseAndPlugInDir + "BiDiB-VendorID-PID.dll" (decimal), in the
-    /// node's context menu, which gets the node's messages while it runs.
+    /// "AddOn", which gets every message while it runs; a node's own plug-in, BaseAndPlugInDir +
+    /// "BiDiB-VendorID-PID.dll" (decimal), in the node's context menu, which gets the node's
+    /// messages while it runs.
     /// </summary>
     public partial class MainForm
     {
