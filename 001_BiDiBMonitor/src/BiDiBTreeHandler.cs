@@ -63,25 +63,25 @@ namespace BiDiBMonitor
             int parentid;
             int NodeID;
             string s;
-            NodeID = Convert.ToInt32(String.Format("{0:d2}",_bn.adr1) + String.Format("{0:d2}",_bn.adr2) + String.Format("{0:d2}",_bn.adr3) + String.Format("{0:d2}",_bn.adr4));
+            NodeID = Convert.ToInt32(String.Format("{0:X2}",_bn.adr1) + String.Format("{0:X2}",_bn.adr2) + String.Format("{0:X2}",_bn.adr3) + String.Format("{0:X2}",_bn.adr4), 16);
             
             s = "";
             if (_bn.adr2 == 0)
                 s = s + "00";
             else
-                s = s + String.Format("{0:d2}", _bn.adr1);
+                s = s + String.Format("{0:X2}", _bn.adr1);
             if (_bn.adr3 == 0)
                 s = s + "00";
             else
-                s = s + String.Format("{0:d2}", _bn.adr2);
+                s = s + String.Format("{0:X2}", _bn.adr2);
             if (_bn.adr4 == 0)
                 s = s + "00";
             else
-                s = s + String.Format("{0:d2}", _bn.adr3);
+                s = s + String.Format("{0:X2}", _bn.adr3);
             // Always appends "00", so the parent key has the same eight-digit layout as a node
             // key.
             s = s + "00";
-            parentid = Convert.ToInt32(s);
+            parentid = Convert.ToInt32(s, 16);
            
             if (NodeID == 0)
                 parentid = 999999;
@@ -192,7 +192,7 @@ namespace BiDiBMonitor
         public void RemoveNode(BiDiBnode  _bn)
         {
             int NodeID;
-            NodeID = Convert.ToInt32(String.Format("{0:d2}",_bn.adr1) + String.Format("{0:d2}",_bn.adr2) + String.Format("{0:d2}",_bn.adr3) + String.Format("{0:d2}",_bn.adr4));
+            NodeID = Convert.ToInt32(String.Format("{0:X2}",_bn.adr1) + String.Format("{0:X2}",_bn.adr2) + String.Format("{0:X2}",_bn.adr3) + String.Format("{0:X2}",_bn.adr4), 16);
             BiDiBTreeNode tbn = this.NodeList.Find(delegate(BiDiBTreeNode Item) { return Item.id == NodeID; });
             if (tbn != null)
             {
@@ -233,7 +233,7 @@ namespace BiDiBMonitor
                 foreach (BiDiBnode bn in __bnl)
                 {
                     int NodeID;
-                    NodeID = Convert.ToInt32(String.Format("{0:d2}", bn.adr1) + String.Format("{0:d2}", bn.adr2) + String.Format("{0:d2}", bn.adr3) + String.Format("{0:d2}", bn.adr4));
+                    NodeID = Convert.ToInt32(String.Format("{0:X2}", bn.adr1) + String.Format("{0:X2}", bn.adr2) + String.Format("{0:X2}", bn.adr3) + String.Format("{0:X2}", bn.adr4), 16);
                     BiDiBTreeNode tbn = this.NodeList.Find(delegate(BiDiBTreeNode Item) { return Item.id == NodeID; });
                     if (tbn != null)
                     {
