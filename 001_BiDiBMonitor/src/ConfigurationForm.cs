@@ -264,7 +264,7 @@ namespace BiDiBMonitor
             // "-" stands for the default folder under the program directory, and the file stores
             // "-" rather than a path. Paths containing %Userprofile% fall back to the same
             // default.
-            if ((GlobalConfig.UserDataDir.Contains("%Userprofile%")) || (GlobalConfig.UserDataDir == "-"))
+            if ((GlobalConfig.UserDataDir.Contains("%Userprofile%")) || (GlobalConfig.UserDataDir == "-") || (GlobalConfig.UserDataDir.Length == 0))
             {
                 GlobalConfig.UserDataDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserData/");
                 GlobalData.cfh.SetConfigStringParameter("UserDataDir", "-");
@@ -548,7 +548,7 @@ namespace BiDiBMonitor
                     // The copy source must be a real folder, so "-" is turned back into the
                     // default path.
                     if (currentdir == "-") { currentdir = defaultDir; }
-                    CopyFolder.CopyDirectory(currentdir , RTB_LocationOfUserData.Text);
+                    CopyFolder.CopyDirectory(currentdir , RTB_LocationOfUserData.Text == "-" ? defaultDir : RTB_LocationOfUserData.Text);
                 }        
             }
         }
