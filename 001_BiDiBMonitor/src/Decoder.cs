@@ -45,8 +45,8 @@ namespace BiDiBMonitor
 
        public void ReadManufacturer()
        {
-           // The file name is resolved against the current working directory.
-           DCCManufacturer.ReadXml("DCCManufacturer.xml");
+           // The file name is resolved against the data subfolder of the current working directory.
+           DCCManufacturer.ReadXml(System.IO.Path.Combine("data", "DCCManufacturer.xml"));
        }
 
     }
