@@ -152,7 +152,8 @@ namespace BiDiBMonitor
             XmlNode node = GlobalData._UserDeviceHandler.xd.SelectSingleNode("/UserDevice/Decoder[@PomAddress='" + defaultaddr + "']");
             if (node != null)
             {
-                // Only this branch leaves dev_func unchanged; the other paths set it to 28.
+                // Like the other paths, this branch sets dev_func to 28.
+                dev_func = 28;
                 dev_addr = Convert.ToInt32(node.Attributes["PomAddress"].Value);
                 dev_speed = Convert.ToByte(node.Attributes["Speedsteps"].Value);
                 this.Text = node.InnerText;
@@ -336,7 +337,7 @@ namespace BiDiBMonitor
                 // not move it, so it is updated here, and a raised 1 then shows as 2.
                 if (ScriptRunning == true)
                 {
-                    trackBarSpeed.Value = -MaxSpeed;        //Anzeigekorrektur
+                    trackBarSpeed.Value = Math.Max(-MaxSpeed, trackBarSpeed.Minimum);        //Anzeigekorrektur
                 }
                 this.dev_curspeed = Convert.ToByte(MaxSpeed);
                 retstring = "< " + Convert.ToString(MaxSpeed);
@@ -350,7 +351,7 @@ namespace BiDiBMonitor
                 if (MaxSpeed > 127) { MaxSpeed = 127; }
                 if (ScriptRunning == true)
                 {
-                    trackBarSpeed.Value = MaxSpeed;         //Anzeigekorrektur
+                    trackBarSpeed.Value = Math.Min((int)MaxSpeed, trackBarSpeed.Maximum);         //Anzeigekorrektur
                 }
                 this.dev_curspeed = Convert.ToByte(0x80 | MaxSpeed);
                 retstring = Convert.ToString(MaxSpeed) + " >";
@@ -814,14 +815,14 @@ namespace BiDiBMonitor
         }
 
         /// <summary>
-        /// Runs one script command. Any parameter of 256 or more is dropped for every command;
-        /// values must also fit a byte, since b is built from them.
+        /// Runs one script command. Any parameter of 256 or more is dropped for every command
+        /// except ADDR; other values must also fit a byte, since b is built from them.
         /// </summary>
         private void CmdHandler(byte cmdcode, int param)
         {
-            if (param < 256)
+            if ((param < 256) || (cmdcode == 11))
             {
-                byte b = Convert.ToByte(param);
+                byte b = (param < 256) ? Convert.ToByte(param) : (byte)0;
                 switch (cmdcode)
                 {
                     // Speed steps are clamped to 0..128, and the slider shows 128 steps as
@@ -947,6 +948,11 @@ namespace BiDiBMonitor
         /// </summary>
         private void DecoderOnTrack_FormClosing(object sender, FormClosingEventArgs e)
         {
+            ScriptRunning = false;
+            if (this.ScriptFile != null)
+            {
+                CloseScriptFile();
+            }
             Properties.Settings.Default.DOTfrmState = this.WindowState;
             if (this.WindowState == FormWindowState.Normal)
             {
