@@ -577,7 +577,7 @@ namespace BiDiBMonitor
 
                 if (_TN_LongNode.Children[0].max == "-")
                 {
-                    valueCVmax = 0;
+                    valueCVmax = 0xffffffff;
                 }
                 else
                 {
@@ -847,7 +847,7 @@ namespace BiDiBMonitor
                         }
                         else
                         {
-                            ValueIsValid = _SelModel.values.Contains(TB_CVByteValue.Text);
+                            ValueIsValid = System.Text.RegularExpressions.Regex.IsMatch(_SelModel.values, @"(?<![\d-])" + x + @"(?!\d)");
                         }
                         if(!ValueIsValid)
                         {
