@@ -490,6 +490,7 @@ namespace BiDiBMonitor
 			var d = (System.Convert.ToByte(CV_DCC_ADDR_RGHigh.Value) * 256 + System.Convert.ToByte(CV_DCC_ADDR_RGLow.Value)) / 2;
 
 			TBInhibitON.Text = System.Convert.ToString(d);
+			LastGoodInhibitOnValue = TBInhibitON.Text;
 
 			// Get Min's/Max's:
 			CV_DCC_ADDR_RG_min = System.Convert.ToInt32(CV_DCC_ADDR_RGLow.min) + System.Convert.ToInt32(CV_DCC_ADDR_RGHigh.min) * 256;
@@ -517,8 +518,8 @@ namespace BiDiBMonitor
 			{
 				if (TBInhibitON.Text.Length > 0)
 				{
-					i = System.Convert.ToInt32(TBInhibitON.Text);
-					if((i > CV_DCC_ADDR_RG_max) || (i < CV_DCC_ADDR_RG_min))
+					bool parsed = int.TryParse(TBInhibitON.Text, out i);
+					if(!parsed || (i > CV_DCC_ADDR_RG_max) || (i < CV_DCC_ADDR_RG_min))
 					{
 						TBInhibitON.Text = this.LastGoodInhibitOnValue;
 						System.Windows.Forms.MessageBox.Show("Value '" + System.Convert.ToString(i) + "' is out of range " +
