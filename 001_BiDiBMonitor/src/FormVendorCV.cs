@@ -304,13 +304,12 @@ namespace BiDiBMonitor
                 bitmask <<= 1;
             }
             bitmask = 1;
-            // For entries 8 to 15 the Off bit is set only when the entry is 0 beforehand, and is
-            // cleared otherwise. An entry that already holds the On bit (for example when
-            // GetReverserOnFromCVs ran first) keeps On and loses Off. The low half has no such
-            // check, so entries 0 to 7 can end up as 3.
+            // For entries 8 to 15 the Off bit is set only when the entry does not hold the On
+            // bit, and is cleared otherwise. The low half has no such check, so entries 0 to 7
+            // can end up as 3.
             for (i = 8; i < 16; i++)
             {
-                if (((OffHigh & bitmask) > 0) && (ReverserInOut[i] == 0))
+                if (((OffHigh & bitmask) > 0) && ((ReverserInOut[i] & 1) == 0))
                 {
                     ReverserInOut[i] |= 2;
                 }
@@ -567,6 +566,7 @@ namespace BiDiBMonitor
             {
                 // Binding a new DataSource changes the selection and raises SelectedIndexChanged.
                 // The flag stays off until binding is done, so that no value is written back.
+                Boolean previousCheck = RB_CHECK_IS_NEEDED;
                 RB_CHECK_IS_NEEDED = false;
                 {
                     CB_RadioGroup2.DataSource = new BindingSource(RadioNode.RadioGroupTwo, null);
@@ -576,9 +576,9 @@ namespace BiDiBMonitor
                     label_RadioGroup2.Enabled = true;
                     CB_RadioGroup2.Visible = true;
                     label_RadioGroup2.Visible = true;
-                    // This method always leaves the flag set. In HandleBitRadiobutton, the later
-                    // SelectedValue assignment therefore runs with the handlers active.
-                    RB_CHECK_IS_NEEDED = true;
+                    // This method restores the flag as it found it. In HandleBitRadiobutton, the later
+                    // SelectedValue assignment therefore runs with the handlers off.
+                    RB_CHECK_IS_NEEDED = previousCheck;
                 }
             }
             else
