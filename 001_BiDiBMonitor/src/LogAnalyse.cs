@@ -124,7 +124,8 @@ namespace BiDiBMonitor
                             }
                             // The leading "-" keeps this result distinct from the bare "-" that
                             // means no message; the last character of the line is dropped.
-                            Output = "-" + InLine.Substring(0, InLine.Length - 1);
+                            if (InLine.Length > 0)
+                                Output = "-" + InLine.Substring(0, InLine.Length - 1);
                         }
                     }
                 }
