@@ -406,9 +406,9 @@ namespace BiDiBMonitor
                 // decremented as in the POM branch.
                 if (RBXPOM.Checked)
                 {
-                    if (cvv > 65535)
+                    if (cvv > 16777215)
                     {
-                        cvv = 65535;
+                        cvv = 16777215;
                     }
 
                     if (cvv > 0)
@@ -416,8 +416,8 @@ namespace BiDiBMonitor
                         cvv--;
                     }
 
-                    msg[8] = Convert.ToByte(cvv / 65535);
-                    rcv = Convert.ToInt32(cvv - msg[8] * 65535);
+                    msg[8] = Convert.ToByte(cvv / 65536);
+                    rcv = Convert.ToInt32(cvv - msg[8] * 65536);
                     msg[7] = Convert.ToByte(rcv / 256);
                     msg[6] = Convert.ToByte(rcv - msg[7] * 256);
 
