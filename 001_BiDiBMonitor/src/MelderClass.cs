@@ -137,11 +137,10 @@ public class ListOfBiDiBMessage
         }
         else
         {
-            // This unlinks the second element, not the head. With exactly one element, Cell is
-            // null and the next line throws.
-            BiDiBMessage Cell = Head.Next;
+            // This unlinks the head element, the newest message.
+            BiDiBMessage Cell = Head;
 
-            Head.Next = Cell.Next;
+            Head = Cell.Next;
             --size;
 
             return true;
@@ -157,7 +156,10 @@ public class ListOfBiDiBMessage
         }
         else
         {
-            (Retrieve(pos - 1)).Next = Retrieve(pos + 1);
+            if (pos == 0)
+                Head = Retrieve(1);
+            else
+                (Retrieve(pos - 1)).Next = Retrieve(pos + 1);
             --size;
 
             return true;
