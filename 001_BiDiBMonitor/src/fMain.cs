@@ -60,6 +60,7 @@ namespace BiDiBMonitor
     public int NewCounter_P0;
     public int NewCounter_P1;
     public ushort NewAddr;
+    private static readonly Random _RCPlusRandom = new Random();
 
     public RichTextBox rtb_RCPluslog;
 
@@ -582,9 +583,9 @@ namespace BiDiBMonitor
       }
       if (NewDCCAddr)
       {
-        Random rnd = new Random();
-        // Next(4,127) yields 4..126, since the upper bound is exclusive. A new Random is created
-        // on every call.
+        Random rnd = _RCPlusRandom;
+        // Next(4,127) yields 4..126, since the upper bound is exclusive. One shared Random is
+        // used for every call.
         NewAddr = Convert.ToUInt16(rnd.Next(4,127));
         if (NewAddr > 59391) NewAddr = 10; // mal so begrenzen
       }
