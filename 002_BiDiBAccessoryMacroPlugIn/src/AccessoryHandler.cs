@@ -139,7 +139,7 @@ namespace BiDiBAccessoryMacroPlugIn
             Entr.start = 1;
             Entr.wait = _wait;
             // Marks aspects 0 to _total-1 with 1 before the start aspect is set to 2.
-            for (int i = 0; i < _total; i++)
+            for (int i = 0; i < _total && i < Entr.aspects.Length; i++)
                 Entr.aspects[i] = 1; //clear all stats
             // aspects holds 50 slots, so a start aspect of 50 or more leaves every slot at 1.
             if (_aspect < 50)
