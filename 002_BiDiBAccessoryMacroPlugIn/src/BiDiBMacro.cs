@@ -844,9 +844,13 @@ namespace BiDiBAccessoryMacroPlugIn
                 comboBox.DataSource = bs.DataSource;
                 comboBox.DisplayMember = "LO_HumanName";
                 comboBox.ValueMember = "LO_Portnumber";
-                // Find returns null when the step's port number is not in the list, which throws
-                // here. This happens for example with the 255 set by CB_Port_SelectedIndexChanged.
-                comboBox.SelectedValue = GlobalData.LO_ListData.Find(item => item.LO_Portnumber == _SelMacroSteps.StepPortNum).LO_Portnumber;
+                // Find returns null when the step's port number is not in the list, and then no
+                // entry is preselected. This happens for example with the 255 set by CB_Port_SelectedIndexChanged.
+                ListNode lo = GlobalData.LO_ListData.Find(item => item.LO_Portnumber == _SelMacroSteps.StepPortNum);
+                if (lo != null)
+                {
+                    comboBox.SelectedValue = lo.LO_Portnumber;
+                }
 
             }
 
@@ -856,7 +860,11 @@ namespace BiDiBAccessoryMacroPlugIn
                 comboBox.DataSource = bs.DataSource;
                 comboBox.DisplayMember = "SO_HumanName";
                 comboBox.ValueMember = "SO_Number";
-                comboBox.SelectedValue = GlobalData.SwitchOutputList.Find(item => item.SO_Number == _SelMacroSteps.StepPortNum).SO_Number;
+                SwitchOutputNode so = GlobalData.SwitchOutputList.Find(item => item.SO_Number == _SelMacroSteps.StepPortNum);
+                if (so != null)
+                {
+                    comboBox.SelectedValue = so.SO_Number;
+                }
 
             }
 
@@ -866,7 +874,11 @@ namespace BiDiBAccessoryMacroPlugIn
                 comboBox.DataSource = bs.DataSource;
                 comboBox.DisplayMember = "SERVO_HumanName";
                 comboBox.ValueMember = "SERVO_Number";
-                comboBox.SelectedValue = GlobalData.ServoOutputList.Find(item => item.SERVO_Number == _SelMacroSteps.StepPortNum).SERVO_Number;
+                ServoOutputNode sv = GlobalData.ServoOutputList.Find(item => item.SERVO_Number == _SelMacroSteps.StepPortNum);
+                if (sv != null)
+                {
+                    comboBox.SelectedValue = sv.SERVO_Number;
+                }
 
             }
 
@@ -1047,18 +1059,18 @@ namespace BiDiBAccessoryMacroPlugIn
                     switch (_SelMacroSteps.StepOutType)
                     {
                         case 1: //BIDIB_OUTTYPE_LPORT
-                            _SelMacroSteps.StepPortName = GlobalData.LO_ListData.Find(item => item.LO_Portnumber == _SelMacroSteps.StepPortNum).LO_HumanName;
-                            _SelMacroSteps.StepPortStatusName = GlobalData.LO_ListData.Find(item => item.LO_Status == _SelMacroSteps.StepPortStatus).LO_Status_String;
+                            _SelMacroSteps.StepPortName = GetPortName(_SelMacroSteps.StepOutType, _SelMacroSteps.StepPortNum);
+                            _SelMacroSteps.StepPortStatusName = GetStatusName(_SelMacroSteps.StepOutType, _SelMacroSteps.StepPortStatus);
                             break;
 
                         case 0: //BIDIB_OUTTYPE_SPORT
-                            _SelMacroSteps.StepPortName = GlobalData.SwitchOutputList.Find(item => item.SO_Number == _SelMacroSteps.StepPortNum).SO_HumanName;
-                            _SelMacroSteps.StepPortStatusName = GlobalData.SwitchOutputList.Find(item => item.SO_Status == _SelMacroSteps.StepPortStatus).SO_StatusString;
+                            _SelMacroSteps.StepPortName = GetPortName(_SelMacroSteps.StepOutType, _SelMacroSteps.StepPortNum);
+                            _SelMacroSteps.StepPortStatusName = GetStatusName(_SelMacroSteps.StepOutType, _SelMacroSteps.StepPortStatus);
                             break;
 
                         case 2: //BIDIB_OUTTYPE_SERVO
-                            _SelMacroSteps.StepPortName = GlobalData.ServoOutputList.Find(item => item.SERVO_Number == _SelMacroSteps.StepPortNum).SERVO_HumanName;
-                            _SelMacroSteps.StepPortStatusName = GlobalData.ServoOutputList.Find(item => item.SERVO_Status == _SelMacroSteps.StepPortStatus).SERVO_StatusString;
+                            _SelMacroSteps.StepPortName = GetPortName(_SelMacroSteps.StepOutType, _SelMacroSteps.StepPortNum);
+                            _SelMacroSteps.StepPortStatusName = GetStatusName(_SelMacroSteps.StepOutType, _SelMacroSteps.StepPortStatus);
                             break;
 
                         default:
@@ -1072,8 +1084,8 @@ namespace BiDiBAccessoryMacroPlugIn
 
                     if (_SelMacroSteps.StepOutType == 240)// BIDIB_MSYS_SERVOMOVE_QUERY
                     {
-                        _SelMacroSteps.StepPortName = GlobalData.ServoOutputList.Find(item => item.SERVO_Number == _SelMacroSteps.StepPortNum).SERVO_HumanName;
-                        _SelMacroSteps.StepPortStatusName = GlobalData.ServoOutputList.Find(item => item.SERVO_Status == _SelMacroSteps.StepPortStatus).SERVO_StatusString;
+                        _SelMacroSteps.StepPortName = GetPortName(2, _SelMacroSteps.StepPortNum);
+                        _SelMacroSteps.StepPortStatusName = GetStatusName(2, _SelMacroSteps.StepPortStatus);
                     }
 
 
@@ -1238,9 +1250,13 @@ namespace BiDiBAccessoryMacroPlugIn
             if (_SelMacroSteps.StepOutType <= 5)
             {
                 RichTextBox TBox = (RichTextBox)e.Control;
-                int _MyTemp = Convert.ToInt32(TBox.Text);
+                int _MyTemp;
+                if (!int.TryParse(TBox.Text, out _MyTemp))
+                {
+                    _MyTemp = -1;
+                }
                 // Delays above 250 are rejected because 255 marks a system step. Text that is not
-                // a number makes Convert.ToInt32 throw.
+                // a number is rejected as well.
                 if (_MyTemp >= 0 && _MyTemp <= 250)
                 {
                     _SelMacroSteps.StepDelay = (byte)_MyTemp;
@@ -1261,7 +1277,11 @@ namespace BiDiBAccessoryMacroPlugIn
             if (_SelMacroSteps.StepOutType == 2)
             {
                 RichTextBox TBox = (RichTextBox)e.Control;
-                int _MyTemp = Convert.ToInt32(TBox.Text);
+                int _MyTemp;
+                if (!int.TryParse(TBox.Text, out _MyTemp))
+                {
+                    _MyTemp = -1;
+                }
                 if (_MyTemp >= 0 && _MyTemp <= 255)
                 {
                     _SelMacroSteps.StepExtra = (byte)_MyTemp;
@@ -1696,8 +1716,7 @@ namespace BiDiBAccessoryMacroPlugIn
                     case 60:
                         CLK1 = MakeCLK1(60);
                         CLK2 = MakeCLK2(Hour);
-                        // Repeat codes 60–62 are stored in CLK_1 by MakeCLK1. Values of 60 and
-                        // above fail its range check, so CLK_1 is left as it was. The display text
+                        // Repeat codes 60–62 are stored in CLK_1 by MakeCLK1. The display text
                         // is then replaced by the repeat description.
                         CLK1 = ", " + Res._Res_Every_Minute;
 
@@ -1719,8 +1738,7 @@ namespace BiDiBAccessoryMacroPlugIn
 
                     case 24:
 
-                        // Values 24 and 25 fail MakeCLK2's range check as well, so CLK_2 keeps its
-                        // earlier value.
+                        // Repeat codes 24 and 25 are stored in CLK_2 by MakeCLK2.
                         CLK2 = MakeCLK2(24);
                         CLK1 = MakeCLK1(Min);
                         CLK2 = ", " + Res._Res_Every_Hour;
@@ -1801,13 +1819,13 @@ namespace BiDiBAccessoryMacroPlugIn
 
         #region
         /// <summary>
-        /// Only minutes 0–59 are written to CLK_1. Any other value returns "-" and leaves the byte
+        /// Minutes 0–59 and repeat codes 60–62 are written to CLK_1. Any other value returns "-" and leaves the byte
         /// unchanged.
         /// </summary>
         private string MakeCLK1(int tc)
         {
             String tempCLK1 = "-";
-            if (tc < 60 && tc >= 0)
+            if (tc < 63 && tc >= 0)
             {
                 tempCLK1 = "Min: " + string.Format("{0:00}", Convert.ToString(tc));
                 if (_SelMacroNode != null)
@@ -1819,12 +1837,12 @@ namespace BiDiBAccessoryMacroPlugIn
         }
 
         /// <summary>
-        /// Hours 0–23 are stored with bit 7 set, so 128+hour. For example, 14 becomes 142 (0x8E).
+        /// Hours 0–23 and repeat codes 24–25 are stored with bit 7 set, so 128+hour. For example, 14 becomes 142 (0x8E).
         /// </summary>
         private string MakeCLK2(int tc)
         {
             String tempCLK1 = "-";
-            if (tc < 24 && tc >= 0)
+            if (tc < 26 && tc >= 0)
             {
                 tempCLK1 = "Hour: " + string.Format("{0:00}", Convert.ToString(tc));
                 if (_SelMacroNode != null)
@@ -1986,7 +2004,8 @@ namespace BiDiBAccessoryMacroPlugIn
                 // +5 port number, +6 status or value.
                 tempStep.StepOutType = nm[msgpos + 4];
 
-                // With the flat port model, the out type comes from the port list by port number.
+                // With the flat port model, the out type and the flat index come from the port list
+                // by bus port number.
                 // A delay of 255 marks a system function, whose type byte must stay as received.
                 if (PortModelFlat && tempStep.StepDelay != 255)
                 {
@@ -1995,6 +2014,7 @@ namespace BiDiBAccessoryMacroPlugIn
                     if (pli != null)
                     {
                         tempStep.StepOutType = pli.Enum;
+                        tempStep.StepPortNum = pli.FlatIndex;
                     }
                 }
 
@@ -2072,9 +2092,9 @@ namespace BiDiBAccessoryMacroPlugIn
 
                     byte[] data2 = new byte[2];
 
-                    // This uses _SelMacroNode, not the macro being read. If the user selected
-                    // another macro in the meantime, the parameter requests go to that one.
-                    data2[0] = Convert.ToByte(_SelMacroNode.MacroIndex); // macro index
+                    // This uses the macro being read, not the current selection, which may have
+                    // changed in the meantime.
+                    data2[0] = Convert.ToByte(_SelMacroNodeStepRead.MacroIndex); // macro index
 
                     data2[1] = 1;
                     OnNewMSG.Invoke(NodeAdr, 76, "MSG_LC_MACRO_PARA_GET", data2);
@@ -2646,12 +2666,15 @@ namespace BiDiBAccessoryMacroPlugIn
                     {
                         // Maps the flat index back to a bus port number. The lookup is limited to
                         // ports of the step's own type, because flat indexes repeat across types.
-                        List<PortListItem> pli = PortList.FindAll(Item => Item.Enum == ms.StepOutType);
+                        List<PortListItem> pli = PortList.FindAll(Item => Item.Enum == (ms.StepOutType == 240 ? 2 : ms.StepOutType));
                         PortListItem pl2 = pli.Find(Item => Item.FlatIndex == ms.StepPortNum);
                         if (pl2 != null)
                         {
                             data[4] = pl2.Number;
-                            data[3] = 0x00;
+                            if (ms.StepDelay != 255)
+                            {
+                                data[3] = 0x00;
+                            }
 
                         }
                     }
@@ -2805,7 +2828,7 @@ namespace BiDiBAccessoryMacroPlugIn
                 MacroSteps emptstp = new MacroSteps(_SelStep, 0, 0, "-", 0, "-", 0, "-", 0);
                 // Insert uses StepIndex as the list position. This holds only while
                 // GenerateNewIndex keeps indexes equal to positions.
-                _SelMacroNode.MacroSteps.Insert(_SelStep, emptstp);
+                _SelMacroNode.MacroSteps.Insert(Math.Min(_SelStep, _SelMacroNode.MacroSteps.Count), emptstp);
                 GenerateNewIndex();
             }
             else
@@ -2827,7 +2850,7 @@ namespace BiDiBAccessoryMacroPlugIn
                     _SelStep = _SelMacroSteps.StepIndex;
                 }
                 MacroSteps emptstp = new MacroSteps(_SelStep, 0, 0, "-", 0, "-", 0, "-", 0);
-                _SelMacroNode.MacroSteps.Insert(_SelStep + 1, emptstp);
+                _SelMacroNode.MacroSteps.Insert(Math.Min(_SelStep + 1, _SelMacroNode.MacroSteps.Count), emptstp);
                 GenerateNewIndex();
             }
             else
@@ -2863,7 +2886,12 @@ namespace BiDiBAccessoryMacroPlugIn
                     // Pasting copies the step, so one copy can be pasted several times without the
                     // steps sharing an object.
                     MacroSteps emptstp = new MacroSteps(_SelCutCopy.StepIndex, _SelCutCopy.StepDelay, _SelCutCopy.StepOutType, _SelCutCopy.StepOutTypeName, _SelCutCopy.StepPortNum, _SelCutCopy.StepPortName, _SelCutCopy.StepPortStatus, _SelCutCopy.StepPortStatusName, _SelCutCopy.StepExtra);
-                    _SelMacroNode.MacroSteps.Insert(_SelMacroSteps.StepIndex, emptstp);
+                    int _SelStep = 0;
+                    if (_SelMacroSteps != null)
+                    {
+                        _SelStep = _SelMacroSteps.StepIndex;
+                    }
+                    _SelMacroNode.MacroSteps.Insert(Math.Min(_SelStep, _SelMacroNode.MacroSteps.Count), emptstp);
                     GenerateNewIndex();
                 }
             }
@@ -2884,7 +2912,12 @@ namespace BiDiBAccessoryMacroPlugIn
                 if (_SelCutCopy != null)
                 {
                     MacroSteps emptstp = new MacroSteps(_SelCutCopy.StepIndex, _SelCutCopy.StepDelay, _SelCutCopy.StepOutType, _SelCutCopy.StepOutTypeName, _SelCutCopy.StepPortNum, _SelCutCopy.StepPortName, _SelCutCopy.StepPortStatus, _SelCutCopy.StepPortStatusName, _SelCutCopy.StepExtra);
-                    _SelMacroNode.MacroSteps.Insert(_SelMacroSteps.StepIndex + 1, emptstp);
+                    int _SelStep = 0;
+                    if (_SelMacroSteps != null)
+                    {
+                        _SelStep = _SelMacroSteps.StepIndex;
+                    }
+                    _SelMacroNode.MacroSteps.Insert(Math.Min(_SelStep + 1, _SelMacroNode.MacroSteps.Count), emptstp);
                     GenerateNewIndex();
                 }
             }
