@@ -226,7 +226,7 @@ namespace BiDiBAccessoryMacroPlugIn
         }
 
         /// <summary>
-        /// Remembers the row being edited. For the technical name column, it swaps in a RichTextBox
+        /// Remembers the row being edited. For the description column, it swaps in a RichTextBox
         /// editor.
         /// </summary>
         void OLV_Servo_CellEditStarting(object sender, CellEditEventArgs e)
@@ -238,10 +238,10 @@ namespace BiDiBAccessoryMacroPlugIn
             //
             bool cancelEdit = false;
 
-            string ds1 = "Technical Name";
+            string ds1 = "Description";
             if (this.language == "de")
             {
-                ds1 = "Technischer Name";
+                ds1 = "Beschreibung";
             }
 
             // This compares against the label for the current language. If language changes after
@@ -251,8 +251,8 @@ namespace BiDiBAccessoryMacroPlugIn
                 cancelEdit = EditTechnicalName(sender, e);
             }
 
-            // EditTechnicalName returns true, so the edit is cancelled right after the RichTextBox
-            // is put in place.
+            // EditTechnicalName returns false, so the edit goes on with the RichTextBox in
+            // place.
             if (cancelEdit == true)
             {
                 e.Cancel = true;
@@ -262,7 +262,7 @@ namespace BiDiBAccessoryMacroPlugIn
 
         bool EditTechnicalName(object sender, CellEditEventArgs e) 
         {
-            bool retVal = true;
+            bool retVal = false;
 
             // Replace their standard text box editor with a multi-line one
             var rtb = new RichTextBox();
@@ -288,11 +288,11 @@ namespace BiDiBAccessoryMacroPlugIn
 
             ServoOutputNode _MacroRow = (ServoOutputNode)e.RowObject;
             _SelServo = (ServoOutputNode)e.RowObject;
-            string DS_TN = "Technical Name";
+            string DS_TN = "Description";
 
             if (this.language == "de")
             {
-                DS_TN = "Technischer Name";
+                DS_TN = "Beschreibung";
             }
 
             //
@@ -304,8 +304,7 @@ namespace BiDiBAccessoryMacroPlugIn
                 return;
             }
 
-            // This only works when the editor is the RichTextBox set in EditTechnicalName. Any
-            // other control makes the cast null and throws here.
+            // The editor is the RichTextBox set in EditTechnicalName.
             _MacroRow.SERVO_HumanName = (e.Control as RichTextBox).Text;
 
             ((ObjectListView)sender).RefreshItem(e.ListViewItem);
