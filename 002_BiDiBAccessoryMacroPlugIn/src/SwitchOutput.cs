@@ -226,7 +226,7 @@ namespace BiDiBAccessoryMacroPlugIn
         }
 
         /// <summary>
-        /// Remembers the edited row. For the technical name column, it puts a RichTextBox in as the
+        /// Remembers the edited row. For the description column, it puts a RichTextBox in as the
         /// editor.
         /// </summary>
         void OLV_SO_CellEditStarting(object sender, CellEditEventArgs e)
@@ -238,10 +238,10 @@ namespace BiDiBAccessoryMacroPlugIn
             //
             bool cancelEdit = false;
 
-            string DS_TN = "Technical Name";
+            string DS_TN = "Description";
             if (this.language == "de")
             {
-                DS_TN = "Technischer Name";
+                DS_TN = "Beschreibung";
             }
 
 
@@ -253,8 +253,8 @@ namespace BiDiBAccessoryMacroPlugIn
             }
 
 
-            // EditTechnicalName always returns true, so the edit is cancelled as soon as the
-            // RichTextBox is in place.
+            // EditTechnicalName returns false, so the edit goes on with the RichTextBox in
+            // place.
             if (cancelEdit == true)
             {
                 e.Cancel = true;
@@ -264,7 +264,7 @@ namespace BiDiBAccessoryMacroPlugIn
 
         bool EditTechnicalName(object sender, CellEditEventArgs e)
         {
-            bool retVal = true;
+            bool retVal = false;
 
             // Replace their standard text box editor with a multi-line one
             var rtb = new RichTextBox();
@@ -289,11 +289,11 @@ namespace BiDiBAccessoryMacroPlugIn
 
             SwitchOutputNode _MacroRow = (SwitchOutputNode)e.RowObject;
             _SelSwitch = (SwitchOutputNode)e.RowObject;
-            string DS_TN = "Technical Name";
+            string DS_TN = "Description";
 
             if (this.language == "de")
             {
-                DS_TN = "Technischer Name";
+                DS_TN = "Beschreibung";
             }
 
             //
