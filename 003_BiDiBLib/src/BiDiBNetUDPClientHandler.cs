@@ -316,6 +316,10 @@ namespace BiDiBLib
             {
                 ClientSocket.EndReceive(ar);
             }
+            else
+            {
+                return;
+            }
 
             // break off when close send
             if ((clientdata[4] == 254) && (clientdata[5] == 254) && (clientdata[6] == 254))
@@ -347,6 +351,13 @@ namespace BiDiBLib
                 else if (bufferindex < MsgBuffer.Length)
                 {
                     PutToMsgBuffer(bufferindex, clientdata);
+                }
+                else
+                {
+                    MakeMsgBuffer();
+                    PutToMsgBuffer(0, clientdata);
+                    SendMsgBuffer(this.adr);
+                    LastGoodSequence = sequence_in;
                 }
             }
 
@@ -398,7 +409,8 @@ namespace BiDiBLib
 
                 LastGoodSequence = SequenceBuffer[i];
                 System.Buffer.BlockCopy(MsgBuffer[i], 1, msg, 0, MsgBuffer[i][0]);
-                OnNewMessage(this.adr, procname, msg);
+                if ((session_key_main != 0) || (BiDiBClientHandler == true))
+                    OnNewMessage(this.adr, procname, msg);
                 if ((session_key_main == 0) && (BiDiBClientHandler == false))
                 {
                     OnNewMessage(this.adr, procname, msg);
