@@ -63,7 +63,7 @@ namespace BiDiBLib
         public void Abort()
         {
             StillReading = false;
-            if (ServerSocket.Connected)
+            if (ServerSocket != null)
             {
                 ServerSocket.Close();
             }
@@ -122,7 +122,25 @@ namespace BiDiBLib
 
             IPEndPoint iep = new IPEndPoint(IPAddress.Any, 0);
             EndPoint iep1 = (EndPoint)iep;
-            ServerSocket.EndReceiveFrom(ar, ref iep1);
+            try
+            {
+                ServerSocket.EndReceiveFrom(ar, ref iep1);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (SocketException)
+            {
+                try
+                {
+                    ServerSocket.BeginReceiveFrom(serverdata, 0, serverdata.Length, SocketFlags.None, ref iep1, new AsyncCallback(OnReceive), iep1);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+                return;
+            }
 
             if (!ClientConected)
             {
@@ -138,7 +156,7 @@ namespace BiDiBLib
                 {
                     if ((serverdata[4] == 254) && (serverdata[5] == 254) && (serverdata[6] == 254))
                     {
-                        startagain = false; // Empty message to hold connection open;
+                        startagain = true; // Empty message to hold connection open;
                     }
                     else
                     {
@@ -161,6 +179,14 @@ namespace BiDiBLib
                         else if (x < MsgBuffer.Length)
                         {
                             PutToMsgBuffer(x, serverdata);
+                        }
+                        else
+                        {
+                            MakeMsgBuffer();
+                            PutToMsgBuffer(0, serverdata);
+                            SendMsgBuffer(adr);
+
+                            LastGoodSequence = sequence_in;
                         }
                     }
                 }
@@ -252,7 +278,8 @@ namespace BiDiBLib
                 }
                 else
                 {
-                    OnNewMessage(adr, _str, MsgBuffer[i]);
+                    if ((session_key_main != 0) || (BiDiBClientHandler))
+                        OnNewMessage(adr, _str, MsgBuffer[i]);
                     if ((session_key_main == 0) && (!BiDiBClientHandler))
                     {
                         OnNewMessage(adr, _str, MsgBuffer[i]);
