@@ -236,12 +236,12 @@ namespace BiDiBLib
                         // only first level CVs
                         if (basenode != null)
                         {
-                            // Top-level CVs read Mode as a child element. A CV without one throws
+                            // Top-level CVs read Mode as an attribute. A CV without one throws
                             // NullReferenceException. Once one CV qualifies, nodefound stays true
                             // for the rest of the file.
-                            if ((Convert.ToString(xnode["Mode"].InnerText).CompareTo("ro") == 0) ||
-                                 (Convert.ToString(xnode["Mode"].InnerText).CompareTo("wo") == 0) ||
-                                 (Convert.ToString(xnode["Mode"].InnerText).CompareTo("rw") == 0))
+                            if ((Convert.ToString(xnode.Attributes["Mode"].InnerText).CompareTo("ro") == 0) ||
+                                 (Convert.ToString(xnode.Attributes["Mode"].InnerText).CompareTo("wo") == 0) ||
+                                 (Convert.ToString(xnode.Attributes["Mode"].InnerText).CompareTo("rw") == 0))
                             {
                                 nodefound = true;
                             }
@@ -249,7 +249,7 @@ namespace BiDiBLib
                             {
                                 string dedes = "-";
                                 string detoolt = "-";
-                                XmlNodeList xmldesl = CVXMLDoc.SelectNodes(xnode + "/VendorCV:CV/*", nsmgr);
+                                XmlNodeList xmldesl = xnode.ChildNodes;
                                 foreach (XmlNode nxnode in xmldesl)
                                 {
                                     if (nxnode.Name == "Description")
@@ -274,7 +274,7 @@ namespace BiDiBLib
                                 }
                                 // A top-level CV is shifted by the offset left over from the most
                                 // recent section. That offset is 0 until a section is read.
-                                int cvnum = Convert.ToInt32(xnode["number"].InnerText) + offset;
+                                int cvnum = Convert.ToInt32(xnode.Attributes["Number"].InnerText) + offset;
                                 CVTreeNode newnode = NewTreeNode(cvnum, dedes, detoolt, xnode, offset);
                                 basenode.Children.Add(newnode);
                                 CVList.Add(newnode);
@@ -397,8 +397,8 @@ namespace BiDiBLib
         }
 
         /// <summary>
-        /// Builds a top-level CV node. Attributes are tested on the node's attribute list but read
-        /// from child elements of the same name, and "-" means absent. The start value is Min if it
+        /// Builds a top-level CV node. Attributes are tested on and read from the node's attribute
+        /// list, and "-" means absent. The start value is Min if it
         /// parses as nonzero, otherwise "0".
         /// </summary>
         private CVTreeNode NewTreeNode(int cvnum, string des, string CVToolTip, XmlNode xn, int offset)
@@ -417,11 +417,11 @@ namespace BiDiBLib
             bmin = "0";
             if (xn.Attributes["Mode"] != null)
             {
-                modestr = Convert.ToString(xn["Mode"].InnerText);
+                modestr = Convert.ToString(xn.Attributes["Mode"].InnerText);
             }
             if (xn.Attributes["Min"] != null)
             {
-                minstr = Convert.ToString(xn["Min"].InnerText);
+                minstr = Convert.ToString(xn.Attributes["Min"].InnerText);
                 int ntemp;
                 Int32.TryParse(minstr, out ntemp);
                 if (ntemp != 0)
@@ -431,35 +431,35 @@ namespace BiDiBLib
             }
             if (xn.Attributes["Max"] != null)
             {
-                maxstr = Convert.ToString(xn["Max"].InnerText);
+                maxstr = Convert.ToString(xn.Attributes["Max"].InnerText);
             }
             if (xn.Attributes["Low"] != null)
             {
-                lowstr = Convert.ToString(xn["Low"].InnerText);
+                lowstr = Convert.ToString(xn.Attributes["Low"].InnerText);
             }
             if (xn.Attributes["High"] != null)
             {
-                highstr = Convert.ToString(xn["High"].InnerText);
+                highstr = Convert.ToString(xn.Attributes["High"].InnerText);
             }
             if (xn.Attributes["Lowbits"] != null)
             {
-                lowbitsstr = Convert.ToString(xn["Lowbits"].InnerText);
+                lowbitsstr = Convert.ToString(xn.Attributes["Lowbits"].InnerText);
             }
             if (xn.Attributes["Highbits"] != null)
             {
-                highbitsstr = Convert.ToString(xn["Highbits"].InnerText);
+                highbitsstr = Convert.ToString(xn.Attributes["Highbits"].InnerText);
             }
             if (xn.Attributes["Values"] != null)
             {
-                valuesstr = Convert.ToString(xn["Values"].InnerText);
+                valuesstr = Convert.ToString(xn.Attributes["Values"].InnerText);
             }
             if (xn.Attributes["Type"] != null)
             {
-                typestr = Convert.ToString(xn["Type"].InnerText);
+                typestr = Convert.ToString(xn.Attributes["Type"].InnerText);
             }
             if (xn.Attributes["Keyword"] != null)
             {
-                csv = Convert.ToString(xn["Keyword"].InnerText);
+                csv = Convert.ToString(xn.Attributes["Keyword"].InnerText);
             }
             OnRemoteTxtMessage("%%NewTreeNode: '" + xn.Name + ", " + Convert.ToString(cvnum) + ", " + des + ", " + bmin + ", " + modestr + ", " + minstr + ", " + maxstr + ", " + lowstr + ", " + highstr + ", " + lowbitsstr + ", " + highbitsstr + ", " + valuesstr + "'\n", _NodeAdr, true, true);
             CVTreeNode newnode = new CVTreeNode(Convert.ToString(cvnum), cvnum, des, CVToolTip, bmin, bmin, modestr, minstr, maxstr, lowstr, highstr, valuesstr, false, false, false, false, typestr, "-", Convert.ToString(offset), xn.Name, null, false, null,lowbitsstr,highbitsstr, 1, csv,null, false);                
@@ -634,6 +634,7 @@ namespace BiDiBLib
                         changed = false;
                         CurrentBitText = null;
                         CVTreeNode newparent = null;
+                        bool longfatherfound = false;
 
                         radioexist = 0;
                         OnRemoteTxtMessage("%%INFO CV " + cv + " has xtype = '" + typestr + "' \n", _NodeAdr, true, true);
@@ -659,9 +660,10 @@ namespace BiDiBLib
                             else
                             {
                                 OnRemoteTxtMessage("%%INFO xtype = 'Long' FatherNode exist \n", _NodeAdr, true, true);
+                                longfatherfound = true;
                             }
                             // longfather mode is set whether the father was found or made. Below,
-                            // this adds CVs +1..+3 and attaches the father to Parent.
+                            // this adds CVs +1..+3 and attaches a newly made father to Parent.
                             radioexist = (byte)FatherNodeMode.longfather;
                         }
                         #endregion
@@ -673,8 +675,8 @@ namespace BiDiBLib
                         if (typestr.CompareTo("DccLongAddr") == 0)
                         {
                             OnRemoteTxtMessage("%%INFO xtype = 'DccLongAddr' ----------------------------------- \n", _NodeAdr, true, true);
-                            int nlow = Convert.ToInt32(lowstr) + offset;
-                            int nhigh = Convert.ToInt32(highstr) + offset;
+                            int nlow = Convert.ToInt32(lowstr) + offset + (AlreadyRepeater ? RepeaterNum - 1 : 0);
+                            int nhigh = Convert.ToInt32(highstr) + offset + (AlreadyRepeater ? RepeaterNum - 1 : 0);
                             lowstr = Convert.ToString(nlow);
                             highstr = Convert.ToString(nhigh);
                             string flowhighdes = lowstr + " / " + highstr;
@@ -705,8 +707,8 @@ namespace BiDiBLib
 						if (typestr.CompareTo("Int") == 0)
                         {
                             OnRemoteTxtMessage("%%INFO xtype = 'Int' ----------------------------------- \n", _NodeAdr, true, true);
-                            int nlow = Convert.ToInt32(lowstr) + offset;
-                            int nhigh = Convert.ToInt32(highstr) + offset;
+                            int nlow = Convert.ToInt32(lowstr) + offset + (AlreadyRepeater ? RepeaterNum - 1 : 0);
+                            int nhigh = Convert.ToInt32(highstr) + offset + (AlreadyRepeater ? RepeaterNum - 1 : 0);
                             lowstr = Convert.ToString(nlow);
                             highstr = Convert.ToString(nhigh);
                             if (FatherCVKeyword != null)
@@ -738,7 +740,7 @@ namespace BiDiBLib
                             if (xnode.Attributes["RadioGroups"] != null && typestr.CompareTo("Radio") == 0)
                             {
                                 RadioGroupUsed = GetRadioGroup(xnode.Attributes["RadioGroups"].Value, out RadioGroupBytes);
-                                int bytenum = RadioGroupBytes.Count();
+                                int bytenum = (RadioGroupBytes != null) ? RadioGroupBytes.Count() : 0;
                             }
                             #endregion
 
@@ -980,9 +982,9 @@ namespace BiDiBLib
                                 radioexist = 0;
                             }
                             // radioexist is 0 here for a new father, and for every Long after its
-                            // extra CVs are made. In the Long case this runs even when the father
-                            // was found rather than made.
-                            if (radioexist == 0)
+                            // extra CVs are made. In the Long case a father that was found rather
+                            // than made is not added again.
+                            if ((radioexist == 0) && !longfatherfound)
                             {
                                 Parent.Children.Add(newparent);
                             }
@@ -1559,7 +1561,7 @@ namespace BiDiBLib
                     }
                     else
                     {
-                        MessageBox.Show("Invalid format for attribute 'highbits' or 'lowbits' at CV " + clt.CV + ".\n Please Check XML-File");
+                        MessageBox.Show("Invalid format for attribute 'highbits' or 'lowbits' at CV " + cht.CV + ".\n Please Check XML-File");
                     }
                 }
             }
