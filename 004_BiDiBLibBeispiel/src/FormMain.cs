@@ -78,6 +78,7 @@ namespace BiDiBLibBeispiel
                         // Skips the zero that ends the address.
                         pos++;
                     }
+                    else if (GlobalMsg.MsgAdr1 > 0) pos++;
                     address[0] = GlobalMsg.MsgAdr1;
                     address[1] = GlobalMsg.MsgAdr2;
                     address[2] = GlobalMsg.MsgAdr3;
