@@ -457,6 +457,7 @@ namespace DecoderCVHandler
             // This binds or hides the second group. It must run before SelectedValue is set below,
             // since that value only exists once the data source is bound.
             InitRadioComboBox(_SelModel, _SelModel.RadioGroupExist);
+            RB_CHECK_IS_NEEDED = false;
             // The tab page is added only on first open; adding it while it is already present
             // would show it twice.
             if (!AlreadyOpen)
