@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
 using BiDiBLib;
@@ -325,9 +326,9 @@ namespace DecoderCVHandler
         {
             if (RB_CHECK_IS_NEEDED)
             {
-                // Rebuilds the byte from the eight checkboxes only. Bits shown as radio buttons
-                // add nothing here. Example: bits 0 and 3 checked give 1+8 = 9.
-                int data = 0;
+                // Rebuilds the byte from the eight checkboxes. Bits shown as radio buttons
+                // keep their current value. Example: bits 0 and 3 checked give 1+8 = 9.
+                int data = Convert.ToByte(_SelModel.NewValue) & _SelModel.bt.rbits;
                 if (CB_Bit0.Checked)
                 {
                     data = data + 1;
@@ -525,7 +526,6 @@ namespace DecoderCVHandler
                 {
                     TB_CVHighValue.Text = _TN_High.Value;
                 }
-                TB_CVHighValue.Text = _TN_High.Value;
                 label_CVHighName.Text = _TN_High.Description + "(" + _TN_High.CV + ")";
 
                 _TN_Low = SearchCV(strcvl);
@@ -719,9 +719,11 @@ namespace DecoderCVHandler
             bool goodexit = false;
             if (TB_CVByteValue.Text.Length > 0)
             {
-                // Convert.ToInt32 throws for text too long for an int, for example text longer
-                // than ten digits.
-                ival = Convert.ToInt32(TB_CVByteValue.Text);                                             // Im Eingbefeld geändert
+                // Text that is not a number or too long for an int counts as out of range.
+                if (!Int32.TryParse(TB_CVByteValue.Text, out ival))                                             // Im Eingbefeld geändert
+                {
+                    ival = -1;
+                }
                 if ((ival > 255) || (ival < 0))
                 {
                     MessageBox.Show("Value is out of range 0 - 255 !!");
@@ -738,9 +740,9 @@ namespace DecoderCVHandler
                         }
                         else
                         {
-                            // This is a substring test, so 5 is accepted when the list contains
-                            // 15.
-                            goodexit = _SelModel.values.Contains(TB_CVByteValue.Text);                        //prüfe Wert in Tabelle
+                            // Matches whole numbers only, so 5 is not accepted when the list
+                            // contains only 15.
+                            goodexit = Regex.IsMatch(_SelModel.values, @"(?<!\d)" + ival + @"(?!\d)");                        //prüfe Wert in Tabelle
                         }
                         if (!goodexit)
                         {
