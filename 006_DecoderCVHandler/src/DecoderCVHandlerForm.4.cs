@@ -275,8 +275,12 @@ namespace DecoderCVHandler
                         cb.DataSource = items;
                     }
                     // Preselects the current value. A value that is not a byte, such as "---",
-                    // throws here.
-                    cb.SelectedItem = System.Convert.ToByte(e.Value);
+                    // leaves the selection unset.
+                    byte current;
+                    if (byte.TryParse(System.Convert.ToString(e.Value), out current))
+                    {
+                        cb.SelectedItem = current;
+                    }
                     cb.SelectedIndexChanged += new EventHandler(cb_SelectedIndexChanged);
                     cb.Tag = e.RowObject;
                     // The row is kept in _TNModel as well as in cb.Tag.
