@@ -572,7 +572,7 @@ namespace DecoderCVHandler
             {
                 byte[] dta = new byte[1];
                 dta[0] = _Interfaces.DCCStatus;
-                OnNewMessage(_Interfaces.DSystem.adr, 98, "MSG_CS_SET_STATE", dta);
+                OnNewMessage(OldDS.adr, 98, "MSG_CS_SET_STATE", dta);
             }
 
             if (DebugLevel > 5)
