@@ -227,7 +227,6 @@ namespace DecoderCVHandler
                 {
                     if (this.WaitAction == 0x31)
                     {
-                        this.CVListTempIndex++;
                         this.SendReadNextSubCV();
                     }
                     if (this.WaitAction == 4)
@@ -237,7 +236,6 @@ namespace DecoderCVHandler
                     }
                     if (this.WaitAction == 0x41)
                     {
-                        this.CVListTempIndex++;
                         this.SendWriteNextSubCV();
                     }
                 }
@@ -805,8 +803,8 @@ namespace DecoderCVHandler
                         {
                             if (this._TNModel.Value.CompareTo(this._TNModel.NewValue) != 0)
                             {
-                                // The index moves forward only when a write is sent; for a skipped
-                                // CV (flag set) the index stays where it is.
+                                // The index moves forward before a write is sent; for a skipped
+                                // CV (flag set) it moves forward below.
                                 this.CVListTempIndex++;
                                 switch (this._Interfaces.DSystem.id)
                                 {
@@ -849,6 +847,22 @@ namespace DecoderCVHandler
                         {
                             text = "%%D1BINFO: CV" + this._TNModel.CV + " is read only or nothing to write.\n";
                             this.OnRemoteTxtMessage(text, this._NodeAdr, true, true);
+                        }
+                        if (flag)
+                        {
+                            this.CVListTempIndex++;
+                            if (this.CVListTemp.Count <= this.CVListTempIndex)
+                            {
+                                if (this.BiDiBMsgList.Count > 0)
+                                {
+                                    this.SendMessageList(this.BiDiBMsgList);
+                                    this.BiDiBMsgCount = 0;
+                                    this.BiDiBMsgList.Clear();
+                                    this.SendMessageList(this.BiDiBMsgPOMReadList);
+                                    this.BiDiBMsgPOMReadList.Clear();
+                                }
+                                num = 2;
+                            }
                         }
                         if (this.DebugLevel > 1)
                         {
