@@ -442,10 +442,10 @@ namespace DecoderCVHandler
             {
                 if (this.TBInhibitON.Text.Length > 0)
                 {
-                    i = System.Convert.ToInt32(this.TBInhibitON.Text);
+                    bool parsed = int.TryParse(this.TBInhibitON.Text, out i);
                     // Out-of-range input restores the last value that was accepted.
-                    // Convert.ToInt32 throws on text that is not a number.
-                    if (i > CV_DCC_ADDR_RG_max || i < CV_DCC_ADDR_RG_min)
+                    // Text that is not a number is handled the same way.
+                    if (!parsed || i > CV_DCC_ADDR_RG_max || i < CV_DCC_ADDR_RG_min)
                     {
                         this.TBInhibitON.Text = LastGoodInhibitOnValue;
                         MessageBox.Show("Value is out of range " + System.Convert.ToString(CV_DCC_ADDR_RG_min) + " - " + System.Convert.ToString(CV_DCC_ADDR_RG_max) + " !!");
