@@ -456,13 +456,13 @@ namespace DecoderCVHandler
                         }
 
                         // Lastupdate is expected as yyyyMMdd, e.g. 20150210 becomes 10.02.2015, or
-                        // 10-02-2015 when delang is false. A missing or shorter value makes
-                        // Substring throw.
-                        if (delang)
+                        // 10-02-2015 when delang is false. A missing or shorter value is left
+                        // as it is.
+                        if (di.Lastchange != null && di.Lastchange.Length >= 8 && delang)
                         {
                             di.Lastchange = di.Lastchange.Substring(6, 2) + "." + di.Lastchange.Substring(4, 2) + "." + di.Lastchange.Substring(0, 4);
                         }
-                        else
+                        else if (di.Lastchange != null && di.Lastchange.Length >= 8)
                         {
                             di.Lastchange = di.Lastchange.Substring(6, 2) + "-" + di.Lastchange.Substring(4, 2) + "-" + di.Lastchange.Substring(0, 4);
                         }
