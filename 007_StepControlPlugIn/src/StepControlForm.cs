@@ -444,6 +444,9 @@ namespace StepControlPlugIn
         /// </summary>
         private void AddStup(int Step)
         {
+            // The node holds no more stops than it has target slots.
+            if (scSettingsHandler.TargetList.Count >= scSettingsHandler.Turntable.turntable_target.TargetsList.Count)
+                return;
             t_TargetList_Item newItem = new t_TargetList_Item();
             // Positions are stored as text right-aligned to 8 characters. This makes the string
             // sort in ReorganiceTargetList match numeric order, for example "     800" < "
@@ -471,8 +474,8 @@ namespace StepControlPlugIn
         }
         /// <summary>
         /// Copies the sorted list rows into the target model, one slot per row in the same order.
-        /// The slot after the last row gets position 65535. The model must therefore hold at least
-        /// one slot more than there are rows, or the final writes go past its end.
+        /// The slot after the last row gets position 65535 when the model has a slot left after
+        /// the rows.
         /// </summary>
         private void ReorganiceTargetList()
         {
@@ -527,11 +530,14 @@ namespace StepControlPlugIn
             }
             // Marks the slot after the last stop with position 65535, so the node sees where the
             // list ends once it is written.
-            scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].positionOld = scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].positionOld;
-            scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].position = Convert.ToUInt32(65535);
-            scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].polarityOld = scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].polarity;
-            scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].polarity = 0;
-            scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].Action = false;
+            if (StupIndex < scSettingsHandler.Turntable.turntable_target.TargetsList.Count)
+            {
+                scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].positionOld = scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].positionOld;
+                scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].position = Convert.ToUInt32(65535);
+                scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].polarityOld = scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].polarity;
+                scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].polarity = 0;
+                scSettingsHandler.Turntable.turntable_target.TargetsList[StupIndex].Action = false;
+            }
         }
 
         /// <summary>
