@@ -209,6 +209,10 @@ namespace BiDiBTests
             kind.SelectedValue = (byte)0;
             Field<NumericUpDown>(pom, "NUDAddress").Value = 3;
             Assert.StartsWith("03 00 00 00 00", Field<RichTextBox>(pom, "RTBmsg").Text);
+            Field<RadioButton>(pom, "RBXPOM").Checked = true;
+            Field<NumericUpDown>(pom, "NUDcv").Value = 70000;   // sent as 69999 = 0x01116F
+            pom.UpdateMSG();
+            Assert.Equal("6F 11 01", string.Join(" ", Field<RichTextBox>(pom, "RTBmsg").Text.Split(' ').Skip(6).Take(3)));
             pom.Dispose();
         }
 
@@ -238,6 +242,27 @@ namespace BiDiBTests
             Assert.Equal(5, Field<int>(t, "dev_addr"));
             Assert.Equal(1, Field<byte>(t, "dev_curspeed"));
             t.Dispose();
+        }
+
+        [Fact]
+        public void ClosingTheThrottleStopsItsScript()
+        {
+            ((BiDiBMsgHandler)Global("GlobalMsg", "BiDiBmh")).Init();
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "SPEEDV 10\nWAIT 100\nADDR 200\n");
+            var t = new DecoderOnTrack(0);
+            t.Show();
+            t.GetType().GetField("filename", Any).SetValue(t, file);
+            Call(t, "button_TrackScripStart_Click", null, EventArgs.Empty);
+            t.Close();
+            var end = DateTime.Now.AddMilliseconds(400);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.NotEqual(200, Field<int>(t, "dev_addr"));
+            File.Delete(file);
         }
     }
 }

@@ -150,5 +150,20 @@ namespace BiDiBTests
             Assert.Equal("0", cv3.Value);
             form.Close();
         }
+
+        [Fact]
+        public void ACVDirectlyUnderCVDefinitionIsReadFromItsAttributes()
+        {
+            string f = Path.Combine(NewUserDataDir(), "top.bidib");
+            File.WriteAllText(f, "<VendorCV xmlns=\"http://www.bidib.org/jbidibc/vendorcv\"><CVDefinition>" +
+                "<CV Number=\"1\" Type=\"Byte\" Mode=\"rw\" Min=\"1\" Max=\"127\"><Description Lang=\"en-EN\" Text=\"Primary address\" /></CV>" +
+                "</CVDefinition></VendorCV>");
+            var cvx = new t_CV_XMLFile_Handler();
+            cvx.InitTreeData(f, "T");
+            CVTreeNode cv = Assert.Single(cvx.CVList);
+            Assert.Equal("1", cv.CV);
+            Assert.Equal("Primary address", cv.Description);
+            Assert.Equal("127", cv.max);
+        }
     }
 }

@@ -223,5 +223,39 @@ namespace BiDiBTests
             Assert.Equal("17", value.Text);
             Close(form);
         }
+
+        [Fact]
+        public void AListWriteOnTheProgrammingTrackGoesOnWithTheNextCVAfterATimeout()
+        {
+            var sent = new List<string>();
+            var form = NewForm(sent);
+            Field<ToolStripComboBox>(form, "TSCB_DigitalSystem").SelectedIndex = 1;
+            Field<Timer>(form, "_TimeOut").Interval = 200;
+            CVTreeNode basic = Find(Field<t_CV_XMLFile_Handler>(form, "CVXHandler").TreeData, "Basic settings");
+            basic.Children[1].NewValue = "9";       // CV 3
+            basic.Children[2].NewValue = "7";       // CV 4
+            form.GetType().GetField("_TNModel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, basic);
+            Call(form, "writeCVsToolStripMenuItem_Click");
+            StandIn.PumpUntil(() => Field<int>(form, "WaitAction") == 0, 3000);
+            Assert.Equal(2, sent.Count(s => s == "PROG"));
+            Close(form);
+        }
+
+        [Fact]
+        public void AListWriteSkipsAReadOnlyCVWithAnImportedValueAndEnds()
+        {
+            var sent = new List<string>();
+            var form = NewForm(sent);
+            CVTreeNode basic = Find(Field<t_CV_XMLFile_Handler>(form, "CVXHandler").TreeData, "Basic settings");
+            basic.Children[1].NewValue = "9";       // CV 3
+            basic.Children[3].NewValue = "31";      // CV 7, read only, as an import sets it
+            form.GetType().GetField("_TNModel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, basic);
+            var t = new System.Threading.Thread(() => Call(form, "writeCVsToolStripMenuItem_Click")) { IsBackground = true };
+            t.Start();
+            Assert.True(t.Join(3000));
+            Assert.Equal(new[] { "POM 3", "POM 3" }, sent.Where(s => s != "-"));
+            Assert.Equal(0, Field<int>(form, "WaitAction"));
+            Close(form);
+        }
     }
 }

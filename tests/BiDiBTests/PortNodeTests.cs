@@ -217,6 +217,74 @@ namespace BiDiBTests
         }
 
         [Fact]
+        public void AStartTimeRepeatedEveryMinuteIsWrittenToTheNode()
+        {
+            using (var standin = new StandIn("COM98"))
+            {
+                BiDiBnode bn = StartMonitor("COM98", out MainForm form);
+                FormAccMac acc = OpenAccMac(form, bn);
+                BiDiBMacro bm = Field<BiDiBMacro>(acc, "bm");
+                ClickRow(Field<ListView>(acc, "OLV_MacroList"), 2);
+                MacroNode mac = Field<MacroNode>(bm, "_SelMacroNode");
+                Assert.True(StandIn.PumpUntil(() => bm.MacroReadState == 0 && mac.MacroSteps.Count == 1 && mac.Para_Start_CLK_4 == 255), Log(form));
+                bm.MacroStartTime(true);
+                bm.MacroStartTime(30, 14, 7, 1);    // every day, every minute
+                Field<ToolStripButton>(acc, "TSB_WriteToNode").PerformClick();
+                Assert.True(StandIn.PumpUntil(() => standin.Ask("macro 2").Contains("3: [60, 142, 71, 255]")), standin.Ask("macro 2"));
+                acc.Close();
+                form.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData("OLV_SwitchOutput", 52)]
+        [InlineData("OLV_ServoPorts", 54)]
+        public void ADescriptionEditedInThePortTableIsStored(string table, byte feature)
+        {
+            var acc = new FormAccMac();
+            var fet = new List<NodeFeature> { new NodeFeature { FetID = feature, value = 4 } };
+            acc.SetVars(null, new byte[4], new byte[7], fet, new List<BiDiBSimpleNode>(), "05000D79000002", false, Path.GetTempPath(), new List<PortListItem>(), true);
+            acc.StartAddOn();
+            ListView olv = Field<ListView>(acc, table);
+            Call(olv, "StartCellEdit", olv.Items[1], 1);
+            Control editor = olv.Controls.Cast<Control>().Single();
+            editor.Text = "lamp";
+            Call(olv, "FinishCellEdit", false);
+            Assert.Equal("lamp", olv.Items[1].SubItems[1].Text);
+            acc.Close();
+        }
+
+        [Fact]
+        public void AFlatModelMacroReadFromTheNodeIsWrittenBackToTheSamePorts()
+        {
+            var acc = new FormAccMac();
+            var fet = new List<NodeFeature> { new NodeFeature { FetID = 60, value = 2 }, new NodeFeature { FetID = 62, value = 8 }, new NodeFeature { FetID = 63, value = 30 },
+                new NodeFeature { FetID = 0x46, value = 12 }, new NodeFeature { FetID = 53, value = 8 }, new NodeFeature { FetID = 54, value = 4 } };
+            var pl = new List<PortListItem>();
+            for (byte i = 0; i < 16; i++)      // switch 0-3, light 4-11, servo 12-15
+                pl.Add(new PortListItem { Number = i, Enum = (byte)(i < 4 ? 0 : i < 12 ? 1 : 2), FlatIndex = (byte)(i < 4 ? i : i < 12 ? i - 4 : i - 12), ValidPort = true });
+            acc.SetVars(null, new byte[4], new byte[7], fet, new List<BiDiBSimpleNode>(), "05000D79000002", false, Path.GetTempPath(), pl, true);
+            acc.StartAddOn();
+            BiDiBMacro bm = Field<BiDiBMacro>(acc, "bm");
+            var sent = new List<string>();
+            bm.OnNewMSG = (adr, t, name, d) => { if (name == "MSG_LC_MACRO_SET") sent.Add(BitConverter.ToString(d)); };
+            bm.OnNewLOG = (m, adr, ts, b) => { };
+            var macros = (List<MacroNode>)typeof(FormAccMac).Assembly.GetType("BiDiBAccessoryMacroPlugIn.GlobalData").GetField("MacroList").GetValue(null);
+            typeof(BiDiBMacro).GetField("_SelMacroNode", Any).SetValue(bm, macros[1]);
+            typeof(BiDiBMacro).GetField("_SelMacroNodeStepRead", Any).SetValue(bm, macros[1]);
+            macros[1].MacroSteps.Clear();
+            foreach (byte[] step in new[] { new byte[] { 0, 10, 0, 5, 1 }, new byte[] { 1, 10, 0, 13, 50 }, new byte[] { 2, 255, 240, 14, 0 } })
+            {
+                bm.MacroReadState = 2;
+                bm.Handle_MSG_LC_MACRO(new byte[] { 0, 1, step[0], step[1], step[2], step[3], step[4] }, 0, new byte[4]);
+            }
+            bm.SendMacroToNode();
+            Assert.Equal("01-00-0A-00-05-01 01-01-0A-00-0D-32 01-02-FF-F0-0E-00", string.Join(" ", sent.Take(3)));
+            bm._TimeOut.Stop();     // no read is waiting: its timeout would stop the next test with a message box
+            acc.Close();
+        }
+
+        [Fact]
         public void AScriptFileRunOnThePortNodeWritesItsMacroAccessoryAndPort()
         {
             using (var standin = new StandIn("COM83"))

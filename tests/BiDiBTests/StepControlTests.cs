@@ -166,5 +166,22 @@ namespace BiDiBTests
             Assert.True(bridge.Hit(new Point(100, 150)));
             Assert.False(bridge.Hit(new Point(150, 100)));
         }
+
+        [Fact]
+        public void StopsAreAddedUpToTheSlotsOfTheNode()
+        {
+            using (var standin = new StandIn("COM99"))
+            {
+                MainForm main;
+                StepControlForm form = Open("COM99", out main);
+                int slots = Field<StepControlSettings>(form, "scSettingsHandler").Turntable.turntable_target.TargetsList.Count;
+                var add = typeof(StepControlForm).GetMethod("New_Click", Any);
+                for (int n = slots - Rows(form).Count; n >= 0; n--)
+                    add.Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.Equal(slots, Rows(form).Count);
+                form.Close();
+                main.Close();
+            }
+        }
     }
 }

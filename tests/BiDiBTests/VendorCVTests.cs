@@ -122,6 +122,31 @@ namespace BiDiBTests
         }
 
         [Fact]
+        public void ALongCVWithoutMaxOpensItsEditor()
+        {
+            Monitor("GlobalConfig").GetProperty("BaseAndCVXmlDir").SetValue(null, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data/BiDiBNode/VendorData/"));
+            var f = new FormVendorCV(new BiDiBnode { CVXmlFile = "BiDiBCV-13-122.xml", HexUID = "05000D7A000001" });
+            f.Show();
+            int boxes = 0;
+            var closer = new Timer { Interval = 50 };
+            closer.Tick += delegate
+            {
+                foreach (Form m in Application.OpenForms.Cast<Form>().Where(m => m.GetType().Name.Contains("MessageBox")).ToList())
+                {
+                    boxes++;
+                    m.Close();
+                }
+            };
+            closer.Start();
+            CV(f, "84").Value = "100";                                   // Long, no Max
+            Click(f, "84");
+            closer.Dispose();
+            Assert.Equal(0, boxes);
+            Assert.Equal("100", Field<TextBox>(f, "TB_CVLongValue").Text);
+            f.Close();
+        }
+
+        [Fact]
         public void SavedValuesComeBackAsNewValuesFromTheCVFile()
         {
             string file = Path.GetTempFileName();
