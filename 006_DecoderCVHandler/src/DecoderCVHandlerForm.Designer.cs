@@ -5,7 +5,8 @@ namespace DecoderCVHandler
 {
     /// <summary>
     /// Designer half of the form: the component container, Dispose and a field for each control
-    /// that InitializeComponent (.8.cs) creates and .2.cs does not declare already.
+    /// that InitializeComponent (DecoderCVHandlerForm.InitializeComponent.cs) creates and
+    /// DecoderCVHandlerForm.Reverser.cs does not declare already.
     /// </summary>
     public partial class DecoderCVHandlerForm
     {

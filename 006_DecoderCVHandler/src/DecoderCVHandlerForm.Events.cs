@@ -16,7 +16,7 @@ namespace DecoderCVHandler
     /// </summary>
     public partial class DecoderCVHandlerForm
     {
-        // set by the host (the properties in .4.cs)
+        // set by the host (the properties in DecoderCVHandlerForm.TreeAndPlugIn.cs)
         private BiDiBMsgHandler _BiDiBmh;
         private byte[] _NodeAdr = new byte[4];
         private byte[] _UID = new byte[7];
