@@ -884,7 +884,7 @@ class PtyTransport:
 # ==========================================================================
 
 # --------------------------------------------------------------------------
-# Section 1 (issue 6): the same nodes on UDP, as 003 BiDiBNetUDPClientHandler talks to them.
+# Section 1: the same nodes on UDP, as 003 BiDiBNetUDPClientHandler talks to them.
 #   option --udp PORT (the program uses 62875): socket on 127.0.0.1:PORT.
 # A datagram is a 4-byte header (session key hi/lo, sequence hi/lo) and then one packet
 # framed as on the serial line (FE ... FE). The stand-in answers the last sender with the key
@@ -954,7 +954,7 @@ START_HOOKS.append(_udp_start)
 
 
 # --------------------------------------------------------------------------
-# Section 2 (issue 7): firmware update of each node.
+# Section 2: firmware update of each node.
 # MSG_FW_UPDATE_OP: 0 ENTER (unique id), 1 EXIT, 2 SETDEST (0 flash, 1 eeprom), 3 DATA (one line
 # of an Intel hex file, ASCII), 4 DONE; answered by MSG_FW_UPDATE_STAT (status, timeout):
 # 0 READY, 1 EXIT, 2 DATA (send the next line), 255 ERROR (timeout byte = error code).
@@ -1053,7 +1053,7 @@ COMMANDS["fw"] = _fw_command
 
 
 # --------------------------------------------------------------------------
-# Section 3 (issue 8): vendor CVs of each node.
+# Section 3: vendor CVs of each node.
 # MSG_VENDOR_ENABLE (unique id) -> MSG_VENDOR_ACK 1 (0 for another id); MSG_VENDOR_DISABLE ->
 # MSG_VENDOR_ACK 0; in vendor mode MSG_VENDOR_GET (len, name) -> MSG_VENDOR (len, name, len,
 # value) and MSG_VENDOR_SET (len, name, len, value) stores a value of 0..255 for a CV the node
@@ -1171,7 +1171,7 @@ COMMANDS["cv"] = _cv_command
 
 
 # --------------------------------------------------------------------------
-# Section 4 (issue 9): the interface is a command station with a booster.
+# Section 4: the interface is a command station with a booster.
 # MSG_CS_SET_STATE (0xFF queries) -> MSG_CS_STATE; MSG_BOOST_ON / _OFF / _QUERY ->
 # MSG_BOOST_STAT, then MSG_BOOST_DIAGNOSTIC (current, voltage, temperature; also after a
 # track state change); FEATURE_BST_AMPERE tells the booster's maximum current. Per DCC
@@ -1379,7 +1379,7 @@ COMMANDS["loco"] = _cs_command
 
 
 # --------------------------------------------------------------------------
-# Section 5 (issue 11): the programming track of the command station (needs section 4).
+# Section 5: the programming track of the command station (needs section 4).
 # MSG_CS_PROG (opcode, CV_L, CV_H, DATA; 0 break, 1 query, 2 read byte, 3 read/write bit
 # 111K DBBB, 4 write byte) on the decoder of the programming track (its own CVs) ->
 # MSG_CS_PROG_STATE (state, time, CV_L, CV_H, data): first START (0x01), then after a short
@@ -1456,7 +1456,7 @@ NODE_HOOKS.append((InterfaceNode, _prog_init))
 
 
 # --------------------------------------------------------------------------
-# Section 6 (issue 12): the port node's ports, macros and accessories.
+# Section 6: the port node's ports, macros and accessories.
 # Ports (type-based model: TYPE, NUM): 8 switch (0), 8 light (1), 4 servo (2), each with a
 # configuration of ENUM -> value bytes (value width from bits 7..6 of the enum), an output state.
 #   MSG_LC_CONFIGX_GET (TYPE, NUM) / _GET_ALL ([from TYPE NUM, to TYPE NUM]) -> MSG_LC_CONFIGX
@@ -1778,7 +1778,7 @@ COMMANDS["macro"] = _macro_command
 
 
 # --------------------------------------------------------------------------
-# Section 7 (issue 13): the turntable node (needs section 3 for its CVs). Its stops and
+# Section 7: the turntable node (needs section 3 for its CVs). Its stops and
 # current position live in its vendor CVs (layout in section 3). MSG_ACCESSORY_SET
 # (accessory 0, aspect = stop) moves the bridge: MSG_ACCESSORY_STATE with EXECUTE 1 (moving)
 # and WAIT (100 ms units), then, when it arrives, CV actual_aspect and step_position change
@@ -1873,7 +1873,7 @@ COMMANDS["free"] = lambda bus, args: bus.interface.children[2].table.set_occ(int
 
 
 # --------------------------------------------------------------------------
-# Section 8 (issue 10): RailCom-plus on the command station (needs section 4).
+# Section 8: RailCom-plus on the command station (needs section 4).
 # MSG_CS_RCPLUS (opcode: 0 BIND (DID 5, ADDR_L, ADDR_H; DID 0 unbinds all), 1 PING (interval),
 # 2 GET_TID, 3 SET_TID (TID 6: MUN 4, MID, SID), 4/5 PING_ONCE_P0/P1, 6/7 FIND_P0/P1 (DID 5)) ->
 # MSG_CS_RCPLUS_ACK (opcode 2 TID with the TID; PING interval; others ACK (1 sent, 0 track off)
@@ -1957,7 +1957,7 @@ COMMANDS["rcplus"] = _rc_command
 
 
 # --------------------------------------------------------------------------
-# Section 9 (issue 14): an XpressNet PC throttle on a second pseudo-terminal.
+# Section 9: an XpressNet PC throttle on a second pseudo-terminal.
 #   option --xpressnet PATH: the pty, linked at PATH, for the program's XpressNet port.
 # Frames towards the program: FF FE, header (low nibble = data count), data, XOR of header and
 # data. Loco addresses go in the long form (AH = 0xC0 | high byte), as the program reads them.
