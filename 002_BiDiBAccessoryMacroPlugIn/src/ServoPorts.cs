@@ -234,7 +234,7 @@ namespace BiDiBAccessoryMacroPlugIn
             _SelServo = (ServoOutputNode)e.RowObject;
 
             //
-            // edit technical name
+            // edit human name
             //
             bool cancelEdit = false;
 
@@ -248,10 +248,10 @@ namespace BiDiBAccessoryMacroPlugIn
             // the columns are built, the match fails and the default editor is used.
             if (e.Column.Text == ds1)
             {
-                cancelEdit = EditTechnicalName(sender, e);
+                cancelEdit = EditHumanName(sender, e);
             }
 
-            // EditTechnicalName returns false, so the edit goes on with the RichTextBox in
+            // EditHumanName returns false, so the edit goes on with the RichTextBox in
             // place.
             if (cancelEdit == true)
             {
@@ -260,7 +260,7 @@ namespace BiDiBAccessoryMacroPlugIn
         }
 
 
-        bool EditTechnicalName(object sender, CellEditEventArgs e) 
+        bool EditHumanName(object sender, CellEditEventArgs e) 
         {
             bool retVal = false;
 
@@ -288,23 +288,23 @@ namespace BiDiBAccessoryMacroPlugIn
 
             ServoOutputNode _MacroRow = (ServoOutputNode)e.RowObject;
             _SelServo = (ServoOutputNode)e.RowObject;
-            string DS_TN = "Description";
+            string DS_HN = "Description";
 
             if (this.language == "de")
             {
-                DS_TN = "Beschreibung";
+                DS_HN = "Beschreibung";
             }
 
             //
             // human name
             //
-            if (e.Column.Text != DS_TN)
+            if (e.Column.Text != DS_HN)
             {
                 e.Cancel = true;
                 return;
             }
 
-            // The editor is the RichTextBox set in EditTechnicalName.
+            // The editor is the RichTextBox set in EditHumanName.
             _MacroRow.SERVO_HumanName = (e.Control as RichTextBox).Text;
 
             ((ObjectListView)sender).RefreshItem(e.ListViewItem);

@@ -234,26 +234,26 @@ namespace BiDiBAccessoryMacroPlugIn
             _SelSwitch = (SwitchOutputNode)e.RowObject;
 
             //
-            // edit technical name
+            // edit human name
             //
             bool cancelEdit = false;
 
-            string DS_TN = "Description";
+            string DS_HN = "Description";
             if (this.language == "de")
             {
-                DS_TN = "Beschreibung";
+                DS_HN = "Beschreibung";
             }
 
 
             // This matches against the label for the current language. It has to agree with the
             // header that was built.
-            if (e.Column.Text == DS_TN)
+            if (e.Column.Text == DS_HN)
             {
-                cancelEdit = EditTechnicalName(sender, e);
+                cancelEdit = EditHumanName(sender, e);
             }
 
 
-            // EditTechnicalName returns false, so the edit goes on with the RichTextBox in
+            // EditHumanName returns false, so the edit goes on with the RichTextBox in
             // place.
             if (cancelEdit == true)
             {
@@ -262,7 +262,7 @@ namespace BiDiBAccessoryMacroPlugIn
         }
 
 
-        bool EditTechnicalName(object sender, CellEditEventArgs e)
+        bool EditHumanName(object sender, CellEditEventArgs e)
         {
             bool retVal = false;
 
@@ -289,23 +289,23 @@ namespace BiDiBAccessoryMacroPlugIn
 
             SwitchOutputNode _MacroRow = (SwitchOutputNode)e.RowObject;
             _SelSwitch = (SwitchOutputNode)e.RowObject;
-            string DS_TN = "Description";
+            string DS_HN = "Description";
 
             if (this.language == "de")
             {
-                DS_TN = "Beschreibung";
+                DS_HN = "Beschreibung";
             }
 
             //
             // human name
             //
-            if (e.Column.Text != DS_TN)
+            if (e.Column.Text != DS_HN)
             {
                 e.Cancel = true;
                 return;
             }
 
-            // This expects the RichTextBox from EditTechnicalName. Any other editor makes the cast
+            // This expects the RichTextBox from EditHumanName. Any other editor makes the cast
             // null and throws.
             _MacroRow.SO_HumanName = (e.Control as RichTextBox).Text;
 
