@@ -161,41 +161,41 @@ namespace DecoderCVHandler
             {
                 if (!AfterTimerOut)
                 {
-                    string str = "";
-                    string str2 = "";
+                    string cvName = "";
+                    string cvValue = "";
                     this.WaitForMSGVendor = false;
-                    int num = msgparam[start++];
-                    for (int i = 0; i < num; i++)
+                    int length = msgparam[start++];
+                    for (int i = 0; i < length; i++)
                     {
-                        str = str + Convert.ToChar(msgparam[start++]);
+                        cvName = cvName + Convert.ToChar(msgparam[start++]);
                     }
-                    num = msgparam[start++];
-                    for (int j = 0; j < num; j++)
+                    length = msgparam[start++];
+                    for (int j = 0; j < length; j++)
                     {
-                        str2 = str2 + Convert.ToChar(msgparam[start++]);
+                        cvValue = cvValue + Convert.ToChar(msgparam[start++]);
                     }
-                    if (str2.Length < 1)
+                    if (cvValue.Length < 1)
                     {
                         // An empty value is logged and stored as 0.
-                        string str3 = "%%ERROR: CV '" + str + "' has no value: |" + str2 + "|. Set to '0'\n";
-                        this.OnRemoteTxtMessage(str3, this._NodeAdr, true, true);
-                        str2 = "0";
+                        string message = "%%ERROR: CV '" + cvName + "' has no value: |" + cvValue + "|. Set to '0'\n";
+                        this.OnRemoteTxtMessage(message, this._NodeAdr, true, true);
+                        cvValue = "0";
                     }
                     // Only values longer than three digits are checked against the range, and
                     // those above 255 are capped at 255; a three-digit value such as 300 passes
                     // unchanged.
-                    if (str2.Length > 3)
+                    if (cvValue.Length > 3)
                     {
-                        int num3 = Convert.ToInt32(str2);
-                        if (num3 > 0xff)
+                        int number = Convert.ToInt32(cvValue);
+                        if (number > 0xff)
                         {
-                            string str4 = "%%ERROR: Value for CV '" + str + "' is out of range: '" + str2 + "'. Set to '255'\n";
-                            this.OnRemoteTxtMessage(str4, this._NodeAdr, true, true);
-                            str2 = "255";
+                            string message = "%%ERROR: Value for CV '" + cvName + "' is out of range: '" + cvValue + "'. Set to '255'\n";
+                            this.OnRemoteTxtMessage(message, this._NodeAdr, true, true);
+                            cvValue = "255";
                         }
                     }
-                    int num4 = Convert.ToInt32(str2);
-                    this._TNModel.Value = Convert.ToString(num4);
+                    int value = Convert.ToInt32(cvValue);
+                    this._TNModel.Value = Convert.ToString(value);
                     this._TNModel.NewValue = this._TNModel.Value;
                 }
                 else
@@ -211,10 +211,10 @@ namespace DecoderCVHandler
                 // list-write and write sequences forward.
                 if ((this.WaitAction < 3) || (this.WaitAction == 100))
                 {
-                    string str5 = "--- Ende ---\n";
+                    string message = "--- Ende ---\n";
                     if (this.DebugLevel > 5)
                     {
-                        this.OnRemoteTxtMessage(str5, this._NodeAdr, true, true);
+                        this.OnRemoteTxtMessage(message, this._NodeAdr, true, true);
                     }
                     this.WaitForMSGVendor = false;
                     this.WaitAction = 0;
@@ -500,7 +500,7 @@ namespace DecoderCVHandler
         private void SendReadNextSubCV()
         {
             string text;
-            int num = 0;
+            int state = 0;
             this._TimeNextSendMsg.Stop();
             this._TimeNextSendMsg_Susi.Stop();
             if (this.DebugLevel > 1)
@@ -512,7 +512,7 @@ namespace DecoderCVHandler
             // the index reaches the end, the else branch below retries the ones still unanswered.
             if (this.CVListTemp.Count > this.CVListTempIndex)
             {
-                while (num == 0)
+                while (state == 0)
                 {
                     // Only list entries whose NodeName is "CV" are handled; any other entry leaves
                     // the index where it is, so this loop keeps going only while every visited
@@ -538,17 +538,17 @@ namespace DecoderCVHandler
                                         // collected into POM batches.
                                         if (Convert.ToInt32(this._TNModel.CV) < this.SusiCVBeginOf)
                                         {
-                                            num = this.SendPOMReadMsg(this._TNModel);
+                                            state = this.SendPOMReadMsg(this._TNModel);
                                             break;
                                         }
-                                        num = this.SendPOMReadMsg_SUSI();
+                                        state = this.SendPOMReadMsg_SUSI();
                                         break;
 
                                     case 1:
                                     {
                                         byte[] buffer = this._BiDiBTRACK.MakeReadOneCVParameter(2, this._TNModel.CV, "0");
                                         this.OnNewMessage(this._Interfaces.DSystem.adr, 0x6f, "MSG_CS_PROG", buffer);
-                                        num = 1;
+                                        state = 1;
                                         this._TimeOut.Start();
                                         this.WaitAction = 0x31;
                                         break;
@@ -577,7 +577,7 @@ namespace DecoderCVHandler
                             // the missing-answers check.
                             if (this.CVListTemp.Count <= this.CVListTempIndex)
                             {
-                                num = 1;
+                                state = 1;
                             }
                         }
                         else
@@ -588,7 +588,7 @@ namespace DecoderCVHandler
                             // the missing-answers check.
                             if (this.CVListTemp.Count <= this.CVListTempIndex)
                             {
-                                num = 2;
+                                state = 2;
                             }
                         }
                     }
@@ -659,7 +659,7 @@ namespace DecoderCVHandler
                     // pass starts through recursion.
                     if (this.NrOfEquelNoAnswers > 4)
                     {
-                        num = 2;
+                        state = 2;
                     }
                     else
                     {
@@ -669,12 +669,12 @@ namespace DecoderCVHandler
                 }
                 else
                 {
-                    num = 2;
+                    state = 2;
                 }
             }
             // A result of 2 ends the sequence: the report is shown only when retries were given up
             // and not every CV answered, then all wait state is cleared and the track is set back.
-            if (num == 2)
+            if (state == 2)
             {
                 // AnswerCount is compared with the size of the first list, taken in
                 // InitCVProgressBar, not with the retry list that keeps shrinking.
@@ -781,7 +781,7 @@ namespace DecoderCVHandler
         private void SendWriteNextSubCV()
         {
             string text;
-            int num = 0;
+            int state = 0;
             if (this.DebugLevel > 1)
             {
                 text = "%%DB1INFO: SendWriteNextSubCV() entry: CVListTempIndex = " + this.CVListTempIndex + ", CVListTemp.Count = " + this.CVListTemp.Count + "\n";
@@ -789,13 +789,13 @@ namespace DecoderCVHandler
             }
             if (this.CVListTemp.Count > this.CVListTempIndex)
             {
-                // Only CV nodes are handled; any other entry at this index leaves num at 0 without
+                // Only CV nodes are handled; any other entry at this index leaves state at 0 without
                 // entering the loop, so no end handling runs.
                 if (this.CVListTemp[this.CVListTempIndex].NodeName.CompareTo("CV") == 0)
                 {
-                    while (num == 0)
+                    while (state == 0)
                     {
-                        bool flag = false;
+                        bool nothingToWrite = false;
                         this._TNModel = this.CVListTemp[this.CVListTempIndex];
                         // Only "rw", "h" and "wo" CVs are written, and only when NewValue differs
                         // from Value; all others are skipped without sending.
@@ -804,7 +804,7 @@ namespace DecoderCVHandler
                             if (this._TNModel.Value.CompareTo(this._TNModel.NewValue) != 0)
                             {
                                 // The index moves forward before a write is sent; for a skipped
-                                // CV (flag set) it moves forward below.
+                                // CV (nothingToWrite set) it moves forward below.
                                 this.CVListTempIndex++;
                                 switch (this._Interfaces.DSystem.id)
                                 {
@@ -814,7 +814,7 @@ namespace DecoderCVHandler
                                             text = "%%DB1INFO: SendWriteNextSubCV() DigitalSystemID.BiDiBPom, CV" + this._TNModel.CV + "\n";
                                             this.OnRemoteTxtMessage(text, this._NodeAdr, true, true);
                                         }
-                                        num = this.SendPOMWriteMsg();
+                                        state = this.SendPOMWriteMsg();
                                         break;
 
                                     case 1:
@@ -827,7 +827,7 @@ namespace DecoderCVHandler
                                         byte[] buffer = this._BiDiBTRACK.MakeWriteOneCVParameter(4, this._TNModel.CV, this._TNModel.NewValue);
                                         this.OnNewMessage(this._Interfaces.DSystem.adr, 0x6f, "MSG_CS_PROG", buffer);
                                         this.WaitAction = 0x41;
-                                        num = 1;
+                                        state = 1;
                                         this._TimeOut.Start();
                                         break;
                                     }
@@ -836,19 +836,19 @@ namespace DecoderCVHandler
                             }
                             else
                             {
-                                flag = true;
+                                nothingToWrite = true;
                             }
                         }
                         else
                         {
-                            flag = true;
+                            nothingToWrite = true;
                         }
-                        if (flag && (this.DebugLevel > 1))
+                        if (nothingToWrite && (this.DebugLevel > 1))
                         {
                             text = "%%D1BINFO: CV" + this._TNModel.CV + " is read only or nothing to write.\n";
                             this.OnRemoteTxtMessage(text, this._NodeAdr, true, true);
                         }
-                        if (flag)
+                        if (nothingToWrite)
                         {
                             this.CVListTempIndex++;
                             if (this.CVListTemp.Count <= this.CVListTempIndex)
@@ -861,7 +861,7 @@ namespace DecoderCVHandler
                                     this.SendMessageList(this.BiDiBMsgPOMReadList);
                                     this.BiDiBMsgPOMReadList.Clear();
                                 }
-                                num = 2;
+                                state = 2;
                             }
                         }
                         if (this.DebugLevel > 1)
@@ -874,13 +874,13 @@ namespace DecoderCVHandler
             }
             else
             {
-                num = 2;
+                state = 2;
             }
-            if (num == 2)
+            if (state == 2)
             {
                 if (this.DebugLevel > 1)
                 {
-                    text = "%%DB1INFO: SendWriteNextSubCV() exit: CVListTemp.Count = " + Convert.ToString(this.CVListTemp.Count) + " CVListTempIndex = " + Convert.ToString(this.CVListTempIndex) + ", cvloop = " + num + "\n";
+                    text = "%%DB1INFO: SendWriteNextSubCV() exit: CVListTemp.Count = " + Convert.ToString(this.CVListTemp.Count) + " CVListTempIndex = " + Convert.ToString(this.CVListTempIndex) + ", cvloop = " + state + "\n";
                     this.OnRemoteTxtMessage(text, this._NodeAdr, true, true);
                 }
                 this.WaitAction = 0;
