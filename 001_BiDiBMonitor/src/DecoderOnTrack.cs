@@ -351,7 +351,7 @@ namespace BiDiBMonitor
                 if (MaxSpeed > 127) { MaxSpeed = 127; }
                 if (ScriptRunning == true)
                 {
-                    trackBarSpeed.Value = Math.Min((int)MaxSpeed, trackBarSpeed.Maximum);         //Anzeigekorrektur
+                    trackBarSpeed.Value = Math.Min(MaxSpeed, trackBarSpeed.Maximum);         //Anzeigekorrektur
                 }
                 this.dev_curspeed = Convert.ToByte(0x80 | MaxSpeed);
                 retstring = Convert.ToString(MaxSpeed) + " >";

@@ -26,7 +26,6 @@ namespace BiDiBMonitor
             // a client's thread runs once: a new one for each connection
             BiDiBNetUDPClientHandler uc = new BiDiBNetUDPClientHandler();
             uc.Interface_IPAdress = GlobalConfig.Interface_IPAdress;
-            uc.BiDiBClientHandler = true;   // each packet once, also with session key 0
             uc.TxtMessage += TxtMessageHandler;
             uc.NewMessage += NetMessageHandler;
             uc.SetEnqueuedEventRoutine();

@@ -1819,8 +1819,8 @@ namespace BiDiBAccessoryMacroPlugIn
 
         #region
         /// <summary>
-        /// Minutes 0–59 and repeat codes 60–62 are written to CLK_1. Any other value returns "-" and leaves the byte
-        /// unchanged.
+        /// Minutes 0–59 and repeat codes 60–62 are written to CLK_1. Any other value returns "-"
+        /// and leaves the byte unchanged.
         /// </summary>
         private string MakeCLK1(int tc)
         {
@@ -1837,7 +1837,8 @@ namespace BiDiBAccessoryMacroPlugIn
         }
 
         /// <summary>
-        /// Hours 0–23 and repeat codes 24–25 are stored with bit 7 set, so 128+hour. For example, 14 becomes 142 (0x8E).
+        /// Hours 0–23 and repeat codes 24–25 are stored with bit 7 set, so 128+hour. For example,
+        /// 14 becomes 142 (0x8E).
         /// </summary>
         private string MakeCLK2(int tc)
         {

@@ -409,12 +409,7 @@ namespace BiDiBLib
 
                 LastGoodSequence = SequenceBuffer[i];
                 System.Buffer.BlockCopy(MsgBuffer[i], 1, msg, 0, MsgBuffer[i][0]);
-                if ((session_key_main != 0) || (BiDiBClientHandler == true))
-                    OnNewMessage(this.adr, procname, msg);
-                if ((session_key_main == 0) && (BiDiBClientHandler == false))
-                {
-                    OnNewMessage(this.adr, procname, msg);
-                }
+                OnNewMessage(this.adr, procname, msg);
                 MsgBuffer[i][0] = (byte)254;
             }
         }

@@ -278,12 +278,7 @@ namespace BiDiBLib
                 }
                 else
                 {
-                    if ((session_key_main != 0) || (BiDiBClientHandler))
-                        OnNewMessage(adr, _str, MsgBuffer[i]);
-                    if ((session_key_main == 0) && (!BiDiBClientHandler))
-                    {
-                        OnNewMessage(adr, _str, MsgBuffer[i]);
-                    }
+                    OnNewMessage(adr, _str, MsgBuffer[i]);
                     MsgBuffer[i][0] = 0xfe;
                 }
             }
