@@ -675,6 +675,8 @@ namespace BiDiBMonitor
                 textBox_DeviceComment.Text = _EditNTN.Comment;
                 textBox_DeviceDesDE.Text = _EditNTN.TextDE;
                 textBox_DeviceDesEN.Text = _EditNTN.TextEN;
+                label_CVFile.Text = _EditNTN.CVFile;
+                label_CVFilePath.Text = _EditNTN.CVFilePath;
                 TabHandler(1, true);
 
                 DCCVendorInfo VI = _DecoderHandlerDevice.DCCVendorList.Find(
@@ -740,6 +742,7 @@ namespace BiDiBMonitor
             _EditFirmware = false;
             _EditVersion = false;
             _EditSimple = false;
+            SaveDone = false;
 
             if (SelNode.Name == "Version")
             {
@@ -966,6 +969,7 @@ namespace BiDiBMonitor
             }
             else
             {
+                SaveDone = false;
                 _EditNTN.NodeType = "DeviceNode";
                 _EditNTN.Comment = textBox_DeviceComment.Text;
                 _EditNTN.PID = textBox_DevicePID.Text;
@@ -1072,6 +1076,7 @@ namespace BiDiBMonitor
             }
             else
             {
+                SaveDone = false;
                 _EditNTN.NodeType = "FirmwareNode";
                 _EditNTN.PID = null;
                 _EditNTN.id = 0;
@@ -1152,6 +1157,7 @@ namespace BiDiBMonitor
             }
             else
             {
+                SaveDone = false;
                 _EditNTN.NodeType = "SimpleNode";
                 _EditNTN.PID = null;
                 _EditNTN.id = 0;
@@ -1381,6 +1387,14 @@ namespace BiDiBMonitor
                             // Runs after Comment is set, so the description in the UI language
                             // replaces the comment as tree text whenever that language is present.
                             GetNotetext(NTN, VTN, xn, _nsmgr);
+                            // The CV file, like a hex file, is expected in the folder of the
+                            // loaded XML file.
+                            XmlNode cvxn = xn.SelectSingleNode("Firmware:CvFilename", _nsmgr);
+                            if (cvxn != null)
+                            {
+                                NTN.CVFile = cvxn.InnerText;
+                                NTN.CVFilePath = Path.GetDirectoryName(XMLFirmwareFile);
+                            }
                             NTN.tn = VTN;
                             CurrentTreeNode.Nodes.Add(VTN);
                             if (CurrentNewTreeNode == null)
@@ -1658,13 +1672,9 @@ namespace BiDiBMonitor
 
             ParentNode = SelNode.Parent;
 
-            // Only top-level entries are checked as parents. A firmware node under a nested simple
-            // or device node is not removed.
-            Parenttn = NewTreeNodeList.Find(
-                delegate(NewTreeNode Item)
-                {
-                    return Item.tn.Text == ParentNode.Text;
-                });
+            // The parent entry is searched at every level, as a firmware node may sit under a
+            // nested simple or device node.
+            Parenttn = FindSubNode(NewTreeNodeList, ParentNode);
             if (Parenttn != null)
             {
                 if (GlobalConfig.DebugLevel > 5)
@@ -1710,6 +1720,7 @@ namespace BiDiBMonitor
         {
             NewTreeNode sntn = new NewTreeNode();
             sntn = null;
+            Parenttn = null;
             if (GlobalConfig.DebugLevel > 5)
             {
                 OnUpdateText(new TextEventArgs("FindTreeNode: searchtext = |" + searchtext + "|\n"));
@@ -1731,14 +1742,16 @@ namespace BiDiBMonitor
                     }
                     if ((singletn.ChildNode != null) && (singletn.ChildNode.Count > 0))
                     {
-                        // The inner call sets Parenttn for its own level. The line below replaces
-                        // it with singletn, which is the direct parent of a hit found one level
-                        // down.
+                        // The inner call sets Parenttn to the hit's direct parent, or to null
+                        // when the hit is in singletn's own children; singletn is the parent then.
                         sntn = FindTreeNode(singletn.ChildNode, searchtext, out Parenttn);
                     }
                     if (sntn != null)
                     {
-                        Parenttn = singletn;
+                        if (Parenttn == null)
+                        {
+                            Parenttn = singletn;
+                        }
                         return sntn;
 
                     }
@@ -1856,6 +1869,11 @@ namespace BiDiBMonitor
                         XmlElement xmlFWFile = XMLDoc.CreateElement("Filename", XMLDoc.DocumentElement.NamespaceURI);
                         xmlFWFile.InnerText = ntn.HexFile;
                         xmlNode.AppendChild(xmlFWFile);
+                    }
+                    if (xmlAtt1.Value == "SimpleNode")
+                    {
+                        xmlNode.AppendChild(xmlNT);
+                        xmlNode.AppendChild(xmlNTEN);
                     }
 
                     // Children are appended inside xmlNode before xmlNode itself is attached. The

@@ -130,6 +130,43 @@ namespace BiDiBTests
             back.Close();
         }
 
+        [Fact]
+        public void ALoadedPackageIsEditedInPlaceAndSavedWithItsCVFileAndTexts()
+        {
+            string dir = NewDir();
+            File.WriteAllText(dir + "/fw.xml", Xml.Replace("<Node xsi:type=\"FirmwareNode\" Comment=\"flash\"", "<CvFilename>cv.xml</CvFilename><Node xsi:type=\"SimpleNode\"><Nodetext Lang=\"en-EN\" Text=\"Variant\" />"
+                + "<Node xsi:type=\"SimpleNode\"><Nodetext Lang=\"en-EN\" Text=\"Old\" /></Node><Node xsi:type=\"FirmwareNode\" Comment=\"flash\"").Replace("</Filename></Node><Node", "</Filename></Node></Node><Node"));
+            typeof(MainForm).Assembly.GetType("BiDiBMonitor.GlobalConfig").GetProperty("BaseDataDir").SetValue(null, AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/data/");
+            var fz = new FirmWareZip();
+            fz.Show();
+            fz.XMLFirmwareFile = dir + "/fw.xml";
+            Call(fz, "FillTreeNodeExpert", fz.XMLFirmwareFile);
+            fz.SaveDone = true;
+            NewTreeNode dev = fz.NewTreeNodeList.Single(), variant = dev.ChildNode[0];
+            fz.SelNode = dev.tn;                            // the device edited and saved unchanged
+            typeof(FirmWareZip).GetMethod("EditNode", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fz, null);
+            Call(fz, "button_SaveDeviceNode_Click");
+            Assert.False(fz.SaveDone);
+            foreach (TreeNode tn in new[] { variant.ChildNode[0].tn, variant.ChildNode[1].tn })      // Old and Flash, two levels down
+            {
+                fz.SelNode = tn;
+                Call(fz, "deleteToolStripMenuItem_Click");
+            }
+            Assert.Empty(variant.ChildNode);
+            using (new Dialogs(dir + "/firmware.xml"))
+                Call(fz, "button1_Click");
+            fz.Close();
+
+            var back = new FirmWareZip();
+            back.XMLFirmwareFile = dir + "/firmware.xml";
+            Call(back, "FillTreeNodeExpert", back.XMLFirmwareFile);
+            dev = back.NewTreeNodeList.Single();
+            Assert.Equal(new[] { "cv.xml", dir }, new[] { dev.CVFile, dev.CVFilePath });
+            Assert.Equal(new[] { "Variant", "EEPROM" }, dev.ChildNode.Select(n => n.TextEN));
+            Assert.Empty(dev.ChildNode[0].ChildNode);
+            back.Close();
+        }
+
         /// <summary>
         /// The monitor on the stand-in with its node tree read, and its update screen open.
         /// </summary>
