@@ -420,10 +420,9 @@ namespace BiDiBMonitor
         private void XPSendLocoSpeed(byte[] msg, int steps)
         {
             byte[] para = new byte[9];
-            // The address high byte comes in with its top two bits set. For example, 0xC1 minus
-            // 0xC0 gives 0x01. A value below 0xC0 makes Convert.ToByte throw on the negative
-            // result.
-            para[1] = Convert.ToByte(msg[5] - 0xc0);
+            // A long address comes in with the top two bits of its high byte set, e.g. 0xC1 gives
+            // 0x01; a short one (below 100) has the high byte 0x00.
+            para[1] = Convert.ToByte(msg[5] & 0x3f);
             // Parameter order is address low, address high, speed-step format code, output-active
             // flag, speed byte, then four function bytes sent as zero.
             para[0] = msg[6];
@@ -548,7 +547,6 @@ namespace BiDiBMonitor
                 SendMsg(new MsgEventArgs(98, "MSG_CS_SET_STATE", ifadr, a));
                 xpmsg[idx++] = 0x01;   // PowerOff
                 xpmsg[idx++] = 0x05;   // 
-                xpmsg[idx++] = 0x05;   // PowerOff
                 SendToPC(xpmsg, idx, 0xfe);
                 // Both branches send the same broadcast twice, so the config check does not change
                 // the output.
@@ -557,7 +555,6 @@ namespace BiDiBMonitor
                     idx = 2;
                     xpmsg[idx++] = 0x61;   // PowerOff
                     xpmsg[idx++] = 0x00;   // 
-                    xpmsg[idx++] = 0x61;   // PowerOff
                     SendToPC(xpmsg, idx, 0xfd);
                     SendToPC(xpmsg, idx, 0xfd);
                 }
@@ -566,7 +563,6 @@ namespace BiDiBMonitor
                     idx = 2;
                     xpmsg[idx++] = 0x61;   // PowerOff
                     xpmsg[idx++] = 0x00;   // 
-                    xpmsg[idx++] = 0x61;   // PowerOff
                     SendToPC(xpmsg, idx, 0xfd);
                     SendToPC(xpmsg, idx, 0xfd);
                 }
@@ -591,14 +587,12 @@ namespace BiDiBMonitor
                 SendMsg(new MsgEventArgs(98, "MSG_CS_SET_STATE", ifadr, a));
                 xpmsg[idx++] = 0x01;   // PowerOff
                 xpmsg[idx++] = 0x05;   // 
-                xpmsg[idx++] = 0x05;   // PowerOff
                 SendToPC(xpmsg, idx, 0xfe);
                 if (GlobalConfig.DCCOn == 3 && GlobalConfig.BoosterOn)
                 {
                     idx = 2;
                     xpmsg[idx++] = 0x61;   // PowerOn
                     xpmsg[idx++] = 0x01;   // 
-                    xpmsg[idx++] = 0x60;   // PowerOn
                     SendToPC(xpmsg, idx, 0xfd);
                     SendToPC(xpmsg, idx, 0xfd);
                 }
@@ -607,7 +601,6 @@ namespace BiDiBMonitor
                     idx = 2;
                     xpmsg[idx++] = 0x61;   // PowerOn
                     xpmsg[idx++] = 0x01;   // 
-                    xpmsg[idx++] = 0x60;   // PowerOn
                     SendToPC(xpmsg, idx, 0xfd);
                     SendToPC(xpmsg, idx, 0xfd);
                 }

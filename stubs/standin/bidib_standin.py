@@ -1960,14 +1960,17 @@ COMMANDS["rcplus"] = _rc_command
 # Section 9: an XpressNet PC throttle on a second pseudo-terminal.
 #   option --xpressnet PATH: the pty, linked at PATH, for the program's XpressNet port.
 # Frames towards the program: FF FE, header (low nibble = data count), data, XOR of header and
-# data. Loco addresses go in the long form (AH = 0xC0 | high byte), as the program reads them.
+# data. Loco addresses below 100 go in the short form (AH = 0), the others in the long form
+# (AH = 0xC0 | high byte).
 # Speed: E4 13 AH AL S (128 steps: bit 7 forward, 0 stop, 2..127 = step 1..126); functions:
-# E4 20 (F0 F4..F1), E4 21 (F8..F5), E4 22 (F12..F9), E4 23 (F20..F13), E4 28 (F28..F21).
+# E4 20 (F0 F4..F1), E4 21 (F8..F5), E4 22 (F12..F9), E4 23 (F20..F13), E4 28 (F28..F21);
+# track power: 21 81 (on), 21 80 (off).
 # Every frame read from the program is logged and printed as "XP < ..." (with its XOR check).
 # Each command is followed by the status request 21 24 05, as a PC throttle asks after a command;
 # the program handles a frame when the next one starts, so the command is handled at once.
 #   stdin: xp speed ADDR STEP   (STEP -126..126, negative = backwards)
 #          xp func ADDR F ON    (F 0..28, ON 0/1)
+#          xp power ON          (ON 0/1)
 # --------------------------------------------------------------------------
 
 XP_FUNC_GROUPS = ((0x20, 0, 4), (0x21, 5, 8), (0x22, 9, 12), (0x23, 13, 20), (0x28, 21, 28))
@@ -2008,8 +2011,10 @@ class XpThrottle(PtyTransport):
 
     def command(self, args):
         what, addr = args[0], int(args[1], 0)
-        ah, al = 0xC0 | ((addr >> 8) & 0x3F), addr & 0xFF
-        if what == "speed":
+        ah, al = 0xC0 | ((addr >> 8) & 0x3F) if addr >= 100 else 0, addr & 0xFF
+        if what == "power":
+            frame = xp_frame(0x21, 0x81 if addr else 0x80)
+        elif what == "speed":
             step = max(-126, min(126, int(args[2], 0)))
             frame = xp_frame(0xE4, 0x13, ah, al, (0x80 if step >= 0 else 0) | (abs(step) + 1 if step else 0))
         elif what == "func":
@@ -2023,7 +2028,7 @@ class XpThrottle(PtyTransport):
                 value = ((bits & 1) << 4) | ((bits >> 1) & 0x0F)
             frame = xp_frame(0xE4, sub, ah, al, value)
         else:
-            return "ERR xp speed ADDR STEP | xp func ADDR F ON"
+            return "ERR xp speed ADDR STEP | xp func ADDR F ON | xp power ON"
         self.write(frame + xp_frame(0x21, 0x24, 0x05))
         return "OK xp sent %s" % frame.hex(" ")
 

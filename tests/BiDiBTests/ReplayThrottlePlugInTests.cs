@@ -146,6 +146,10 @@ namespace BiDiBTests
                 // address 3, DCC128, speed active, forward step 40
                 Assert.True(StandIn.PumpUntil(() => Regex.IsMatch(Log(form), "OUT -- : MSG_CS_DRIVE .. 00 .. 64 03 00 03 01 A9 00 00 00 00")), Log(form));
                 Assert.True(StandIn.PumpUntil(() => Log(form).Contains("IN --- : MSG_CS_DRIVE_ACK")), Log(form));
+                // track power off: the answer and the broadcast, each with one XOR byte
+                standin.Command("xp power 0");
+                Assert.True(StandIn.PumpUntil(() => Count(Log(form), "XPOUT  : FF FD 61 00 61 \n") == 2), Log(form));
+                Assert.Contains("XPOUT  : FF FE 01 05 04 \n", Log(form));
                 form.Close();
                 ThrottlePort(null);
             }
