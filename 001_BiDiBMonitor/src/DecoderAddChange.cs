@@ -214,11 +214,11 @@ namespace BiDiBMonitor
                     MessageBox.Show("Insert a name for the decoder, please.");
             }
             // Adresse holen
-            if (textBoxDecoderAddress.Text.Length > 0)
+            // Text that is no number in -32768..32767 is asked for again, as an empty box is.
+            short addr;
+            if ((textBoxDecoderAddress.Text.Length > 0) && Int16.TryParse(textBoxDecoderAddress.Text, out addr))
             {
-                // Convert.ToInt16 throws FormatException on non-numeric text and OverflowException
-                // outside -32768..32767; neither is caught here.
-                _DecAddr = Convert.ToInt16(textBoxDecoderAddress.Text);
+                _DecAddr = addr;
                 saveok = true;
             }
             else

@@ -63,6 +63,7 @@ namespace BiDiBMonitor
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "ExitUpdate";
+            this.Load += new System.EventHandler(this.ExitUpdate_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

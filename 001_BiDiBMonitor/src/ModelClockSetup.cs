@@ -100,14 +100,13 @@ namespace BiDiBMonitor
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            // Convert.ToByte on empty Text throws; any list without a selection aborts saving here
-            // before the registry is touched.
-            GlobalConfig.ClockEndeHour = Convert.ToByte(comboBoxEndeHour.Text);
-            GlobalConfig.ClockEndeMin = Convert.ToByte(comboBoxEndeMin.Text);
-            GlobalConfig.ClockStartHour = Convert.ToByte(comboBoxStartHour.Text);
-            GlobalConfig.ClockStartMin = Convert.ToByte(comboBoxStartMin.Text);
-            GlobalConfig.ClockFaktor = Convert.ToByte(comboBoxFaktor.Text);
-            GlobalConfig.ClockWeekday = ((KeyValuePair<byte, string>)comboBoxWeekday.SelectedItem).Key;
+            // A list without a selection (its stored value was out of range) keeps the stored value.
+            if (comboBoxEndeHour.SelectedIndex >= 0) GlobalConfig.ClockEndeHour = Convert.ToByte(comboBoxEndeHour.Text);
+            if (comboBoxEndeMin.SelectedIndex >= 0) GlobalConfig.ClockEndeMin = Convert.ToByte(comboBoxEndeMin.Text);
+            if (comboBoxStartHour.SelectedIndex >= 0) GlobalConfig.ClockStartHour = Convert.ToByte(comboBoxStartHour.Text);
+            if (comboBoxStartMin.SelectedIndex >= 0) GlobalConfig.ClockStartMin = Convert.ToByte(comboBoxStartMin.Text);
+            if (comboBoxFaktor.SelectedIndex >= 0) GlobalConfig.ClockFaktor = Convert.ToByte(comboBoxFaktor.Text);
+            if (comboBoxWeekday.SelectedItem != null) GlobalConfig.ClockWeekday = ((KeyValuePair<byte, string>)comboBoxWeekday.SelectedItem).Key;
 
             // CreateSubKey opens the key or creates it under HKCU, so the first save works without
             // setup.

@@ -121,6 +121,8 @@ namespace BiDiBTests
             File.Delete(DeviceFile);
             MainForm form = StartMonitor("COM89");
             Assert.True(File.Exists(DeviceFile));       // the list is read (and made) at the start
+            RunDecoderDialog(form, "addDecoderToolStripMenuItem_Click", "BR 218", "2x8", 28);      // asked for again, nothing saved
+            Assert.Null(ReadBack("BR 218"));
             RunDecoderDialog(form, "addDecoderToolStripMenuItem_Click", "BR 218", "218", 28);
             UserDeviceInfo ud = ReadBack("BR 218");
             Assert.Equal("218", ud.POMAdr);

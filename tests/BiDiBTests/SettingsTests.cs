@@ -178,6 +178,7 @@ namespace BiDiBTests
         [Fact]
         public void TheModelClockIsStoredAndReadBackAtTheStart()
         {
+            Config("ClockEndeHour").SetValue(null, (byte)30);      // none of the hours: kept as it is
             using (var mc = new ModelClockSetup())
             {
                 mc.Show();
@@ -188,12 +189,12 @@ namespace BiDiBTests
                 Field<CheckBox>(mc, "checkBoxEndless").Checked = true;
                 Field<Button>(mc, "buttonOK").PerformClick();
             }
-            foreach (string n in new[] { "ClockStartHour", "ClockEndeMin", "ClockFaktor", "ClockWeekday", "ClockEndless" })
+            foreach (string n in new[] { "ClockStartHour", "ClockEndeMin", "ClockFaktor", "ClockWeekday", "ClockEndless", "ClockEndeHour" })
             {
                 Config(n).SetValue(null, (byte)0);
             }
             MainForm form = StartMonitor("COM85", 1, connect: 0);
-            Assert.Equal(new byte[] { 6, 45, 4, 2, 1 }, new[] { "ClockStartHour", "ClockEndeMin", "ClockFaktor", "ClockWeekday", "ClockEndless" }.Select(n => (byte)Config(n).GetValue(null)));
+            Assert.Equal(new byte[] { 6, 45, 4, 2, 1, 30 }, new[] { "ClockStartHour", "ClockEndeMin", "ClockFaktor", "ClockWeekday", "ClockEndless", "ClockEndeHour" }.Select(n => (byte)Config(n).GetValue(null)));
             form.Close();
         }
 
