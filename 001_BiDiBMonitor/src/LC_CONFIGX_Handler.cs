@@ -348,8 +348,6 @@ namespace BiDiBMonitor
         /// <returns></returns>
         private bool ProcessParameter(MessageQueueItem _mqi, ref PortListItem _pli)
         {
-            // j carries the decoded value between passes, so a parameter already in the list
-            // receives the value decoded most recently, not its own bytes.
             uint j = 0;
             bool EndOfList = false;
             // message[1] is the LENGTH byte, which counts the bytes after itself: the message ends
@@ -379,47 +377,44 @@ namespace BiDiBMonitor
                 {
                     // Find a parameter with that enum
                     PortParamItem pp = _pli.PortParameterList.Find(Item => Item.Enum == _ParamEnum);
+                    // The parameter number sets the width of its value: below 0x40 one byte,
+                    // 0x40 to 0x7E two bytes, 0x7F and up three bytes. 0xFF is caught earlier
+                    // as the end marker.
+                    int valueBytes = (_ParamEnum >= 0x7F) ? 3 : ((_ParamEnum >= 0x40) ? 2 : 1);
+                    // A value that would run past the end stops parsing without adding a
+                    // partial parameter; EndOfList stays false then.
+                    if (i + valueBytes > k)
+                    {
+                        break;
+                    }
+                    // A parameter already in the list takes the value of its own bytes again.
                     if (pp == null)
                     {
-                        // The parameter number sets the width of its value: below 0x40 one byte,
-                        // 0x40 to 0x7E two bytes, 0x7F and up three bytes. 0xFF is caught earlier
-                        // as the end marker.
-                        int valueBytes = (_ParamEnum >= 0x7F) ? 3 : ((_ParamEnum >= 0x40) ? 2 : 1);
-                        // A value that would run past the end stops parsing without adding a
-                        // partial parameter; EndOfList stays false then.
-                        if (i + valueBytes > k)
-                        {
-                            break;
-                        }
                         pp = new PortParamItem();
                         pp.Enum = _ParamEnum;
-                        pp.values[0] = _mqi.message[i];
-                        j = _mqi.message[i++];
-                        if (_ParamEnum >= 0x40)
-                        {
-                            pp.values[1] = _mqi.message[i];
-                            // Values are little-endian, e.g. parameter 0x40 with bytes 0x34 0x12
-                            // gives 0x1234.
-                            j += (uint)_mqi.message[i++] << 8;
-                        }
-
-                        if (_ParamEnum >= 0x7F)
-                        {
-                            pp.values[2] = _mqi.message[i];
-                            j += (uint)_mqi.message[i++] << 16;
-                            // Save also the port type Enum, neccessary at Accessories
-                            if (_ParamEnum == 0x81)    // always the same Param Num
-                            {
-                                _pli.Enum = pp.values[0];
-                            }
-                        }
-                        pp.Value = j;
                         _pli.PortParameterList.Add(pp);
                     }
-                    else
+                    pp.values[0] = _mqi.message[i];
+                    j = _mqi.message[i++];
+                    if (_ParamEnum >= 0x40)
                     {
-                        pp.Value = j;
+                        pp.values[1] = _mqi.message[i];
+                        // Values are little-endian, e.g. parameter 0x40 with bytes 0x34 0x12
+                        // gives 0x1234.
+                        j += (uint)_mqi.message[i++] << 8;
                     }
+
+                    if (_ParamEnum >= 0x7F)
+                    {
+                        pp.values[2] = _mqi.message[i];
+                        j += (uint)_mqi.message[i++] << 16;
+                        // Save also the port type Enum, neccessary at Accessories
+                        if (_ParamEnum == 0x81)    // always the same Param Num
+                        {
+                            _pli.Enum = pp.values[0];
+                        }
+                    }
+                    pp.Value = j;
                     if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {
                         OnTxtMessage(ErrorMessageHead + "PP: ParameterEnum: 0x" + string.Format("{0:x2}", pp.Enum)

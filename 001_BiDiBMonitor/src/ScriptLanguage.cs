@@ -1381,11 +1381,12 @@ namespace BiDiBMonitor
                             case "query1":
                                 _mstep.ptype = 0xF3;
                                 retval = CheckForNameOrNumber(stepline, true, FetVal, out pnum, syntaxcheck);
-
+                                _mstep.pnum = pnum;
                                 break;
                             case "no_feedback":
                                 _mstep.ptype = 0xF1;
                                 _mstep.pnum = pnum;
+                                retval = 0;
                                 break;
                             default:
                                 retval = 0xBB;
@@ -2944,15 +2945,13 @@ namespace BiDiBMonitor
                         retval = CheckForParamterValue(param, false, _pi, out pnumasint, syntaxcheck, false, null);
                         if (retval == 0)
                         {
-                            arg[type_pos] = (byte)pnumasint;
-                            // A fifth value is refused with 0xD4 before num_of_param goes up. Its
-                            // byte was already written into arg, which is not sent because of the
-                            // error.
+                            // A fifth value is refused with 0xD4 before it is written into arg.
                             if (num_of_param > 3)
                             {
                                 retval = 0xD4;
                                 break;
                             }
+                            arg[type_pos] = (byte)pnumasint;
                             num_of_param++;
                         }
                     }
@@ -3686,7 +3685,7 @@ namespace BiDiBMonitor
         /// <summary>
         /// Gives the node's feature value for a port type, to be used as an exclusive upper bound
         /// for port numbers. In a check it always gives 255 and true. A type with no feature id
-        /// (such as input, used by the input and accessoryokay steps) gives false in a run.
+        /// gives false in a run.
         /// </summary>
         private bool GetFeatureValue(string AskFor, out int featurevalue, bool syntaxcheck)
         {
@@ -3716,6 +3715,7 @@ namespace BiDiBMonitor
                     case "analog": { FID = 57; break; }
                     case "backlight": { FID = 59; break; }
                     case "backlightx": { FID = 59; break; }
+                    case "input": { FID = 50; break; }
                     default: FID = 0; break;
                 }
                 if (FID != 0)

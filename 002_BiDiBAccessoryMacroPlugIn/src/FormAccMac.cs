@@ -1153,12 +1153,13 @@ namespace BiDiBAccessoryMacroPlugIn
         /// Validates a 0 to 255 field and copies it into the selected row and its trackbar. TBType
         /// selects the field: 1 brightness off, 2 brightness on, 3 dimm off, 4 dimm on. Tag holds
         /// the last accepted text and is restored when the value is out of range. An empty box
-        /// counts as 0. Needs _SelModel to be set.
+        /// counts as 0. Before a row is selected it does nothing.
         /// </summary>
         private void TB_TextChanged(int TBType, TextBox tb)
         {
             Int32 var;
             bool accepted = false;
+            if (_SelModel == null) return;
 
             var = 0;
             if (tb.Text.Length > 0)
@@ -1337,7 +1338,8 @@ namespace BiDiBAccessoryMacroPlugIn
 
         private void TB_LC_HumanName_TextChanged(object sender, EventArgs e)
         {
-            // Runs on every keystroke and needs a selected row first.
+            // Runs on every keystroke; before a row is selected it does nothing.
+            if (_SelModel == null) return;
             _SelModel.LO_HumanName = TB_LC_HumanName.Text;
             OLV_LightOutput.RefreshObjects(GlobalData.LO_ListData);
             MacroTools.ChangeHumanName(1, _SelModel.LO_Portnumber, _SelModel.LO_HumanName, OLV_MacroSteps);
@@ -1345,6 +1347,7 @@ namespace BiDiBAccessoryMacroPlugIn
 
         private void TB_LC_HumanName_Leave(object sender, EventArgs e)
         {
+            if (_SelModel == null) return;
             _SelModel.LO_HumanName = TB_LC_HumanName.Text;
             OLV_LightOutput.RefreshObjects(GlobalData.LO_ListData);
             MacroTools.ChangeHumanName(1, _SelModel.LO_Portnumber, _SelModel.LO_HumanName, OLV_MacroSteps);

@@ -145,9 +145,6 @@ namespace BiDiBAccessoryMacroPlugIn
         /// </summary>
         public void ReadSingleMacro(List<MacroSteps> lms, MacroNode mn, String path)
         {
-            // The target list is emptied before the dialog opens, so cancelling leaves the macro
-            // with no steps while its name stays unchanged.
-            lms.Clear();
             bool pxflag;
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             string fname;
@@ -162,9 +159,10 @@ namespace BiDiBAccessoryMacroPlugIn
             openFileDialog1.InitialDirectory = AppDomain.CurrentDomain.BaseDirectory + path;
             openFileDialog1.Filter = "BiDiB-Macro files (*.bidib)|*.bidib|All files (*.*)|*.*";
             // If the dialog is cancelled the document stays empty, so both selections below find
-            // nothing and no step is added.
+            // nothing and the macro keeps its steps; a chosen file's steps replace them.
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
+                lms.Clear();
                 fname = openFileDialog1.FileName;
                 xmlDoc.Load(fname);
             }

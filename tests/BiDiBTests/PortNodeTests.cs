@@ -116,6 +116,10 @@ namespace BiDiBTests
                 Assert.True(light2.ValidPort);
                 Assert.Equal(2, light2.FlatIndex);
                 Assert.Equal("02=0 01=255 04=8 03=8", string.Join(" ", light2.PortParameterList.Select(pp => string.Format("{0:X2}={1}", pp.Enum, pp.Value))));
+                // the same answer again: each parameter takes its own bytes
+                var again = new MessageQueueItem { message = new byte[] { 0, 14, 1, 0, 0, 0xC6, 1, 2, 2, 0, 1, 255, 4, 8, 3, 8 }, position = 6 };
+                Call(bn.LC_CONFIGX_Thread, "ProcessParameter", again, light2);
+                Assert.Equal("02=0 01=255 04=8 03=8", string.Join(" ", light2.PortParameterList.Select(pp => string.Format("{0:X2}={1}", pp.Enum, pp.Value))));
                 Assert.DoesNotContain("MSG_LC_NA", Log(form));
                 form.Close();
             }
@@ -128,6 +132,7 @@ namespace BiDiBTests
             {
                 BiDiBnode bn = StartMonitor("COM84", out MainForm form);
                 FormAccMac acc = OpenAccMac(form, bn);
+                Field<TextBox>(acc, "TB_LC_BrightnessOFF").Text = "5";     // no port chosen yet: nothing to store
                 TabControl tabs = Field<TabControl>(acc, "TCMacroAccessory");
                 tabs.SelectedTab = tabs.TabPages["TPLightOutput"];
                 Field<ToolStripButton>(acc, "TSB_ReadObjects").PerformClick();
@@ -159,6 +164,13 @@ namespace BiDiBTests
                 ClickRow(Field<ListView>(acc, "OLV_MacroList"), 2);
                 MacroNode mac = Field<MacroNode>(bm, "_SelMacroNode");
                 Assert.True(StandIn.PumpUntil(() => bm.MacroReadState == 0 && mac.MacroSteps.Count == 1), Log(form));
+                using (var cancel = new Timer { Interval = 100 })       // an import whose file dialog is cancelled
+                {
+                    cancel.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+                    cancel.Start();
+                    Field<ToolStripButton>(acc, "TSB_ImportMacro").PerformClick();
+                }
+                Assert.Single(mac.MacroSteps);
                 // the user's steps: light port 3 on after 10, a fixed delay of 20, a servo to 100, the end
                 mac.MacroSteps.Clear();
                 mac.MacroSteps.Add(new MacroSteps(0, 10, 1, "-", 3, "-", 1, "-", 0));
@@ -318,7 +330,7 @@ namespace BiDiBTests
         static ScriptLanguage Script(List<string> log, List<string> sent)
         {
             var node = new BiDiBnode { HexUID = "05000D79000002", adr1 = 1 };
-            foreach (byte id in new byte[] { 52, 53, 59, 62 })
+            foreach (byte id in new byte[] { 50, 52, 53, 59, 62 })
                 node.Fet.Add(new NodeFeature { FetID = id, value = (byte)(id == 59 ? 0 : 8) });     // no backlight ports
             var s = new ScriptLanguage { ScriptNode = node, _HexUID = node.HexUID, _NodeFeatureList = node.Fet, MaxMacros = 8 };
             s.TxtMessage += (o, e) => log.Add(e._newmessage);
@@ -350,6 +362,27 @@ namespace BiDiBTests
             Assert.Equal(0xA8, rc);
             Assert.Contains(log, l => l.Contains("is not valid on this node") && l.Contains("Line 2"));
             Assert.Empty(sent);
+        }
+
+        [Fact]
+        public void AccessoryOkayStepsAreSentWithTheirPortAndAFifthPortParameterIsRefused()
+        {
+            var log = new List<string>();
+            var sent = new List<string>();
+            var steps = new List<string>();
+            using (AnswerDialog(null))
+            {
+                foreach (string step in new[] { "action=no_feedback", "number=3 action=query1" })
+                {
+                    ScriptLanguage s = Script(log, sent);
+                    s.NewMessage += (o, e) => steps.Add(BitConverter.ToString(e._newmessageparam));
+                    Assert.Equal(0x14, s.ScriptParserStart("select macro 1\nadd step ptype=accessoryokay " + step + " ;\n", false));
+                    s._Wait_MSG_LC_MACRO_Timer.Stop();
+                }
+                Assert.Equal(0xD4, Script(log, new List<string>()).ScriptParserStart("config port type=light number=3 level_off=5 level_on=200 dimm_off=1 dimm_on=2 servo_low=3 ;\n", false));
+            }
+            Assert.Equal(new[] { "01-00-FF-F1-00-00", "01-00-FF-F3-03-00" }, steps);
+            Assert.Equal(2, sent.Count);
         }
     }
 }
