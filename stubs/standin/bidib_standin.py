@@ -2011,7 +2011,7 @@ class XpThrottle(PtyTransport):
 
     def command(self, args):
         what, addr = args[0], int(args[1], 0)
-        ah, al = 0xC0 | ((addr >> 8) & 0x3F) if addr >= 100 else 0, addr & 0xFF
+        ah, al = (0xC0 | ((addr >> 8) & 0x3F)) if addr >= 100 else 0, addr & 0xFF
         if what == "power":
             frame = xp_frame(0x21, 0x81 if addr else 0x80)
         elif what == "speed":
