@@ -468,9 +468,10 @@ namespace BiDiBMonitor
                     _Timer_WaitFor_MSG_LC_CONFIGX.Stop();
                     break;
                 }
-                // Test for end of queue and all Ports Type done
+                // Test for end of queue and all Ports Type done; the one pass of the port-programming
+                // feature covers every type
                 if (!WaitTimeOut
-                    && PortTypeIndex >= ((_PortTypeH.PortTypeList.Count - 1)) && AllPortsDone)
+                    && (BoolPortTypeHandling || PortTypeIndex >= ((_PortTypeH.PortTypeList.Count - 1))) && AllPortsDone)
                 {
                     if (this.NodeToAsk.DebugLevel == (int)DBLevel.LC_CONFIGX)
                     {

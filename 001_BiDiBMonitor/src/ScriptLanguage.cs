@@ -2416,9 +2416,9 @@ namespace BiDiBMonitor
 
         /// <summary>
         /// "add aspect N macroname=%v% or macronumber=M". Aspect N of the selected accessory is
-        /// mapped to macro M. In a real run N may be at most one past the last used aspect; beyond
-        /// that the error is 0xC6. The whole new map is sent with MSG_ACCESSORY_PARA_SET, and the
-        /// script waits for the reply (0x13).
+        /// mapped to macro M. In a real run N may be at most one past the last used aspect, and
+        /// below the node's count of mapped aspects; beyond that the error is 0xC6. The whole new
+        /// map is sent with MSG_ACCESSORY_PARA_SET, and the script waits for the reply (0x13).
         /// </summary>
         private byte HandleAddAccessoryAspect(string addstep, bool syntaxcheck)
         {
@@ -2456,7 +2456,7 @@ namespace BiDiBMonitor
                                     while (_api.macromap[freeaspectnum] != 0xFF)
                                     {
                                         freeaspectnum++;
-                                        if (freeaspectnum > _api.macromap.Length)
+                                        if (freeaspectnum >= _api.macromap.Length)
                                         {
                                             freeaspectnum--;
                                             _api.macromap[freeaspectnum] = 0xFF;
@@ -2464,7 +2464,7 @@ namespace BiDiBMonitor
 
                                     }
 
-                                    if ((aspectnum >= (freeaspectnum + 1) && (!syntaxcheck)))
+                                    if (((aspectnum >= (freeaspectnum + 1) || aspectnum + 1 >= _api.macromap.Length) && (!syntaxcheck)))
                                     {
                                         retval = 0xC6;
 

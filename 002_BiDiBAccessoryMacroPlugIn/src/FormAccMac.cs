@@ -635,11 +635,12 @@ namespace BiDiBAccessoryMacroPlugIn
                 tmpPort = null;
 
 
-                // Without the flat model, byte 2 is matched against FlatIndex. With it, byte 1
-                // must be a port type present in PortList before byte 2 is matched against Number.
+                // As in SendLightPortConfigToNode: without the flat model, byte 1 is matched against
+                // Enum and byte 2 against Number. With it, byte 1 must be a port type present in
+                // PortList before byte 2 is matched against FlatIndex.
                 if(!bm.PortModelFlat)
                 {
-                    tmpPort = PortList.Find(item => item.FlatIndex == nm[msgpos + 2]);
+                    tmpPort = PortList.Find(item => item.Number == nm[msgpos + 2] && item.Enum == nm[msgpos + 1]);
                 }
                 else
                 {
@@ -649,19 +650,19 @@ namespace BiDiBAccessoryMacroPlugIn
 
                     if (GoOn)
                     {
-                        tmpPort = PortList.Find(Item => Item.Number == nm[msgpos + 2]);
+                        tmpPort = PortList.Find(Item => Item.FlatIndex == nm[msgpos + 2]);
                     }
                 }
                 if (tmpPort != null)
                 {
                     tmpNode.LO_Type = tmpPort.Enum;
 
-                    // Only light ports are parsed. Other port types are looked up but leave the
-                    // table unchanged.
+                    // Only light ports are parsed, into the port's row of the table. Other port types
+                    // are looked up but leave the table unchanged.
                     switch(tmpPort.Enum)
                     {
                         case (byte)PortType._LPORT:
-                            AnalyseForLightPort(nm, msgpos, tmpNode);
+                            AnalyseForLightPort(nm, msgpos, GlobalData.LO_ListData.Find(item => item.LO_Portnumber == tmpPort.FlatIndex) ?? tmpNode);
                             break;
                     }
                 }

@@ -121,6 +121,14 @@ namespace BiDiBTests
                 Call(bn.LC_CONFIGX_Thread, "ProcessParameter", again, light2);
                 Assert.Equal("02=0 01=255 04=8 03=8", string.Join(" ", light2.PortParameterList.Select(pp => string.Format("{0:X2}={1}", pp.Enum, pp.Value))));
                 Assert.DoesNotContain("MSG_LC_NA", Log(form));
+                // with the port-programming feature, one pass of port type 0 reads them all
+                int asked = Log(form).Split('\n').Count(l => l.Contains("MSG_LC_CONFIGX_GET"));
+                bn.Fet.Find(f => f.FetID == 70).value = 3;
+                bn.PortAlreadyRead = bn.LC_CONFIGX_Done = false;
+                Call(form, "StartPortRead", bn);
+                Assert.True(StandIn.PumpUntil(() => bn.LC_CONFIGX_Done && !bn.LC_CONFIGX_Running));
+                Assert.Equal(3, Log(form).Split('\n').Count(l => l.Contains("MSG_LC_CONFIGX_GET")) - asked);
+                Assert.Equal(3, bn.PortList.Count);
                 form.Close();
             }
         }
@@ -140,6 +148,10 @@ namespace BiDiBTests
                     .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).OrderBy(p => p));
                 Assert.True(StandIn.PumpUntil(() => ports().Length == 23), ports());
                 Assert.Equal("00 01 02 03 04 05 06 07", ports());
+                // the node's extended answer for light port 3 goes into that port's row
+                acc.ForwardMessageToPlugIn(new byte[] { 0, 14, 1, 0, 0, 0xC6, 1, 3, 2, 0, 1, 77, 4, 8, 3, 8 }, 0xC6, 5);
+                object row3 = ((System.Collections.IList)typeof(FormAccMac).Assembly.GetType("BiDiBAccessoryMacroPlugIn.GlobalData").GetField("LO_ListData").GetValue(null))[3];
+                Assert.Equal((byte)77, row3.GetType().GetProperty("LO_Brighness_ON").GetValue(row3));
                 acc.Close();
                 form.Close();
             }
@@ -383,6 +395,29 @@ namespace BiDiBTests
             }
             Assert.Equal(new[] { "01-00-FF-F1-00-00", "01-00-FF-F3-03-00" }, steps);
             Assert.Equal(2, sent.Count);
+        }
+
+        [Fact]
+        public void AspectsAreAddedUpToTheMacroMapOfTheNode()
+        {
+            var log = new List<string>();
+            var sent = new List<string>();
+            var maps = new List<string>();
+            ScriptLanguage s = Script(log, sent);
+            s.MaxAccessories = 2;
+            s._NodeFeatureList.Add(new NodeFeature { FetID = 42, value = 2 });     // two aspects of an accessory map to macros
+            s.NewMessage += (o, e) => maps.Add(BitConverter.ToString(e._newmessageparam));
+            byte rc;
+            using (AnswerDialog(null))
+            {
+                rc = s.ScriptParserStart("select accessory 1\nadd aspect 0 macronumber=1 ;\nadd aspect 1 macronumber=2 ;\nadd aspect 2 macronumber=3 ;\nadd aspect 0 macronumber=4 ;\n", false);
+                for (int i = 0; i < 3 && s.WaitFor_MSG_ACCESSORY_PARA; i++)
+                    s.ForwardMessageToPlugIn(new byte[] { 1, 0xFD, 0 }, 185, 0);
+            }
+            s._Wait_MSG_ACCESSORY_PARA_Timer.Stop();
+            Assert.Equal(0x13, rc);
+            Assert.Equal(new[] { "01-FD-01-FF", "01-FD-01-02-FF" }, maps);
+            Assert.Contains(log, l => l.Contains("Aspect is not the next free one. Line 4"));
         }
     }
 }
