@@ -569,9 +569,11 @@ namespace BiDiBMonitor
         private void EditVersion()
         {
             _EditVersion = true;
-            // NV.LastUpdate must be exactly eight digits in yyyyMMdd form, for example "20140315".
-            // A null value or any other form makes ParseExact throw.
-            DTP_Datum.Value = DateTime.ParseExact(NV.LastUpdate, "yyyyMMdd", null);
+            // NV.LastUpdate is eight digits in yyyyMMdd form, for example "20140315". A missing
+            // or other value leaves the date picker as it is.
+            DateTime lastUpdate;
+            if (DateTime.TryParseExact(NV.LastUpdate, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out lastUpdate))
+                DTP_Datum.Value = lastUpdate;
             textBox_Autor.Text = NV.Author;
             TextBox_Version.Text = NV.Version;
             RTB_Description.Text = NV.Description;
@@ -623,15 +625,15 @@ namespace BiDiBMonitor
         #region FindSubNode
         /// <summary>
         /// Depth-first search through the node list and all its children for the entry whose
-        /// TreeNode text equals findNode.Text. It returns the first hit, or null when nothing
-        /// matches or the list is empty.
+        /// TreeNode is findNode, so a node that shares its text with another is told apart. It
+        /// returns the hit, or null when nothing matches or the list is empty.
         /// </summary>
         private NewTreeNode FindSubNode(List<NewTreeNode> ntl, TreeNode findNode)
         {
             NewTreeNode nTN;
             foreach (NewTreeNode singleNode in ntl)
             {
-                if (singleNode.tn.Text == findNode.Text)
+                if (singleNode.tn == findNode)
                 {
                     OnUpdateText(new TextEventArgs("FirmWareZip: Found = " + singleNode.NodeType + ", Name: " + singleNode.Comment + "\n"));
                     return singleNode;
@@ -659,14 +661,8 @@ namespace BiDiBMonitor
         private void EditDeviceNode()
         {
             _EditNTN = null;
-            // Only top-level entries are searched here. A device node nested under another node is
-            // not found, and _EditDevice then stays false.
-            _EditNTN = NewTreeNodeList.Find(
-            delegate(NewTreeNode Item)
-            {
-                return Item.tn.Text == SelNode.Text;
-            }
-            );
+            // Searched at every level, as a device node may sit under a simple node.
+            _EditNTN = FindSubNode(NewTreeNodeList, SelNode);
 
             if (_EditNTN != null)
             {

@@ -135,7 +135,8 @@ namespace BiDiBTests
         {
             string dir = NewDir();
             File.WriteAllText(dir + "/fw.xml", Xml.Replace("<Node xsi:type=\"FirmwareNode\" Comment=\"flash\"", "<CvFilename>cv.xml</CvFilename><Node xsi:type=\"SimpleNode\"><Nodetext Lang=\"en-EN\" Text=\"Variant\" />"
-                + "<Node xsi:type=\"SimpleNode\"><Nodetext Lang=\"en-EN\" Text=\"Old\" /></Node><Node xsi:type=\"FirmwareNode\" Comment=\"flash\"").Replace("</Filename></Node><Node", "</Filename></Node></Node><Node"));
+                + "<Node xsi:type=\"SimpleNode\"><Nodetext Lang=\"en-EN\" Text=\"Old\" /><Node xsi:type=\"DeviceNode\" Comment=\"Light\" VID=\"13\" PID=\"122\" /></Node><Node xsi:type=\"FirmwareNode\" Comment=\"flash\"")
+                .Replace("</Filename></Node><Node", "</Filename></Node></Node><Node").Replace(" Lastupdate=\"20240101\"", ""));
             typeof(MainForm).Assembly.GetType("BiDiBMonitor.GlobalConfig").GetProperty("BaseDataDir").SetValue(null, AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/data/");
             var fz = new FirmWareZip();
             fz.Show();
@@ -143,6 +144,11 @@ namespace BiDiBTests
             Call(fz, "FillTreeNodeExpert", fz.XMLFirmwareFile);
             fz.SaveDone = true;
             NewTreeNode dev = fz.NewTreeNodeList.Single(), variant = dev.ChildNode[0];
+            fz.SelNode = ((TreeView)Field(fz, "TV_NewFirmware")).Nodes.Find("Version", true).Single();      // a version without a date keeps the picker's date
+            typeof(FirmWareZip).GetMethod("EditNode", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fz, null);
+            fz.SelNode = variant.ChildNode[0].ChildNode[0].tn;     // the device "Light" under the simple node "Old", not the top one
+            typeof(FirmWareZip).GetMethod("EditNode", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fz, null);
+            Assert.Equal("122", ((Control)Field(fz, "textBox_DevicePID")).Text);
             fz.SelNode = dev.tn;                            // the device edited and saved unchanged
             typeof(FirmWareZip).GetMethod("EditNode", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fz, null);
             Call(fz, "button_SaveDeviceNode_Click");
