@@ -1102,7 +1102,7 @@ namespace BiDiBLib
                             Parent.Children.Add(newnode1);
                             OnRemoteTxtMessage("%%DecoderCVHandler: Parent.Children.Add '" + nextnodename + "'\n", _NodeAdr, true, true);
                             XmlNodeList xnl1 = xnode.ChildNodes;
-                            CheckForSubNodes(nextnodename, xnl1, newnode1, offset, withtemplate, ReadTimeOut, TemplateN, 0, false, 0);
+                            CheckForSubNodes(nextnodename, xnl1, newnode1, offset, AlreadyTemplate, ReadTimeOut, TemplateN, 0, false, 0);
                         }
                     }
                 }

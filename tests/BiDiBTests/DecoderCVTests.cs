@@ -165,5 +165,18 @@ namespace BiDiBTests
             Assert.Equal("Primary address", cv.Description);
             Assert.Equal("127", cv.max);
         }
+
+        [Fact]
+        public void ATemplateInAPlainSectionOfATemplateRowKeepsTheRowOffset()
+        {
+            string f = Path.Combine(NewUserDataDir(), "nested.bidib");
+            File.WriteAllText(f, "<VendorCV xmlns=\"http://www.bidib.org/jbidibc/vendorcv\"><Templates>" +
+                "<Template Name=\"Inner\"><CV Number=\"1\" Type=\"Byte\" Mode=\"rw\"><Description Lang=\"en-EN\" Text=\"Level\" /></CV></Template>" +
+                "<Template Name=\"Row\"><Section><Part Template=\"Inner\" Offset=\"2\" /></Section></Template>" +
+                "</Templates><CVDefinition><Output Template=\"Row\" Offset=\"100\" Next=\"10\" Count=\"2\" /></CVDefinition></VendorCV>");
+            var cvx = new t_CV_XMLFile_Handler();
+            cvx.InitTreeData(f, "T");
+            Assert.Equal(new[] { "103", "113" }, cvx.CVList.Select(cv => cv.CV));
+        }
     }
 }
