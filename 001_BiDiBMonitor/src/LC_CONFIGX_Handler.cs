@@ -468,8 +468,8 @@ namespace BiDiBMonitor
                     _Timer_WaitFor_MSG_LC_CONFIGX.Stop();
                     break;
                 }
-                // Test for end of queue and all Ports Type done; the one pass of the port-programming
-                // feature covers every type
+                // Test for end of queue and all Ports Type done; the one pass of the
+                // port-programming feature covers every type.
                 if (!WaitTimeOut
                     && (BoolPortTypeHandling || PortTypeIndex >= ((_PortTypeH.PortTypeList.Count - 1))) && AllPortsDone)
                 {

@@ -635,9 +635,9 @@ namespace BiDiBAccessoryMacroPlugIn
                 tmpPort = null;
 
 
-                // As in SendLightPortConfigToNode: without the flat model, byte 1 is matched against
-                // Enum and byte 2 against Number. With it, byte 1 must be a port type present in
-                // PortList before byte 2 is matched against FlatIndex.
+                // As in SendLightPortConfigToNode: without the flat model, byte 1 is matched
+                // against Enum and byte 2 against Number. With it, byte 1 must be a port type
+                // present in PortList before byte 2 is matched against FlatIndex.
                 if(!bm.PortModelFlat)
                 {
                     tmpPort = PortList.Find(item => item.Number == nm[msgpos + 2] && item.Enum == nm[msgpos + 1]);
@@ -657,8 +657,8 @@ namespace BiDiBAccessoryMacroPlugIn
                 {
                     tmpNode.LO_Type = tmpPort.Enum;
 
-                    // Only light ports are parsed, into the port's row of the table. Other port types
-                    // are looked up but leave the table unchanged.
+                    // Only light ports are parsed, into the port's row of the table. Other port
+                    // types are looked up but leave the table unchanged.
                     switch(tmpPort.Enum)
                     {
                         case (byte)PortType._LPORT:
